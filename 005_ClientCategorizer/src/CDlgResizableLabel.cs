@@ -1,0 +1,48 @@
+using System.Windows.Forms;
+using ClientCategorizer.Properties;
+
+namespace ClientCategorizer
+{
+	public class CDlgResizableLabel : Form
+	{
+		protected int widthLabelMax = 400;
+
+		protected void InitializeLabelText(Label label, string text)
+		{
+			// Init form global characteristics
+			this.MinimumSize = new System.Drawing.Size(this.Size.Width, this.Size.Height);
+			this.AutoSize = true;
+			this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.Padding = new Padding(this.Padding.Left, this.Padding.Top, 10, this.Padding.Bottom);
+
+			// Text label creation
+			label.AutoSize = true;
+			label.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Left)));
+			// A height of 0 leaves the height unlimited, so long text wraps at widthLabelMax and
+			// grows downward.
+			label.MaximumSize = new System.Drawing.Size(this.widthLabelMax, 0);
+			label.Text = "";
+			// The empty label's height is the one-line baseline; only the extra height is added,
+			// e.g. 13 to 39 adds 26.
+			int defaultHeight = label.PreferredHeight;
+			label.Text = text;
+			int currHeight = label.PreferredHeight;
+			if (currHeight > defaultHeight)
+			{
+				this.MinimumSize = new System.Drawing.Size(this.MinimumSize.Width,
+					this.MinimumSize.Height + (currHeight - defaultHeight));
+			}
+		}
+
+		protected void SetMessageStyles()
+		{
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.ShowIcon = false;
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.Text = ClientCategorizer.Properties.Resources.msgCaption;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.ShowInTaskbar = false;
+		}
+	}
+}

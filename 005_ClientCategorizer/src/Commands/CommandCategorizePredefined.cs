@@ -1,0 +1,46 @@
+namespace ClientCategorizer.Commands
+{
+	internal class CommandCategorizePredefined : CommandBase
+	{
+		private IUIMode _modeProvider;
+		private ITreeCategory _treeCategory;
+
+		internal CommandCategorizePredefined(IUIMode modeProvider, ITreeCategory treeCategory)
+		{
+			_modeProvider = modeProvider;
+			_treeCategory = treeCategory;
+
+			this.ConditionAdd(new ConditionTreeCount(treeCategory));
+			this.ConditionAdd(new ConditionModeUI(modeProvider));
+		}
+
+		/// <summary>
+		/// Runs only when a category exists and the mode is Initial, Working or Categorizing; the
+		/// two conditions trigger the re-checks.
+		/// </summary>
+		public override bool IsCanBeExecuted()
+		{
+			bool canBeExecuted = _treeCategory.IsCategoryPresent();
+
+			UI_MODE mode = _modeProvider.GetModeUI();
+
+			bool isModeCompatible1;
+
+			if (mode == UI_MODE.Initial ||
+				mode == UI_MODE.Working ||
+				mode == UI_MODE.Categorizing)
+			{
+				isModeCompatible1 = true;
+			}
+			else
+			{
+				isModeCompatible1 = false;
+			}
+
+			if (isModeCompatible1)
+				return canBeExecuted;
+
+			return false;
+		}
+	}
+}

@@ -1,0 +1,2930 @@
+using System;
+using System.Linq;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Runtime.InteropServices;
+
+using ClientCategorizer.Commands;
+using ClientCategorizer.InputForms;
+using WizardNS;
+using WizardNS.Logics;
+
+using Common;
+using ClientCategorizer.Properties;
+using Microsoft.Win32;
+using ServerInterface;
+
+namespace ClientCategorizer 
+{
+	public class MainForm : oldFormBase, IUIMode
+	{
+		private readonly int RECONNECT_TIME = 60;
+		private readonly int RECONNECT_COUNT = 3;
+		private static readonly object _lock = new object();
+		private readonly WaitControl _waitControl = new WaitControl();
+		private static readonly object _lockForWaitControl = new object();
+		private static Boolean _waitControlIsActive = false;
+
+		private UI_MODE modeUI;
+
+		private CategorizerClient server;
+
+		private BackgroundWorker threadResultCopy;
+		private CQueueSafe<CCategoryResult> queueResultCopy;
+		private bool isMoveGlobal;
+		private CActionResultCopy actionResultCopy;
+		private REASON_TOLOAD reasonToLoad;
+		private bool isCloseSilent;
+		private ALGORITHM_PROXIMITY _algProximity;
+		private ALGORITHM_WORDS_USAGE _algWordsUsage;
+		private CIndicateBkgrOperation indicatorBkgr;
+		private CIndicateBkgrOperation indicatorCategorize;
+
+		private enum REASON_TOLOAD { FirstRun, Reconnect }
+
+		private System.Threading.Timer timerReconnect = null;
+		private int attemptToReconnect;
+
+		private enum THREAD_RESULT_MODELDOC { FINISHED, CANCELED, ERROR }
+
+		public MainForm(IMainFrame main, IInfoProjects info) : base(main, info)
+		{
+			TypeProject = TYPE_PROJECT.WITH_DOCUMENTS;
+
+			server = main.server;
+			gl.server = server;
+
+			InitializeForm();
+		}
+
+		/// <summary> Constructor for temp
+		/// </summary>
+		public MainForm() : base(null, null)
+		{
+			server = new CategorizerClient();
+
+			gl.server = server;
+			InitializeForm();
+		}
+	
+		private void InitializeForm()
+		{
+			isCloseSilent = false;
+			reasonToLoad  = REASON_TOLOAD.FirstRun;
+			
+			timerReconnect = null;
+			attemptToReconnect = 0;
+
+			queueResultCopy = new CQueueSafe<CCategoryResult>();
+			threadResultCopy = new BackgroundWorker();
+			threadResultCopy.DoWork += threadResultCopy_DoWork;
+			threadResultCopy.RunWorkerCompleted += threadResultCopy_Completed;
+			threadResultCopy.ProgressChanged += threadResultCopy_ProgressChanged;
+			threadResultCopy.WorkerReportsProgress = true;
+			threadResultCopy.WorkerSupportsCancellation = true;
+
+			actionResultCopy = new CActionResultCopy();
+
+			InitializeComponent();
+			InitializeUI();
+			InitializeAlgButtons(); 
+			SetupOpenDialogFilter();
+			
+			// Set after InitializeComponent, so the designer size becomes the smallest allowed
+			// size.
+			MinimumSize = Size;
+
+			// F1 is handled on the form and its child controls, so help opens wherever focus is.
+			KeyDown += control_KeyDown; 
+			AddEventRecourse(this, control_KeyDown, 0, 2);
+			
+			ChangeSpaceForEnter(toolbarProjectAdd);
+			ChangeSpaceForEnter(toolbarResultCopy);
+			ChangeSpaceForEnter(toolbarResultMove);
+			ChangeSpaceForEnter(toolbarModelDocAdd);
+			ChangeSpaceForEnter(toolbarModelDocDelete);
+			ChangeSpaceForEnter(toolbarCategoryAdd);
+			ChangeSpaceForEnter(toolbarCategoryEdit);
+			ChangeSpaceForEnter(toolbarCategoryDelete);
+		}
+
+		private void AddEventRecourse(Control control, KeyEventHandler handler, int currentDepth, int maxDepth)
+		{
+			if (currentDepth >= maxDepth)
+				return;
+
+			foreach (Control child in control.Controls)
+			{
+				child.KeyDown += handler;
+				AddEventRecourse(child, handler, currentDepth++, maxDepth);
+			}
+		}
+
+		private void SetupOpenDialogFilter()
+		{
+			openFileDialogDocs.Filter = GetFilterOpenDialog();
+		}
+		
+		private void InitializeUI()
+		{
+			new CommandToUIElementConnector( 
+				new CommandCategoryAdd(this), 
+				new UIToolStrip(toolbarCategoryAdd));
+			new CommandToUIElementConnector(
+				new CommandCategoryAdd(this),
+				new UIToolStrip(menuCategoryAdd));
+			new CommandToUIElementConnector(
+				new CommandCategoryAdd(this),
+				new UIToolStrip(contextCategoryAdd));
+
+			new CommandToUIElementConnector(
+				new CommandCategoryEdit(this, ViewCategory),
+				new UIToolStrip(toolbarCategoryEdit));
+			new CommandToUIElementConnector(
+				new CommandCategoryEdit(this, ViewCategory),
+				new UIToolStrip(menuCategoryEdit));
+			new CommandToUIElementConnector(
+				new CommandCategoryEdit(this, ViewCategory),
+				new UIToolStrip(contextCategoryEdit));
+
+			new CommandToUIElementConnector(
+				new CommandCategoryDel(this, ViewCategory),
+				new UIToolStrip(toolbarCategoryDelete));
+			new CommandToUIElementConnector(
+				new CommandCategoryDel(this, ViewCategory),
+				new UIToolStrip(menuCategoryDelete));
+			new CommandToUIElementConnector(
+				new CommandCategoryDel(this, ViewCategory),
+				new UIToolStrip(contextCategoryDelete));
+
+			new CommandToUIElementConnector(
+				new CommandModelDocAdd(this, ViewCategory), 
+				new UIToolStrip(toolbarModelDocAdd));
+			new CommandToUIElementConnector(
+				new CommandModelDocAdd(this, ViewCategory),
+				new UIToolStrip(menuModelDocAdd));
+			new CommandToUIElementConnector(
+				new CommandModelDocAdd(this, ViewCategory),
+				new UIToolStrip(contextModelDocAdd));
+
+			new CommandToUIElementConnector(
+				new CommandModelDocDel(this, ViewCategory),
+				new UIToolStrip(toolbarModelDocDelete));
+			new CommandToUIElementConnector(
+				new CommandModelDocDel(this, ViewCategory),
+				new UIToolStrip(menuModelDocDelete));
+			new CommandToUIElementConnector(
+				new CommandModelDocDel(this, ViewCategory),
+				new UIToolStrip(contextModelDocDelete));
+
+			new CommandToUIElementConnector(
+				new CommandProjectAdd(this, infoProjects),
+				new UIToolStrip(menuProjectAdd));
+			new CommandToUIElementConnector(
+				new CommandProjectAdd(this, infoProjects),
+				new UIToolStrip(toolbarProjectAdd));
+			
+			new CommandToUIElementConnector(
+				new CommandProjectSelect(this, infoProjects),
+				new UIToolStrip(menuProjectSelect));
+
+			new CommandToUIElementConnector(
+				new CommandProjectDelete(this, infoProjects),
+				new UIToolStrip(menuProjectDelete));
+
+			new CommandToUIElementConnector(
+				new CommandCategorize(this, ViewCategory),
+				new UIToolStrip(toolbarCategorize));
+			new CommandToUIElementConnector(
+				new CommandCategorize(this, ViewCategory),
+				new UIToolStrip(menuCategorize));
+		}
+
+		/// <summary>
+		/// ModeUIChanged is raised after the mode-specific updates, including for Exit, so
+		/// listeners see the finished state.
+		/// </summary>
+		private void SetModeUI(UI_MODE mode)
+		{
+			modeUI = mode;
+
+			switch (modeUI)
+			{
+				case UI_MODE.Categorizing: ModeUI_Categorization(); break;
+				case UI_MODE.Initial:      ModeUI_Initial();        break;
+				case UI_MODE.ConnectionLost: ModeUI_LostConnection(); break;
+				case UI_MODE.ModelDocAdd:  ModeUI_AddModelDoc();    break;
+				case UI_MODE.None:         ModeUI_None();           break;
+				case UI_MODE.ResultCopy:   ModeUI_ResultCopy();     break;
+				case UI_MODE.Working:      ModeUI_Working();        break;
+				case UI_MODE.Exit: break;
+			}
+
+			if (ModeUIChanged != null)
+				ModeUIChanged(this, null);
+		}
+
+		public event EventHandler ModeUIChanged;
+
+		public UI_MODE GetModeUI()
+		{
+			return modeUI;
+		}
+
+		private void ModeUI_ResultCopy()
+		{
+			menuExit.Enabled = false;
+			EnableUI_ResultButtons(false);
+		}
+
+		private void ModeUI_None()
+		{
+			menuExit.Enabled = true;
+			EnableRecategorize(false);
+			EnableUI_ResultButtons(false);
+			IndicateBkgrOperationClose();
+			ViewCategory.Clear();
+			ViewResults.SetInitialState();
+			labelProject.Text = "<none>";
+			UpdateNameMainWindow();
+		}
+
+		private void ModeUI_LostConnection()
+		{
+			menuExit.Enabled = true;
+			EnableRecategorize(false);
+			EnableUI_ResultButtons();
+			IndicateBkgrOperationClose();
+		}
+
+		private void ModeUI_Initial()
+		{
+			menuExit.Enabled = true;
+			EnableRecategorize(false);
+			EnableUI_ResultButtons(false);
+			IndicateBkgrOperationClose();
+			ViewCategoryInitialize();
+			ViewResults.SetInitialState();
+			labelProject.Text = server.nameProject;
+			UpdateNameMainWindow();
+		}
+
+		private void ModeUI_Working()
+		{
+			menuExit.Enabled = true;
+			EnableUI_ResultButtons();
+			EnableUI_ResultButtons(true);
+		}
+
+		private void ModeUI_Categorization()
+		{
+			menuExit.Enabled = false;
+			EnableUI_ResultButtons(false);
+		}
+
+		private void ModeUI_AddModelDoc()
+		{
+			menuExit.Enabled = false;
+			EnableRecategorize(false);
+			EnableUI_ResultButtons(false);
+		}
+
+		private void EnableUI_WaitControl(bool isEnable)
+		{
+			splitContainer1.Enabled = isEnable;
+			contextTopViewCategory.Enabled = isEnable;
+			toolStrip.Enabled = isEnable;
+			menuStrip.Enabled = isEnable;
+		}
+
+		private void IndicateBkgrOperationClose()
+		{
+			if (indicatorBkgr != null)
+				IndicateClose(ref indicatorBkgr);
+
+			if (indicatorCategorize != null)
+				IndicateClose(ref indicatorCategorize);
+		}
+
+		private void EnableUI_ResultButtons()
+		{
+			Boolean isEnable = ViewResults.Items.Count > 0;
+			EnableUI_ResultButtons(isEnable);
+		}
+
+		private void EnableUI_ResultButtons(Boolean isEnable)
+		{
+			toolbarResultClear.Enabled  = isEnable;
+			toolbarResultCopy.Enabled   = isEnable;
+			toolbarResultMove.Enabled   = isEnable;
+		}
+
+		/// <summary>
+		/// Re-categorizing needs both existing results and at least one model document.
+		/// </summary>
+		private void EnableRecategorize()
+		{
+			bool is_docResults = ViewResults.Items.Count > 0;
+			bool is_docModel   = ViewCategory.IsModelDocPresent();
+
+			bool isEnable = is_docModel && is_docResults;
+			EnableRecategorize(isEnable);
+		}
+
+		private void EnableRecategorize(bool isEnable)
+		{
+			labelRecategorize.Visible = isEnable;
+			toolbarReCategorize.Enabled = isEnable;
+		}
+
+		private void UpdateUI_ProjectActiveChanged()
+		{
+			if (!server.isProject)
+				SetModeUI(UI_MODE.None);
+			else
+				SetModeUI(UI_MODE.Initial); 
+		}
+
+		/// <summary>
+		/// Reloading is only expected while a project is open.
+		/// </summary>
+		private void UpdateUI_ProjectReload()
+		{
+			if (!server.isProject)
+			{
+				gl.Assert(false);
+				SetModeUI(UI_MODE.None);
+			}
+			else
+				SetModeUI(UI_MODE.Initial); 
+		}
+
+		private void exitToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			Close();
+		}
+
+		private void EventsDisconnect()
+		{
+			server.eventDatabase_Completed          -= ServerEvent_Database_Completed;
+			server.eventDatabase_ItemAdded          -= ServerEvent_Database_OnItemAdded;
+			server.eventDatabase_ItemDeleted        -= ServerEvent_Database_OnItemDeleted;
+			server.eventDatabase_ItemMoved          -= ServerEvent_Database_OnItemMoved;
+			server.eventDatabase_ErrorItemAdd       -= ServerEvent_Database_OnErrorItemAdd;
+			server.eventDatabase_ErrorItemDel       -= ServerEvent_Database_OnErrorItemDel;
+			server.eventDatabase_ErrorItemMove      -= ServerEvent_Database_OnErrorItemMove;
+			server.eventCategorize_Completed        -= ServerEvent_Categorize_Completed;
+			server.eventCategorize_ItemCategorizedEx -= ServerEvent_Categorize_ItemCategorizedEx;
+			server.eventCategorize_ItemError        -= ServerEvent_Categorize_ItemError;
+		}
+
+		private void EventsConnect()
+		{
+			server.eventDatabase_Completed          += ServerEvent_Database_Completed;
+			server.eventDatabase_ItemAdded          += ServerEvent_Database_OnItemAdded;
+			server.eventDatabase_ItemDeleted        += ServerEvent_Database_OnItemDeleted;
+			server.eventDatabase_ItemMoved          += ServerEvent_Database_OnItemMoved;
+			server.eventDatabase_ErrorItemAdd       += ServerEvent_Database_OnErrorItemAdd;
+			server.eventDatabase_ErrorItemDel       += ServerEvent_Database_OnErrorItemDel;
+			server.eventDatabase_ErrorItemMove      += ServerEvent_Database_OnErrorItemMove;
+			server.eventCategorize_Completed        += ServerEvent_Categorize_Completed;
+			server.eventCategorize_ItemCategorizedEx += ServerEvent_Categorize_ItemCategorizedEx;
+			server.eventCategorize_ItemError        += ServerEvent_Categorize_ItemError;
+		}
+
+		/// <summary>
+		/// Closing during an operation first asks the user, unless that dialog was turned off. It
+		/// then asks the server to cancel. If cancelling starts, the close is held back with mode
+		/// Exit; the completion event sees Exit and calls Close again. isCloseSilent skips every
+		/// prompt.
+		/// </summary>
+		public override void OnFormAboutToClose(object sender, FormClosingEventArgs e)
+		{
+			if (isCloseSilent)
+				return;
+
+			if (modeUI == UI_MODE.ModelDocAdd)
+			{
+				if (Settings.Default.isDlg_OperationDatabase)
+				{
+					using (var dlg = new DlgMessageWithCheckbox("Operation Add model documents is in process.\nDo you want to proceed?", Resources.msgCheckBox))
+					{
+						dlg.Title = "Exit SolreDor";
+						dlg.Buttons = MessageBoxButtons.YesNo;
+						DialogResult result = dlg.ShowDialog();
+						// The "don't ask again" choice is saved even when the user answers No.
+						if (dlg.isChecked)
+							Settings.Default.isDlg_OperationDatabase = false;
+						if (result != DialogResult.Yes)
+						{
+							e.Cancel = true;
+							return;
+						}
+					}
+				}
+
+				// If cancelling did not start, the close continues to the check for unsaved
+				// results below.
+				if (server.threadDatabase_CancelOperation())
+				{
+					ShowWaitControl("Canceling operation...");
+					SetModeUI(UI_MODE.Exit);
+					e.Cancel = true;
+					return;
+				}
+			}
+
+			if (modeUI == UI_MODE.Categorizing)
+			{
+				if (Settings.Default.isDlg_OperationCategorize)
+				{
+					using (var dlg = new DlgMessageWithCheckbox("Operation Categorize is in process.\nDo you want to proceed?", Resources.msgCheckBox))
+					{
+						dlg.Title = "Exit SolreDor";
+						dlg.Buttons = MessageBoxButtons.YesNo;
+						DialogResult result = dlg.ShowDialog();
+						if (dlg.isChecked)
+							Settings.Default.isDlg_OperationCategorize = false;
+						if (result != DialogResult.Yes)
+						{
+							e.Cancel = true;
+							return;
+						}
+					}
+				}
+
+				if (server.threadCategorize_CancelOperation())
+				{
+					ShowWaitControl("Canceling operation...");
+					SetModeUI(UI_MODE.Exit);
+					e.Cancel = true;
+					return;
+				}
+			}
+
+			if (!ViewResults.isDocuments)
+				return;
+
+			if (!Settings.Default.isDlg_Exit)
+				return;
+
+			using (var dlg = new DlgMessageWithCheckbox("Current categorization results will be lost.\nDo you want to proceed?", Resources.msgCheckBox))
+			{
+				dlg.Title = "Exit SolreDor";
+				dlg.Buttons = MessageBoxButtons.YesNo;
+				if (dlg.ShowDialog() != DialogResult.Yes)
+				{
+					e.Cancel = true;
+					return;
+				}
+				if (dlg.isChecked)
+					Settings.Default.isDlg_Exit = false;
+			}
+		}
+
+		protected override bool IsDocumentsInResultView()
+		{
+			return ViewResults.isDocuments;
+		}
+
+		private void OnMenuProject_Open(object sender, EventArgs e)
+		{
+			OnMenuProject_Open(menuProjectSelect, menuProjectDelete);
+		}
+
+		/// <summary>
+		/// The checks use the trimmed name. Duplicates are compared case-insensitively, and the
+		/// category with idCategory is skipped, so saving an edit without renaming passes.
+		/// </summary>
+		private bool IsValidNameCategory(string name, int idCategory)
+		{
+			name = name.Trim();
+			if (name.Length == 0)
+			{
+				MessageBox.Show(Resources.msgWhiteSpaceCharacters, Resources.msgCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				return false;
+			}
+
+			int position = 0;
+			if (Common.gl.IsEscapeCharPresent(name, ref position))
+			{
+				string message = string.Format("Symbol {{{0}}} is unvalid", name[position]);
+				MessageBox.Show(message, Resources.msgCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				return false;
+			}
+
+			if (Common.gl.IsReservedWord(name))
+			{
+				MessageBox.Show(Resources.msgReservedWord, Resources.msgCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				return false;
+			}
+
+			List<CCategory> colCategory = server.ReadColCategoryClient();
+			foreach (CCategory category in colCategory)
+			{
+				if (category.ident != idCategory && string.Compare(name, category.name, true) == 0)
+				{
+					gl.MessageShow(Resources.msgCategoryNameDuplicate, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					return false;
+				}
+			}
+
+			return true;
+		}
+
+		/// <summary>
+		/// New categories are refused once the count reaches Common.gl.MAX_CATEGORY_COUNT.
+		/// </summary>
+		private void OnCategoryAdd(object sender, EventArgs e)
+		{
+			if (server.CountCategory >= Common.gl.MAX_CATEGORY_COUNT)
+			{
+				string message = string.Format(Resources.tmplRestriction_CountCategory, Common.gl.MAX_CATEGORY_COUNT);
+				gl.MessageShow(message, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				return;
+			}
+
+			using (var dlg = new CategoryInputForm(IsValidNameCategory) { Text = "Add Category" })
+			{
+				if (dlg.ShowDialog() != DialogResult.OK)
+					return;
+
+				var info = new CategoryInfo(dlg.NameCateg, dlg.Description, "");
+				server.CategoryWrite(info);
+				IndicateOperation(info);
+			}
+		}
+
+		private void OnCategoryEdit(object sender, EventArgs e)
+		{
+			CCategory category;
+			if (!ViewCategory.GetCategorySelected(out category))
+				return;
+
+			try
+			{
+				var dlg = new CategoryInputForm(IsValidNameCategory)
+				{
+					Text = "Edit Category",
+					NameCateg = category.name,
+					Description = category.description,
+					IdCategory = category.ident
+				};
+				if (dlg.ShowDialog() != DialogResult.OK)
+					return;
+
+				category.name = dlg.NameCateg;
+				category.description = dlg.Description;
+				server.UpdateCategory(category);
+				ViewResults.RenameHeader(category.ident, category.name);
+
+				category.name = dlg.NameCateg;
+				category.description = dlg.Description;
+				ViewCategory.UpdateCategorySelected(category);
+			}
+			catch (Exception ex)
+			{
+				LoggerNs.Logs.AddErrorLog("OnCategoryEdit: " + ex);
+			}
+		}
+
+		private void OnCategoryDelete(object sender, EventArgs e)
+		{
+			CCategory category;
+			if (!ViewCategory.GetCategorySelected(out category))
+				return;
+
+			string message = string.Format(Resources.tmplCategoryDelete, category.name);
+			if (MessageBox.Show(message, "Remove Category", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
+				return;
+
+			server.DeleteCategory(category);
+		}
+
+		/// <summary>
+		/// A right click selects the node under the cursor, so the context menu commands act on it.
+		/// </summary>
+		private void treeViewCategory_MouseClick(object sender, MouseEventArgs e)
+		{
+			if (e.Button == MouseButtons.Right)
+				ViewCategory.SelectedNode = ViewCategory.GetNodeAt(e.X, e.Y);
+		}
+
+		private void treeViewCategory_AfterSelect(object sender, TreeViewEventArgs e)
+		{
+			if (!server.IsConnected)
+				return;
+		}
+
+		private void treeViewCategory_AfterCollapse(object sender, TreeViewEventArgs e)
+		{
+			// The state image is 1 for expanded nodes and 0 for collapsed ones.
+			foreach (TreeNode node in ViewCategory.Nodes)
+				node.StateImageIndex = node.IsExpanded ? 1 : 0;
+		}
+
+		private void ServerEvent_Database_Completed(EventArgs_Database_Completed args)
+		{
+			// The Exit mode is captured first, because SetModeUI below replaces it with Working.
+			bool isExit = modeUI == UI_MODE.Exit;
+
+			IndicateEvent(args);
+			SetModeUI(UI_MODE.Working);
+
+			if (args.Error != null)
+				gl.MessageShow(Resources.msgError_DatabaseUnknown);
+
+			if (isExit)
+			{
+				// The wait overlay is removed before the deferred Close; that Close then finds no
+				// operation running and goes through the normal checks.
+				CloseWaitControl();
+				Close();
+			}
+		}
+
+		private void ServerEvent_Database_OnItemMoved(EventArgs_Database_ItemMoved args)
+		{
+			ViewCategory.ModelDocChangeCategory(args.docModel, args.idCategoryPrev);
+			EnableRecategorize();
+		}
+
+		/// <summary>
+		/// The result group is removed along with the category node. Re-categorizing is offered
+		/// only if the category had documents.
+		/// </summary>
+		private void ServerEvent_Database_OnItemDeleted(EventArgs_Database_ItemDeleted args)
+		{
+			CCategory category = args.item as CCategory;
+			if (category != null)
+			{
+				ViewResults.GroupDelete(category.ident);
+				ViewCategory.CategoryDelete(category);
+				if (category.CountDocuments > 0)
+					EnableRecategorize();
+			}
+			else
+			{
+				IModelDoc docModel = args.item as IModelDoc;
+				if (docModel != null)
+				{
+					ViewCategory.ModelDocDelete(docModel);
+					EnableRecategorize();
+				}
+			}
+		}
+
+		private void ServerEvent_Database_OnItemAdded(EventArgs_Database_ItemAdded args)
+		{
+			IndicateEvent(args);
+
+			CCategory category = args.item as CCategory;
+			if (category != null)
+			{
+				ViewCategory.CategoryAdd(category);
+				return;
+			}
+
+			IModelDoc docModel = args.item as IModelDoc;
+			if (docModel != null)
+			{
+				ViewCategory.ModelDocAdd(docModel);
+				EnableRecategorize();
+			}
+		}
+
+		private void ServerEvent_Database_OnErrorItemDel(EventArgs_Database_ErrorItemDel args)
+		{
+			CCategory category = args.item as CCategory;
+			if (category != null)
+			{
+				gl.MessageShow(Resources.msgError_CategoryDelete, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				return;
+			}
+
+			IModelDoc docModel = args.item as IModelDoc;
+			if (docModel != null)
+				gl.MessageShow(Resources.msgError_ModelDocDelete, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+		}
+
+		private void ServerEvent_Database_OnErrorItemMove(EventArgs_Database_ErrorItemMove args)
+		{
+			gl.MessageShow(Resources.msgError_ModelDocMove, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+		}
+
+		/// <summary>
+		/// When more items follow, the server waits for an answer: threadDatabase_WaitContinue
+		/// carries on and threadDatabase_WaitBreak stops. When nothing follows, only a message is
+		/// shown, and any failure to show it is ignored.
+		/// </summary>
+		private void ServerEvent_Database_OnErrorItemAdd(EventArgs_Database_ItemError args)
+		{
+			string message;
+			ModelDocInfo infoModelDoc = args.item as ModelDocInfo;
+			if (infoModelDoc != null)
+			{
+				string nameFile = Path.GetFileName(infoModelDoc.path);
+				message = string.Format("The application can't add the following document to the category\n{0}", nameFile);
+			}
+			else
+			{
+				CategoryInfo infoCategory = args.item as CategoryInfo;
+				if (infoCategory == null)
+					return;
+				message = string.Format("The application can't add the '{0}' category.", infoCategory.name);
+			}
+
+			if (!args.isNextItem)
+			{
+				try
+				{
+					gl.MessageShow(message, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				}
+				catch (Exception)
+				{
+				}
+			}
+			else
+			{
+				if (infoModelDoc != null)
+					message = string.Format("{0}\nDo you want to proceed adding the rest of documents?", message);
+				else
+					message = string.Format("{0}\nDo you want to proceed?", message);
+
+				DialogResult result = gl.MessageShow(message, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+				if (result == DialogResult.Yes)
+				{
+					server.threadDatabase_WaitContinue();
+					IndicateEvent(args);
+					return;
+				}
+				server.threadDatabase_WaitBreak();
+			}
+		}
+
+		private void ServerEvent_Categorize_ItemError(EventArgs_Categorize_ItemError args)
+		{
+			FilePathInfo infoFile = args.infoFile;
+			ViewResults.OnFileCategorizationError(infoFile);
+		}
+
+		private void ServerEvent_Categorize_ItemCategorizedEx(EventArgs_Categorize_ItemCategorizedEx args)
+		{
+			IndicateEvent(args);
+			var fileCategorized = args.fileCategorized;
+		}
+
+		private void ServerEvent_Categorize_Completed(EventArgs_Categorize_Completed args)
+		{
+			// The Exit mode is captured first, because SetModeUI below replaces it with Working.
+			bool isExit = modeUI == UI_MODE.Exit;
+
+			if (THREAD_RESULT_CATEGORIZING.CANCELED.CompareTo(args.Result) == 0)
+				ViewResults.OnCategorizationCancel();
+
+			IndicateClose(ref indicatorCategorize);
+			SetModeUI(UI_MODE.Working);
+
+			if (args.Error != null)
+				gl.MessageShow(Resources.errCategorize_Unknown);
+
+			if (isExit)
+			{
+				CloseWaitControl();
+				Close();
+			}
+		}
+
+		/// <summary>
+		/// The flag under the lock makes repeated calls harmless, so a second close attempt does
+		/// not add a second overlay. The flag is static and shared by all instances.
+		/// </summary>
+		private void ShowWaitControl(string message)
+		{
+			lock (_lockForWaitControl)
+			{
+				if (_waitControlIsActive)
+					return;
+
+				_waitControl.Message = message;
+				_waitControl.AddToForm(this);
+				_waitControlIsActive = true;
+				EnableUI_WaitControl(false);
+			}
+		}
+
+		private void CloseWaitControl()
+		{
+			lock (_lockForWaitControl)
+			{
+				if (!_waitControlIsActive)
+					return;
+
+				_waitControl.RemoveFromForm();
+				_waitControlIsActive = false;
+				EnableUI_WaitControl(true);
+			}
+		}
+
+		/// <summary>
+		/// Takes any sequence of model documents and hands them to the server. An empty sequence is
+		/// treated as a caller error.
+		/// </summary>
+		private void ModelDocAdd(IEnumerable<ModelDocInfo> coll)
+		{
+			int count = coll.Count();
+			if (count <= 0)
+			{
+				gl.Assert(false);
+				return;
+			}
+
+			// The lazy sequence is copied into a list once, so the server and the indicator see
+			// the same objects.
+			var colModelDoc = new List<ModelDocInfo>();
+			foreach (ModelDocInfo info in coll)
+				colModelDoc.Add(info);
+
+			bool isThreadBusy;
+			server.ModelDocWrite(colModelDoc, out isThreadBusy);
+			// When the server thread was already busy, the mode stays as it is and the running
+			// indicator just grows.
+			if (!isThreadBusy)
+				SetModeUI(UI_MODE.ModelDocAdd);
+
+			IndicateOperation(colModelDoc, isThreadBusy);
+		}
+
+		private void OnModelDocAdd(object sender, EventArgs e)
+		{
+			CCategory category;
+			if (!ViewCategory.GetCategorySelectedPlus(out category))
+				return;
+
+			string filter = GetFilterOpenDialog();
+			var dlg = new DlgFileOpen("", "", filter);
+			if (dlg.ShowDialog() != DialogResult.OK)
+				return;
+
+			int idCategory = category.ident;
+			ModelDocAdd(dlg.FileNames.Select(path => new ModelDocInfo(path, idCategory)));
+		}
+
+		private void OnModelDocDelete(object sender, EventArgs e)
+		{
+			IModelDoc docModel;
+			if (!ViewCategory.GetModelDocSelected(out docModel))
+				return;
+
+			string message = string.Format(Resources.tmplDocModelDelete, docModel.name);
+			if (MessageBox.Show(message, "Remove Model Document", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
+				return;
+
+			server.DeleteModelDoc(docModel);
+		}
+
+		private void OnViewResultsClear(object sender, EventArgs e)
+		{
+			if (Settings.Default.isDlg_ResultsClear)
+			{
+				using (var dlg = new DlgMessageWithCheckbox("Current categorization results will be lost.\nDo you want to proceed?", Resources.msgCheckBox))
+				{
+					dlg.Title = "Clear Documents Panel";
+					dlg.Buttons = MessageBoxButtons.YesNo;
+					if (dlg.ShowDialog() != DialogResult.Yes)
+						return;
+					if (dlg.isChecked)
+						Settings.Default.isDlg_ResultsClear = false;
+				}
+			}
+
+			ViewResults.SetInitialState();
+			EnableUI_ResultButtons(false);
+			EnableRecategorize(false);
+		}
+
+		/// <summary>
+		/// ToolTipText holds the full path. Files that no longer exist are skipped, and the rest
+		/// open in their associated application through the shell.
+		/// </summary>
+		private void listViewResults_DoubleClick(object sender, EventArgs e)
+		{
+			try
+			{
+				foreach (ListViewItem item in ViewResults.SelectedItems)
+				{
+					string path = item.ToolTipText;
+					if (File.Exists(path))
+					{
+						var process = new Process { StartInfo = { FileName = path, UseShellExecute = true } };
+						process.Start();
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				LoggerNs.Logs.AddErrorLog(string.Format("Error on opening document, message: '{0}'", ex.Message));
+			}
+		}
+
+		private void OnViewResultsCopy(object sender, EventArgs e)
+		{
+			ResultCopy(false);
+		}
+
+		private void OnViewResultsMove(object sender, EventArgs e)
+		{
+			ResultCopy(true);
+		}
+
+		/// <summary>
+		/// Every result category is queued and the worker copies or moves them into subfolders of
+		/// the chosen folder, one per category name.
+		/// </summary>
+		public void ResultCopy(bool isMove)
+		{
+			folderBrowserDialog.Description = isMove ? Resources.msgChooseFolder_Move : Resources.msgChooseFolder_Copy;
+			if (folderBrowserDialog.ShowDialog() != DialogResult.OK)
+				return;
+
+			List<CCategoryResult> colCategory = ViewResults.GetColCategory();
+			int count = colCategory.Count();
+			if (count <= 0)
+			{
+				gl.Assert(false);
+				return;
+			}
+
+			foreach (CCategoryResult category in colCategory)
+				queueResultCopy.Enqueue(category);
+
+			// The worker reads isMoveGlobal once at start, so it must be set before
+			// RunWorkerAsync.
+			isMoveGlobal = isMove;
+			actionResultCopy.SetStateInitial();
+			IndicateOperation(colCategory);
+			SetModeUI(UI_MODE.ResultCopy);
+			threadResultCopy.RunWorkerAsync();
+		}
+
+		/// <summary>
+		/// Used as the cancel callback of the copy indicator. When no copy is running, the queue is
+		/// emptied and false is returned.
+		/// </summary>
+		private bool threadResultCopy_CancelOperation()
+		{
+			if (!threadResultCopy.IsBusy)
+			{
+				gl.Assert(false);
+				queueResultCopy.Clear();
+				return false;
+			}
+
+			threadResultCopy.CancelAsync();
+			return true;
+		}
+
+		/// <summary>
+		/// Runs on the worker thread and drains the queue one category at a time. Any stop other
+		/// than a skip returns a Result_ResultCopy state and ends the run;
+		/// threadResultCopy_Completed decides whether to restart.
+		/// </summary>
+		private void threadResultCopy_DoWork(object sender, DoWorkEventArgs e)
+		{
+			bool isMove = isMoveGlobal;
+			var worker = sender as BackgroundWorker;
+			string pathRoot = folderBrowserDialog.SelectedPath;
+
+			while (queueResultCopy.Count > 0)
+			{
+				CCategoryResult category = queueResultCopy.Peek();
+				THREAD_RESULT_COPY state = THREAD_RESULT_COPY.ERR_GENERAL;
+				string destDir = Path.Combine(pathRoot, category.Name);
+
+				// A directory error whose state was set to AR_KEIN skips the whole category
+				// without asking. Any other directory error stops the run so the user can choose.
+				if (!thread_DirectoryCreate(destDir, ref state))
+				{
+					if (actionResultCopy[state] != ACTION_RESULT_COPY.AR_KEIN)
+					{
+						e.Result = new Result_ResultCopy { stateThread = state };
+						return;
+					}
+				}
+				else
+				{
+					Exception error;
+					state = threadResultCopy_CategoryCopy(category, destDir, isMove, worker, out error);
+					if (state != THREAD_RESULT_COPY.FINISHED)
+					{
+						e.Result = new Result_ResultCopy { stateThread = state, error = error };
+						return;
+					}
+				}
+
+				// The category leaves the queue only once all its files are handled. A run that
+				// stops early leaves the failing category at the head, where the completion
+				// handler reports it and a restart resumes it.
+				queueResultCopy.Dequeue();
+				// An empty category still reports one step, so every category moves the indicator.
+				// ProgressChanged ignores the reported value and always advances by one.
+				if (category.CountFiles > 0)
+					worker.ReportProgress(category.CountFiles);
+				else
+					worker.ReportProgress(1);
+			}
+
+			e.Result = new Result_ResultCopy { stateThread = THREAD_RESULT_COPY.FINISHED };
+		}
+
+		/// <summary>
+		/// A file is peeked, and dequeued only after it was copied or skipped. A restart after an
+		/// error therefore retries the same file.
+		/// </summary>
+		private THREAD_RESULT_COPY threadResultCopy_CategoryCopy(CCategoryResult category, string destDir, bool isMove, BackgroundWorker bw, out Exception exReturn)
+		{
+			exReturn = null;
+			CFileGeneral file;
+			while ((file = category.PeekFile()) != null)
+			{
+				THREAD_RESULT_COPY state;
+				Exception error = null;
+				try
+				{
+					state = threadResultCopy_FileCopy(file, destDir, isMove);
+				}
+				catch (PathTooLongException ex)
+				{
+					error = ex;
+					state = THREAD_RESULT_COPY.ERR_PATH_TOOLONG;
+				}
+				catch (IOException ex)
+				{
+					error = ex;
+					state = THREAD_RESULT_COPY.ERR_IO;
+				}
+				catch (UnauthorizedAccessException ex)
+				{
+					error = ex;
+					state = THREAD_RESULT_COPY.ERR_UNAUTHORIZED_ACCESS;
+				}
+				catch (Exception ex)
+				{
+					error = ex;
+					state = THREAD_RESULT_COPY.ERR_GENERAL;
+				}
+
+				// A failure whose state the user marked as AR_KEIN is passed over, and the loop
+				// goes on to the next file.
+				if (state != THREAD_RESULT_COPY.FINISHED && actionResultCopy[state] != ACTION_RESULT_COPY.AR_KEIN)
+				{
+					exReturn = error;
+					return state;
+				}
+
+				// Cancellation is only checked between files, so a copy or move in progress always
+				// completes first.
+				if (bw.CancellationPending)
+					return THREAD_RESULT_COPY.CANCELED;
+
+				category.DequeueFile();
+				// No step is reported for the last file; the category-level report in DoWork
+				// covers it.
+				if (category.CountFiles > 0)
+					bw.ReportProgress(1);
+			}
+
+			return THREAD_RESULT_COPY.FINISHED;
+		}
+
+		private void threadResultCopy_ProgressChanged(object sender, ProgressChangedEventArgs e)
+		{
+			ProgressResultCopyChanged(1);
+		}
+
+		/// <summary>
+		/// The indicator shows the file now at the head of the queue, and finishes once the queue
+		/// is empty.
+		/// </summary>
+		private void ProgressResultCopyChanged(int countDocuments)
+		{
+			if (indicatorBkgr == null)
+				return;
+
+			if (queueResultCopy.Count <= 0)
+			{
+				indicatorBkgr.IndicateFinish();
+				return;
+			}
+
+			CCategoryResult category = queueResultCopy.Peek();
+			CFileGeneral file = category.PeekFile();
+			if (file == null)
+			{
+				gl.Assert(false);
+				return;
+			}
+
+			indicatorBkgr.NextDocument(file.Name, countDocuments);
+		}
+
+		private bool thread_DirectoryCreate(string destDir, ref THREAD_RESULT_COPY typeError)
+		{
+			try
+			{
+				Directory.CreateDirectory(destDir);
+			}
+			catch (PathTooLongException)
+			{
+				typeError = THREAD_RESULT_COPY.ERRDIR_PATH_TOOLONG;
+				return false;
+			}
+			catch (UnauthorizedAccessException)
+			{
+				typeError = THREAD_RESULT_COPY.ERRDIR_UNAUTHORIZED_ACCESS;
+				return false;
+			}
+			catch (Exception)
+			{
+				typeError = THREAD_RESULT_COPY.ERRDIR_GENERAL;
+				return false;
+			}
+
+			return true;
+		}
+
+		/// <summary>
+		/// Resolves a name clash through the remembered answer for ERR_FILE_EXIST. AR_ALL
+		/// overwrites every conflict and AR_KEIN skips every conflict. AR_YES and AR_NO act on this
+		/// one file, then reset to AR_NONE so the next conflict asks again. AR_NONE returns
+		/// ERR_FILE_EXIST so the UI thread can ask.
+		/// </summary>
+		private THREAD_RESULT_COPY threadResultCopy_FileCopy(CFileGeneral file, string destDir, bool isMove)
+		{
+			string destPath = Path.Combine(destDir, file.Name);
+			bool isExist = File.Exists(destPath);
+			if (isExist)
+			{
+				ACTION_RESULT_COPY action = actionResultCopy[THREAD_RESULT_COPY.ERR_FILE_EXIST];
+				switch (action)
+				{
+					case ACTION_RESULT_COPY.AR_ALL:
+						break;
+					case ACTION_RESULT_COPY.AR_KEIN:
+						return THREAD_RESULT_COPY.FINISHED;
+					case ACTION_RESULT_COPY.AR_NO:
+						actionResultCopy[THREAD_RESULT_COPY.ERR_FILE_EXIST] = ACTION_RESULT_COPY.AR_NONE;
+						return THREAD_RESULT_COPY.FINISHED;
+					case ACTION_RESULT_COPY.AR_YES:
+						actionResultCopy[THREAD_RESULT_COPY.ERR_FILE_EXIST] = ACTION_RESULT_COPY.AR_NONE;
+						break;
+					default:
+						gl.Assert(action == ACTION_RESULT_COPY.AR_NONE);
+						return THREAD_RESULT_COPY.ERR_FILE_EXIST;
+				}
+			}
+
+			// Overwrite is passed as true because any clash has already been settled above. A move
+			// is a copy followed by deleting the source, so the source goes only after the copy
+			// succeeds.
+			File.Copy(file.Path, destPath, true);
+			if (isMove)
+				File.Delete(file.Path);
+
+			return THREAD_RESULT_COPY.FINISHED;
+		}
+
+		private void OnResultCopyCompleted()
+		{
+			queueResultCopy.Clear();
+			IndicateClose(ref indicatorBkgr);
+			SetModeUI(UI_MODE.Working);
+		}
+
+		/// <summary>
+		/// Runs on the UI thread when the worker stops. FINISHED, CANCELED and unexpected errors
+		/// end the operation. Every other state asks the user and restarts the worker, which picks
+		/// up at the head of the queue.
+		/// </summary>
+		private void threadResultCopy_Completed(object sender, RunWorkerCompletedEventArgs e)
+		{
+			if (e.Error != null)
+			{
+				gl.MessageShow(Resources.msgError_ResultCopyUnknown);
+				OnResultCopyCompleted();
+				return;
+			}
+
+			Result_ResultCopy result = e.Result as Result_ResultCopy;
+			if (result == null)
+				return;
+
+			if (result.stateThread == THREAD_RESULT_COPY.FINISHED)
+			{
+				gl.Assert(queueResultCopy.Count == 0);
+				OnResultCopyCompleted();
+				return;
+			}
+
+			if (result.stateThread == THREAD_RESULT_COPY.CANCELED)
+			{
+				OnResultCopyCompleted();
+				return;
+			}
+
+			// The queue head is still the failing category, because DoWork returns before
+			// dequeuing it. For file errors, its first file is the one that failed.
+			CCategoryResult category = queueResultCopy.Peek();
+			CFileGeneral file = category.PeekFile();
+			string message;
+
+			switch (result.stateThread)
+			{
+				case THREAD_RESULT_COPY.ERRDIR_PATH_TOOLONG:
+					message = string.Format(Resources.errtResultCopyDir_TooLong, category.Name);
+					if (!ResultCopyDirErrorProcess(THREAD_RESULT_COPY.ERRDIR_PATH_TOOLONG, message))
+					{
+						OnResultCopyCompleted();
+						return;
+					}
+					break;
+
+				case THREAD_RESULT_COPY.ERRDIR_UNAUTHORIZED_ACCESS:
+					message = string.Format(Resources.errtResultCopyDir_Permition, category.Name);
+					if (!ResultCopyDirErrorProcess(THREAD_RESULT_COPY.ERRDIR_UNAUTHORIZED_ACCESS, message))
+					{
+						OnResultCopyCompleted();
+						return;
+					}
+					break;
+
+				case THREAD_RESULT_COPY.ERRDIR_GENERAL:
+					message = string.Format(Resources.errtResultCopyDir_General, category.Name);
+					if (!ResultCopyDirErrorProcess(THREAD_RESULT_COPY.ERRDIR_GENERAL, message))
+					{
+						OnResultCopyCompleted();
+						return;
+					}
+					break;
+
+				case THREAD_RESULT_COPY.ERR_PATH_TOOLONG:
+					message = string.Format(Resources.errtResultCopyFile_TooLong, file.Name);
+					if (!ResultCopyErrorProcess(THREAD_RESULT_COPY.ERR_PATH_TOOLONG, message))
+					{
+						OnResultCopyCompleted();
+						return;
+					}
+					break;
+
+				case THREAD_RESULT_COPY.ERR_IO:
+					if (result.error == null)
+						message = string.Format(Resources.errtResultCopyFile_IO, file.Name);
+					else
+						message = result.error.Message;
+					if (!ResultCopyErrorProcess(THREAD_RESULT_COPY.ERR_IO, message))
+					{
+						OnResultCopyCompleted();
+						return;
+					}
+					break;
+
+				case THREAD_RESULT_COPY.ERR_UNAUTHORIZED_ACCESS:
+					if (result.error == null)
+						message = string.Format(Resources.errtResultCopyFile_Permition, file.Name);
+					else
+						message = result.error.Message;
+					if (!ResultCopyErrorProcess(THREAD_RESULT_COPY.ERR_UNAUTHORIZED_ACCESS, message))
+					{
+						OnResultCopyCompleted();
+						return;
+					}
+					break;
+
+				case THREAD_RESULT_COPY.ERR_GENERAL:
+					message = string.Format(Resources.errtResultCopyFile_General, file.Name);
+					if (!ResultCopyErrorProcess(THREAD_RESULT_COPY.ERR_GENERAL, message))
+					{
+						OnResultCopyCompleted();
+						return;
+					}
+					break;
+
+				case THREAD_RESULT_COPY.ERR_FILE_EXIST:
+					using (var dlg = new CDlgOverwrite(file.Name))
+					{
+						dlg.ShowDialog();
+						if (dlg.action == ACTION_RESULT_COPY.AR_CANCEL)
+						{
+							OnResultCopyCompleted();
+							return;
+						}
+						// The chosen answer is stored so that threadResultCopy_FileCopy applies it
+						// when the worker retries this file.
+						actionResultCopy[THREAD_RESULT_COPY.ERR_FILE_EXIST] = dlg.action;
+					}
+					break;
+			}
+
+			// BackgroundWorker is no longer busy inside its completion handler, so it can be
+			// started again here.
+			threadResultCopy.RunWorkerAsync();
+		}
+
+		/// <summary>
+		/// AR_CANCEL ends the operation. AR_RETRY leaves the queue as is, so directory creation is
+		/// tried again. Any other answer skips the whole category and advances the indicator by its
+		/// file count. AR_KEIN also makes later errors of this state skip without asking.
+		/// </summary>
+		private bool ResultCopyDirErrorProcess(THREAD_RESULT_COPY state, string message)
+		{
+			using (var dlg = new CDlgFileCopyError(message))
+			{
+				dlg.ShowDialog();
+				if (dlg.action == ACTION_RESULT_COPY.AR_CANCEL)
+					return false;
+
+				if (dlg.action != ACTION_RESULT_COPY.AR_RETRY)
+				{
+					CCategoryResult category = queueResultCopy.Dequeue();
+					ProgressResultCopyChanged(category.CountFiles);
+					if (dlg.action == ACTION_RESULT_COPY.AR_KEIN)
+						actionResultCopy[state] = ACTION_RESULT_COPY.AR_KEIN;
+				}
+				return true;
+			}
+		}
+
+		/// <summary>
+		/// Same answers as for directories, but a skip drops just the failing file. The category
+		/// itself is dropped once no files are left in it.
+		/// </summary>
+		private bool ResultCopyErrorProcess(THREAD_RESULT_COPY state, string message)
+		{
+			using (var dlg = new CDlgFileCopyError(message))
+			{
+				dlg.ShowDialog();
+				if (dlg.action == ACTION_RESULT_COPY.AR_CANCEL)
+					return false;
+
+				if (dlg.action != ACTION_RESULT_COPY.AR_RETRY)
+				{
+					CCategoryResult category = queueResultCopy.Peek();
+					category.DequeueFile();
+					if (category.CountFiles <= 0)
+						queueResultCopy.Dequeue();
+					ProgressResultCopyChanged(1);
+					if (dlg.action == ACTION_RESULT_COPY.AR_KEIN)
+						actionResultCopy[state] = ACTION_RESULT_COPY.AR_KEIN;
+				}
+				return true;
+			}
+		}
+
+		/// <summary>
+		/// Files added while categorization is running join the current run. The maximum of the
+		/// progress bar grows, and the columns and mode stay as they are. Otherwise the result
+		/// columns are rebuilt from the current categories.
+		/// </summary>
+		private void CategorizeFiles(IEnumerable<string> colPath)
+		{
+			List<FilePathInfo> colFiles = CategorizeFilesPrepare(colPath, ViewResults);
+			if (colFiles == null)
+				return;
+
+			bool isBusy = server.threadCategorizing_IsBusy();
+			if (isBusy)
+			{
+				progressInStatus.Maximum += colFiles.Count;
+			}
+			else
+			{
+				ViewResults.ColumnsCreate(server.ReadColCategoryClient());
+				SetModeUI(UI_MODE.Categorizing);
+			}
+
+			IndicateOperation(colFiles);
+
+			// Updating is suspended so the list is not redrawn once per queued file.
+			ViewResults.BeginUpdate();
+			foreach (FilePathInfo info in colFiles)
+				ViewResults.AddFileInQueue(info.Path);
+			ViewResults.EndUpdate();
+
+			// The algorithms are sent before every run, so combo changes since the last run take
+			// effect.
+			server.SetAlgorithmCategorization(_algProximity, _algWordsUsage);
+			server.Categorize(colFiles);
+		}
+
+		private void OnFilesCategorize(object sender, EventArgs e)
+		{
+			IEnumerable<string> colPath = GetFilesFromUser();
+			if (colPath == null)
+				return;
+
+			CategorizeFiles(colPath);
+		}
+
+		/// <summary>
+		/// Reopens the project named in the settings, if there is one. The connection-restored
+		/// message is shown whether or not the project reopened.
+		/// </summary>
+		private void ProjectReload()
+		{
+			string nameProject = Settings.Default.nameLatestProject;
+			if (nameProject != "")
+			{
+				IProject project = server.GetProject(nameProject);
+				if (project != null)
+					ProjectReload(project);
+			}
+
+			gl.MessageShow(Resources.msgConnectionRestore, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+		}
+
+		/// <summary>
+		/// EventsConnect and EventsDisconnect must stay paired; connecting twice would deliver each
+		/// server event twice.
+		/// </summary>
+		public override void ProjectActiveClose()
+		{
+			EventsDisconnect();
+		}
+
+		/// <summary>
+		/// The UI is updated for the newly active project before server events are connected again.
+		/// </summary>
+		public override void ProjectActiveOpen()
+		{
+			UpdateUI_ProjectActiveChanged();
+			EventsConnect();
+		}
+
+		/// <summary>
+		/// On failure the category tree is emptied and the UI goes to None; false is returned.
+		/// </summary>
+		private bool ProjectReload(IProject project)
+		{
+			try
+			{
+				if (!server.ProjectOpen(project))
+				{
+					gl.MessageShow(Resources.msgError_ProjectOpen, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+					ViewCategory.Initialize(null);
+					SetModeUI(UI_MODE.None);
+					return false;
+				}
+			}
+			catch (ExceptionServer ex)
+			{
+				gl.MessageShow(ex.Message);
+				ViewCategory.Initialize(null);
+				SetModeUI(UI_MODE.None);
+				return false;
+			}
+
+			UpdateUI_ProjectReload();
+			return true;
+		}
+
+		private void UpdateNameMainWindow()
+		{
+			string caption = Resources.msgCaption;
+			if (server.isProject)
+				caption = caption + " - " + server.nameProject;
+
+			Text = caption;
+		}
+
+		private void ViewCategoryInitialize()
+		{
+			List<CCategory> colCategory = server.ReadColCategoryClient();
+			ViewCategory.Initialize(colCategory);
+		}
+
+		/// <summary>
+		/// Drops are accepted only while the Categorize button is enabled.
+		/// </summary>
+		private void DragDropViewResults(object sender, DragEventArgs e)
+		{
+			if (toolbarCategorize.Enabled && e.Data.GetDataPresent(DataFormats.FileDrop))
+			{
+				string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
+				CategorizeFiles(files);
+			}
+		}
+
+		private void DragEnterViewResults(object sender, DragEventArgs e)
+		{
+			if (toolbarCategorize.Enabled && (e.AllowedEffect & DragDropEffects.Copy) != 0 && e.Data.GetDataPresent(DataFormats.FileDrop))
+				e.Effect = DragDropEffects.Copy;
+		}
+
+		/// <summary>
+		/// Accepts dropped files and CDataDragList items from the results view. Both become model
+		/// documents of the selected category, and only while adding model documents is enabled.
+		/// </summary>
+		private void DragDropViewCategory(object sender, DragEventArgs e)
+		{
+			CCategory category;
+			if (!toolbarModelDocAdd.Enabled)
+			{
+				e.Effect = DragDropEffects.None;
+				return;
+			}
+
+			if (!ViewCategory.GetCategorySelectedPlus(out category))
+				return;
+
+			if (e.Data.GetDataPresent(DataFormats.FileDrop))
+			{
+				string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
+				ModelDocAdd(files.Select(path => new ModelDocInfo(path, category.ident)));
+				return;
+			}
+
+			if (e.Data.GetDataPresent(typeof(CDataDragList)))
+			{
+				CDataDragList dataDrag = e.Data.GetData(typeof(CDataDragList)) as CDataDragList;
+				if (dataDrag == null)
+				{
+					gl.Assert(false);
+					return;
+				}
+
+				var colModelDoc = new List<ModelDocInfo>();
+				List<CFileViewResults> colFiles = dataDrag.GetListFiles();
+				foreach (CFileViewResults file in colFiles)
+					colModelDoc.Add(new ModelDocInfo(file.Path, category.ident));
+
+				ModelDocAdd(colModelDoc);
+			}
+		}
+
+		private void DragEnterViewCategory(object sender, DragEventArgs e)
+		{
+			if (!toolbarModelDocAdd.Enabled)
+			{
+				e.Effect = DragDropEffects.None;
+				return;
+			}
+
+			if ((e.AllowedEffect & DragDropEffects.Copy) != 0 && e.Data.GetDataPresent(DataFormats.FileDrop))
+			{
+				e.Effect = DragDropEffects.Copy;
+				return;
+			}
+
+			e.Effect = DragDropEffects.None;
+		}
+
+		private void OnAbout(object sender, EventArgs e)
+		{
+			OnAbout();
+		}
+
+		private void learnMoreAboutRenlatecToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			string browserPath = About.GetDefaultBrowserPath();
+			Process.Start(browserPath, "http://www.categorizer.example");
+		}
+
+		private void toolStripButton1_Click(object sender, EventArgs e)
+		{
+			Recategorize();
+		}
+
+		private void OnRecategorize(object sender, EventArgs e)
+		{
+			statusStrip.Cursor = Cursors.Default;
+			Recategorize();
+		}
+
+		/// <summary>
+		/// ToolTipText holds the full path of each result, so the same files are categorized again
+		/// from a cleared list.
+		/// </summary>
+		private void Recategorize()
+		{
+			var colPath = new List<string>();
+			foreach (ListViewItem item in ViewResults.Items)
+				colPath.Add(item.ToolTipText);
+
+			ViewResults.Items.Clear();
+			EnableRecategorize(false);
+			CategorizeFiles(colPath);
+		}
+
+		private void helpToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			HelpFileOpen();
+		}
+
+		private void control_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1)
+				HelpFileOpen();
+		}
+
+		/// <summary>
+		/// The help file is expected next to the assembly under the same name with a .chm
+		/// extension. For example, C:\App\Client.exe leads to C:\App\Client.chm.
+		/// </summary>
+		private void HelpFileOpen()
+		{
+			Module module = Assembly.GetExecutingAssembly().GetModules()[0];
+			string path = module.FullyQualifiedName;
+			path = Path.ChangeExtension(path, ".chm");
+			try
+			{
+				Process.Start(path);
+			}
+			catch (Exception ex)
+			{
+				gl.MessageShow(ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			}
+		}
+
+		private void OnProjectAdd(object sender, EventArgs e)
+		{
+			if (Settings.Default.isDlg_ProjectNew && ViewResults.isDocuments)
+			{
+				using (var dlg = new DlgMessageWithCheckbox("Current categorization results will be lost.\nDo you want to proceed?", Resources.msgCheckBox))
+				{
+					dlg.Title = "Create Project";
+					dlg.Buttons = MessageBoxButtons.YesNo;
+					if (dlg.ShowDialog() != DialogResult.Yes)
+						return;
+					if (dlg.isChecked)
+						Settings.Default.isDlg_ProjectNew = false;
+				}
+			}
+
+			OnProjectAdd();
+		}
+
+		private void OnWizardCancel(WizardEventArgs e)
+		{
+			if (e.TypeWizard == TYPE_WIZARD.Project)
+				Settings.Default.isUseWizard = e.IsShowWizard;
+		}
+
+		private void WizardCategoryCreate(WizardCategory categoryWizard)
+		{
+			IEnumerable<ModelDocInfo> colModelDoc = categoryWizard.ModelDocuments.Select(path => new ModelDocInfo(path, categoryWizard.ident));
+			ModelDocAdd(colModelDoc);
+		}
+
+		/// <summary>
+		/// The re-categorize prompt is shown only when the threshold actually changed and the
+		/// server is connected.
+		/// </summary>
+		private void OnSettings(object sender, EventArgs e)
+		{
+			int threshold = Settings.Default.Threshold;
+			using (var dlg = new DlgSettings(threshold))
+			{
+				if (dlg.ShowDialog() != DialogResult.OK)
+					return;
+				if (threshold == dlg.Threshold)
+					return;
+				Settings.Default.Threshold = dlg.Threshold;
+			}
+
+			if (server.IsConnected)
+				EnableRecategorize();
+		}
+
+		internal void CloseAppWithoutSaving()
+		{
+			isCloseSilent = true;
+			Close();
+		}
+
+		private void MenuEnterKeyRemove()
+		{
+			menuHelp.DropDownItems.RemoveByKey("menuRegister");
+		}
+
+		private void MenuEnterKeyAdd()
+		{
+			var menuRegister = new ToolStripMenuItem();
+			menuRegister.Name = "menuRegister";
+			menuRegister.ShortcutKeyDisplayString = "";
+			menuRegister.AutoSize = true;
+			menuRegister.Text = "&Register...";
+			menuRegister.Click += OnRegisterClick;
+			menuHelp.DropDownItems.Insert(2, menuRegister);
+		}
+
+		private void OnRegisterClick(object sender, EventArgs e)
+		{
+			if (Protection.ShowEnterKeyDialog())
+				MenuEnterKeyRemove();
+		}
+
+		/// <summary>
+		/// The server is told first, then child dialogs are closed, which also empties a pending
+		/// copy queue, before the UI switches to ConnectionLost.
+		/// </summary>
+		internal void OnConnectionLost()
+		{
+			server.OnConnectionLost();
+			MenuEnterKeyRemove();
+			CloseAllChildDlg();
+			SetModeUI(UI_MODE.ConnectionLost);
+			Thread.Sleep(50);
+
+			var dlg = new CDlgConnectionLost();
+			DialogResult result = dlg.ShowDialog();
+			if (result == DialogResult.Cancel)
+				return;
+
+			reasonToLoad = REASON_TOLOAD.Reconnect;
+			attemptToReconnect = RECONNECT_COUNT;
+			ServerConnectAsync();
+		}
+
+		private void ServerConnectAsync()
+		{
+		}
+
+		/// <summary>
+		/// Each timer tick uses up one reconnect attempt.
+		/// </summary>
+		private void functionForTimer(object state)
+		{
+			reasonToLoad = REASON_TOLOAD.Reconnect;
+			attemptToReconnect--;
+			ServerConnectAsync();
+		}
+
+		private void TimerReconnectDelete()
+		{
+			timerReconnect = null;
+			attemptToReconnect = 0;
+		}
+
+		/// <summary>
+		/// Application.OpenForms is copied first because closing a form changes that collection
+		/// during the loop.
+		/// </summary>
+		private void CloseAllChildDlg()
+		{
+			if (indicatorBkgr != null)
+			{
+				if (queueResultCopy.Count > 0)
+					queueResultCopy.Clear();
+				indicatorBkgr.Close();
+				indicatorBkgr = null;
+			}
+
+			foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+			{
+				if (form != this)
+					form.Close();
+			}
+		}
+
+		internal void OnServerException(ExceptionServer ex)
+		{
+			gl.MessageShow(ex.Message);
+		}
+
+		/// <summary>
+		/// Both combos list every enum value. The handlers are attached after the initial
+		/// selection, so filling the combos does not trigger the re-categorize prompt.
+		/// </summary>
+		private void InitializeAlgButtons()
+		{
+			comboAlgProximity.DropDownStyle = ComboBoxStyle.DropDownList;
+			foreach (ALGORITHM_PROXIMITY alg in Enum.GetValues(typeof(ALGORITHM_PROXIMITY)))
+				comboAlgProximity.Items.Add(alg);
+			comboAlgProximity.SelectedItem = _algProximity;
+
+			comboAlgWordsUsage.DropDownStyle = ComboBoxStyle.DropDownList;
+			foreach (ALGORITHM_WORDS_USAGE alg in Enum.GetValues(typeof(ALGORITHM_WORDS_USAGE)))
+				comboAlgWordsUsage.Items.Add(alg);
+			comboAlgWordsUsage.SelectedItem = _algWordsUsage;
+
+			comboAlgProximity.SelectedIndexChanged += comboAlgProximity_SelectedIndexChanged;
+			comboAlgWordsUsage.SelectedIndexChanged += comboAlgProximity_SelectedIndexChanged;
+		}
+
+		/// <summary>
+		/// Both combos share this handler; the sender decides which algorithm is updated.
+		/// </summary>
+		private void comboAlgProximity_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			var combo = sender as ToolStripComboBox;
+			if (combo == comboAlgProximity)
+				_algProximity = GetAlgProximity();
+			if (combo == comboAlgWordsUsage)
+				_algWordsUsage = GetAlgWordsUsage();
+
+			EnableRecategorize();
+		}
+
+		private ALGORITHM_PROXIMITY GetAlgProximity()
+		{
+			return (ALGORITHM_PROXIMITY)comboAlgProximity.SelectedItem;
+		}
+
+		private ALGORITHM_WORDS_USAGE GetAlgWordsUsage()
+		{
+			return (ALGORITHM_WORDS_USAGE)comboAlgWordsUsage.SelectedItem;
+		}
+
+		/// <summary>
+		/// The default file name joins both algorithm names with an underscore. The header repeats
+		/// them above the results table.
+		/// </summary>
+		private void OnSaveHtml(object sender, EventArgs e)
+		{
+			var dlg = new SaveFileDialog();
+			dlg.Filter = "Html file (*.html)|*.html";
+			dlg.FileName = _algProximity.ToString() + "_" + _algWordsUsage.ToString();
+			dlg.DefaultExt = "html";
+			if (dlg.ShowDialog() != DialogResult.OK)
+				return;
+
+			string header = string.Format("Proximity:  <b>{0}</b><p>WordsUsage:  <b>{1}</b><p>", _algProximity.ToString(), _algWordsUsage.ToString());
+			string table = ViewResults.GetHtmlTable();
+			string html = "<html><body>" + header + table + "</body></html>";
+			File.WriteAllText(dlg.FileName, html);
+		}
+
+		private void activateFullVersionToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			var dlg = new DlgEnterKey();
+			DialogResult result = dlg.ShowDialog(this);
+			if (result == DialogResult.OK)
+			{
+				RegistryKey keyRoot = Registry.CurrentUser;
+				RegistryKey key = keyRoot.OpenSubKey("CATEGORIZER", true);
+				if (key == null)
+					key = keyRoot.CreateSubKey("CATEGORIZER");
+
+				key.SetValue("countIn", 0);
+				key.SetValue("is_trial", false);
+				MessageBox.Show("Activation was successful");
+				return;
+			}
+
+			MessageBox.Show("Activation failed");
+		}
+
+		/// <summary>
+		/// Any exception from the server counts as not cancelled.
+		/// </summary>
+		private bool threadDatabase_CancelOperation()
+		{
+			bool isCanceled = false;
+			try
+			{
+				isCanceled = server.threadDatabase_CancelOperation();
+			}
+			catch (Exception)
+			{
+			}
+			return isCanceled;
+		}
+
+		private bool OnButtonCancelOp_Categorize()
+		{
+			bool isCanceled = false;
+			try
+			{
+				isCanceled = server.threadCategorize_CancelOperation();
+			}
+			catch (Exception)
+			{
+			}
+			return isCanceled;
+		}
+
+		/// <summary>
+		/// Moves the open indicator from its dialog to the status bar.
+		/// </summary>
+		private bool OnButtonBkgr_Database()
+		{
+			indicatorBkgr.SetMode(MODE_INDICATE.statusBar);
+			return true;
+		}
+
+		private bool OnButtonBkgr_Categorize()
+		{
+			indicatorCategorize.SetMode(MODE_INDICATE.statusBar);
+			return true;
+		}
+
+		private void IndicateOperation(CategoryInfo infoCategory)
+		{
+			CIndicateModelDoc indicator = indicatorBkgr as CIndicateModelDoc;
+			if (indicator != null)
+				indicatorBkgr.OnNewDocumentInQueue(1);
+		}
+
+		private void IndicateOperation(List<CCategoryResult> colCategory)
+		{
+			if (colCategory.Count == 0)
+				return;
+
+			// For example, categories with 5, 0 and 2 files give 7.
+			int countDocuments = 0;
+			colCategory.ForEach(category => countDocuments += category.CountFiles);
+
+			CFileGeneral file = colCategory[0].PeekFile();
+			string nameFirst = file.Name;
+
+			// Only one copy indicator exists at a time; a later call leaves the open one
+			// unchanged.
+			if (indicatorBkgr != null)
+				return;
+
+			labelProcessBar.Text = Resources.labelStatusBarCopyResults;
+			global::IIndicatorStatusBar statusBar = new CIndicatorStatusBar(progressInStatus, labelProcessBar);
+			indicatorBkgr = new CIndicateBkgrOperation(statusBar, countDocuments, nameFirst, threadResultCopy_CancelOperation, OnButtonBkgr_Database);
+			indicatorBkgr.SetMode(MODE_INDICATE.dialog);
+		}
+
+		/// <summary>
+		/// The first batch creates a status-bar indicator. Batches added while categorization is
+		/// running only raise its total.
+		/// </summary>
+		private void IndicateOperation(List<FilePathInfo> colFiles)
+		{
+			if (colFiles.Count <= 0)
+				return;
+
+			if (indicatorCategorize == null)
+			{
+				labelProcessBar.Text = Resources.labelStatusBarCategorization;
+				global::IIndicatorStatusBar statusBar = new CIndicatorStatusBar(progressInStatus, labelProcessBar);
+				indicatorCategorize = new CIndicateBkgrOperation(statusBar, colFiles.Count, colFiles[0].Path, OnButtonCancelOp_Categorize, OnButtonBkgr_Categorize);
+				indicatorCategorize.SetMode(MODE_INDICATE.statusBar);
+				return;
+			}
+
+			indicatorCategorize.OnNewDocumentInQueue(colFiles.Count);
+		}
+
+		private void IndicateOperation(List<CategoryInfo> colCategory, bool isThreadBusy)
+		{
+			int count = colCategory.Count;
+			if (count <= 0)
+			{
+				gl.Assert(false);
+				return;
+			}
+
+			// Each category counts as one item plus its model documents. For example, two
+			// categories holding 3 and 4 documents give 2 + 3 + 4 = 9.
+			int countItems = count;
+			colCategory.ForEach(category => countItems += category.CountModelDoc);
+
+			CIndicateModelDoc indicator = indicatorBkgr as CIndicateModelDoc;
+			if (indicator == null)
+			{
+				string nameFirst = colCategory.First().name;
+				labelProcessBar.Text = Resources.labelStatusBarModelDocAdd;
+				global::IIndicatorStatusBar statusBar = new CIndicatorStatusBar(progressInStatus, labelProcessBar);
+				indicatorBkgr = new CIndicateModelDoc(statusBar, countItems, nameFirst, threadDatabase_CancelOperation, OnButtonBkgr_Database);
+				indicatorBkgr.SetMode(MODE_INDICATE.dialog);
+				return;
+			}
+
+			indicatorBkgr.OnNewDocumentInQueue(countItems);
+		}
+
+		/// <summary>
+		/// A model-document indicator that is already open gets the new count added. Otherwise one
+		/// is created in dialog mode, named after the first file.
+		/// </summary>
+		private void IndicateOperation(List<ModelDocInfo> colModelDoc, bool isThreadBusy)
+		{
+			int count = colModelDoc.Count;
+			if (count <= 0)
+			{
+				gl.Assert(false);
+				return;
+			}
+
+			CIndicateModelDoc indicator = indicatorBkgr as CIndicateModelDoc;
+			if (indicator == null)
+			{
+				string nameFirst = Path.GetFileName(colModelDoc.First().path);
+				labelProcessBar.Text = Resources.labelStatusBarModelDocAdd;
+				global::IIndicatorStatusBar statusBar = new CIndicatorStatusBar(progressInStatus, labelProcessBar);
+				indicatorBkgr = new CIndicateModelDoc(statusBar, count, nameFirst, threadDatabase_CancelOperation, OnButtonBkgr_Database);
+				indicatorBkgr.SetMode(MODE_INDICATE.dialog);
+				return;
+			}
+
+			indicatorBkgr.OnNewDocumentInQueue(count);
+		}
+
+		private void IndicateEvent(EventArgs_Categorize_ItemCategorizedEx args)
+		{
+			if (indicatorCategorize == null)
+				return;
+
+			if (!args.IsNextItem)
+			{
+				indicatorCategorize.IndicateFinish();
+				return;
+			}
+
+			indicatorCategorize.NextDocument(args.NameNextItem);
+		}
+
+		private void IndicateEvent(EventArgs_Database args)
+		{
+			if (indicatorBkgr == null)
+				return;
+
+			if (!args.isNextItem)
+			{
+				indicatorBkgr.IndicateFinish();
+				return;
+			}
+
+			indicatorBkgr.NextDocument(args.nameNextItem);
+		}
+
+		/// <summary>
+		/// On error the indicator closes without being finished. Otherwise it is finished when
+		/// nothing follows, then closed.
+		/// </summary>
+		private void IndicateEvent(EventArgs_Database_Completed args)
+		{
+			if (args.Error != null)
+			{
+				IndicateClose(ref indicatorBkgr);
+				return;
+			}
+
+			if (indicatorBkgr == null)
+				return;
+
+			if (!args.isNextItem)
+				indicatorBkgr.IndicateFinish();
+
+			IndicateClose(ref indicatorBkgr);
+		}
+
+		/// <summary>
+		/// The field is set to null, so later checks treat the operation as over.
+		/// </summary>
+		private void IndicateClose(ref CIndicateBkgrOperation indicator)
+		{
+			if (indicator == null)
+				return;
+
+			indicator.Close();
+			indicator = null;
+		}
+
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if (disposing && (components != null))
+				components.Dispose();
+			
+			base.Dispose( disposing );
+		}
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+            this.components = new System.ComponentModel.Container();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
+            this.menuStrip = new System.Windows.Forms.MenuStrip();
+            this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuCategorize = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
+            this.menuExit = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuTopProject = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuProjectSelect = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuProjectAdd = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuProjectDelete = new System.Windows.Forms.ToolStripMenuItem();
+            this.categoryToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuCategoryAdd = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuCategoryEdit = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuCategoryDelete = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.menuModelDocAdd = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuModelDocDelete = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
+            this.menuSettings = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuHelp = new System.Windows.Forms.ToolStripMenuItem();
+            this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.learnMoreAboutRenlatecToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.activateFullVersionToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.statusStrip = new System.Windows.Forms.StatusStrip();
+            this.toolStripStatusLabel1 = new System.Windows.Forms.ToolStripStatusLabel();
+            this.labelProject = new System.Windows.Forms.ToolStripStatusLabel();
+            this.labelProcessBar = new System.Windows.Forms.ToolStripStatusLabel();
+            this.progressInStatus = new System.Windows.Forms.ToolStripProgressBar();
+            this.labelRecategorize = new System.Windows.Forms.ToolStripStatusLabel();
+            this.contextTopViewCategory = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.contextCategoryAdd = new System.Windows.Forms.ToolStripMenuItem();
+            this.contextCategoryEdit = new System.Windows.Forms.ToolStripMenuItem();
+            this.contextCategoryDelete = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
+            this.contextModelDocAdd = new System.Windows.Forms.ToolStripMenuItem();
+            this.contextModelDocDelete = new System.Windows.Forms.ToolStripMenuItem();
+            this.openFileDialogDocs = new System.Windows.Forms.OpenFileDialog();
+            this.backgroundWorkerCategorizing = new System.ComponentModel.BackgroundWorker();
+            this.backgroundWorkerLDBLoading = new System.ComponentModel.BackgroundWorker();
+            this.toolStrip = new System.Windows.Forms.ToolStrip();
+            this.toolbarProjectAdd = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator7 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolbarCategorize = new System.Windows.Forms.ToolStripButton();
+            this.toolbarReCategorize = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolbarCategoryAdd = new System.Windows.Forms.ToolStripButton();
+            this.toolbarCategoryEdit = new System.Windows.Forms.ToolStripButton();
+            this.toolbarCategoryDelete = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolbarModelDocAdd = new System.Windows.Forms.ToolStripButton();
+            this.toolbarModelDocDelete = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator8 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolbarResultClear = new System.Windows.Forms.ToolStripButton();
+            this.toolbarResultCopy = new System.Windows.Forms.ToolStripButton();
+            this.toolbarResultMove = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator9 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolbarSaveHtml = new System.Windows.Forms.ToolStripButton();
+            this.comboAlgProximity = new System.Windows.Forms.ToolStripComboBox();
+            this.comboAlgWordsUsage = new System.Windows.Forms.ToolStripComboBox();
+            this.imageList = new System.Windows.Forms.ImageList(this.components);
+            this.folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
+            this.backgroundWorkerCopyOrMove = new System.ComponentModel.BackgroundWorker();
+            this.splitContainer1 = new System.Windows.Forms.SplitContainer();
+            this.groupBoxCategories = new System.Windows.Forms.GroupBox();
+            this.ViewCategory = new ClientCategorizer.TreeViewEff();
+            this.groupBoxDocuments = new System.Windows.Forms.GroupBox();
+            this.ViewResults = new ClientCategorizer.CViewResults();
+            this.columnHeaderName = new System.Windows.Forms.ColumnHeader();
+            this.columnHeaderProximity = new System.Windows.Forms.ColumnHeader();
+            this.menuStrip.SuspendLayout();
+            this.statusStrip.SuspendLayout();
+            this.contextTopViewCategory.SuspendLayout();
+            this.toolStrip.SuspendLayout();
+            this.splitContainer1.Panel1.SuspendLayout();
+            this.splitContainer1.Panel2.SuspendLayout();
+            this.splitContainer1.SuspendLayout();
+            this.groupBoxCategories.SuspendLayout();
+            this.groupBoxDocuments.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // menuStrip
+            // 
+            this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.fileToolStripMenuItem,
+            this.menuTopProject,
+            this.categoryToolStripMenuItem,
+            this.menuHelp});
+            this.menuStrip.Location = new System.Drawing.Point(0, 0);
+            this.menuStrip.Name = "menuStrip";
+            this.menuStrip.Size = new System.Drawing.Size(995, 24);
+            this.menuStrip.TabIndex = 0;
+            this.menuStrip.Text = "menuStrip";
+            // 
+            // fileToolStripMenuItem
+            // 
+            this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuCategorize,
+            this.toolStripSeparator4,
+            this.menuExit});
+            this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
+            this.fileToolStripMenuItem.ShortcutKeyDisplayString = "Alt+F";
+            this.fileToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Alt | System.Windows.Forms.Keys.F)));
+            this.fileToolStripMenuItem.Size = new System.Drawing.Size(37, 20);
+            this.fileToolStripMenuItem.Text = "&File";
+            // 
+            // menuCategorize
+            // 
+            this.menuCategorize.Enabled = false;
+            this.menuCategorize.Image = global::ClientCategorizer.Properties.Resources.docAdd;
+            this.menuCategorize.Name = "menuCategorize";
+            this.menuCategorize.ShortcutKeyDisplayString = "Ctrl+C";
+            this.menuCategorize.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.C)));
+            this.menuCategorize.Size = new System.Drawing.Size(236, 22);
+            this.menuCategorize.Text = "&Categorize Documents";
+            this.menuCategorize.Click += new System.EventHandler(this.OnFilesCategorize);
+            // 
+            // toolStripSeparator4
+            // 
+            this.toolStripSeparator4.Name = "toolStripSeparator4";
+            this.toolStripSeparator4.Size = new System.Drawing.Size(233, 6);
+            // 
+            // menuExit
+            // 
+            this.menuExit.Name = "menuExit";
+            this.menuExit.ShortcutKeyDisplayString = "Ctrl+E";
+            this.menuExit.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.E)));
+            this.menuExit.Size = new System.Drawing.Size(236, 22);
+            this.menuExit.Text = "&Exit";
+            this.menuExit.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
+            // 
+            // menuTopProject
+            // 
+            this.menuTopProject.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuProjectSelect,
+            this.menuProjectAdd,
+            this.menuProjectDelete});
+            this.menuTopProject.Name = "menuTopProject";
+            this.menuTopProject.ShortcutKeyDisplayString = "Alt+D";
+            this.menuTopProject.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Alt | System.Windows.Forms.Keys.D)));
+            this.menuTopProject.Size = new System.Drawing.Size(56, 20);
+            this.menuTopProject.Text = "&Project";
+            this.menuTopProject.DropDownOpening += new System.EventHandler(this.OnMenuProject_Open);
+            // 
+            // menuProjectSelect
+            // 
+            this.menuProjectSelect.Image = global::ClientCategorizer.Properties.Resources.dbSelect;
+            this.menuProjectSelect.Name = "menuProjectSelect";
+            this.menuProjectSelect.ShortcutKeyDisplayString = "";
+            this.menuProjectSelect.Size = new System.Drawing.Size(138, 22);
+            this.menuProjectSelect.Text = "&Select";
+            // 
+            // menuProjectAdd
+            // 
+            this.menuProjectAdd.Image = global::ClientCategorizer.Properties.Resources.dbAdd;
+            this.menuProjectAdd.Name = "menuProjectAdd";
+            this.menuProjectAdd.ShortcutKeyDisplayString = "Ctrl+A";
+            this.menuProjectAdd.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.A)));
+            this.menuProjectAdd.Size = new System.Drawing.Size(138, 22);
+            this.menuProjectAdd.Text = "&Add";
+            this.menuProjectAdd.Click += new System.EventHandler(this.OnProjectAdd);
+            // 
+            // menuProjectDelete
+            // 
+            this.menuProjectDelete.Image = global::ClientCategorizer.Properties.Resources.dbDelete;
+            this.menuProjectDelete.Name = "menuProjectDelete";
+            this.menuProjectDelete.ShortcutKeyDisplayString = "";
+            this.menuProjectDelete.ShowShortcutKeys = false;
+            this.menuProjectDelete.Size = new System.Drawing.Size(138, 22);
+            this.menuProjectDelete.Text = "&Delete";
+            // 
+            // categoryToolStripMenuItem
+            // 
+            this.categoryToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuCategoryAdd,
+            this.menuCategoryEdit,
+            this.menuCategoryDelete,
+            this.toolStripSeparator1,
+            this.menuModelDocAdd,
+            this.menuModelDocDelete,
+            this.toolStripSeparator3,
+            this.menuSettings});
+            this.categoryToolStripMenuItem.Name = "categoryToolStripMenuItem";
+            this.categoryToolStripMenuItem.Size = new System.Drawing.Size(67, 20);
+            this.categoryToolStripMenuItem.Text = "&Category";
+            // 
+            // menuCategoryAdd
+            // 
+            this.menuCategoryAdd.Image = global::ClientCategorizer.Properties.Resources.categAdd;
+            this.menuCategoryAdd.Name = "menuCategoryAdd";
+            this.menuCategoryAdd.Size = new System.Drawing.Size(213, 22);
+            this.menuCategoryAdd.Text = "&Add";
+            this.menuCategoryAdd.Click += new System.EventHandler(this.OnCategoryAdd);
+            // 
+            // menuCategoryEdit
+            // 
+            this.menuCategoryEdit.Image = global::ClientCategorizer.Properties.Resources.categEdit;
+            this.menuCategoryEdit.Name = "menuCategoryEdit";
+            this.menuCategoryEdit.Size = new System.Drawing.Size(213, 22);
+            this.menuCategoryEdit.Text = "&Edit";
+            this.menuCategoryEdit.Click += new System.EventHandler(this.OnCategoryEdit);
+            // 
+            // menuCategoryDelete
+            // 
+            this.menuCategoryDelete.Image = global::ClientCategorizer.Properties.Resources.categDelete;
+            this.menuCategoryDelete.Name = "menuCategoryDelete";
+            this.menuCategoryDelete.Size = new System.Drawing.Size(213, 22);
+            this.menuCategoryDelete.Text = "&Remove";
+            this.menuCategoryDelete.Click += new System.EventHandler(this.OnCategoryDelete);
+            // 
+            // toolStripSeparator1
+            // 
+            this.toolStripSeparator1.Name = "toolStripSeparator1";
+            this.toolStripSeparator1.Size = new System.Drawing.Size(210, 6);
+            // 
+            // menuModelDocAdd
+            // 
+            this.menuModelDocAdd.Image = global::ClientCategorizer.Properties.Resources.docModelAdd;
+            this.menuModelDocAdd.Name = "menuModelDocAdd";
+            this.menuModelDocAdd.Size = new System.Drawing.Size(213, 22);
+            this.menuModelDocAdd.Text = "Add &Model Document";
+            this.menuModelDocAdd.Click += new System.EventHandler(this.OnModelDocAdd);
+            // 
+            // menuModelDocDelete
+            // 
+            this.menuModelDocDelete.Image = global::ClientCategorizer.Properties.Resources.docModelDelete;
+            this.menuModelDocDelete.Name = "menuModelDocDelete";
+            this.menuModelDocDelete.Size = new System.Drawing.Size(213, 22);
+            this.menuModelDocDelete.Text = "Remove Model &Document";
+            this.menuModelDocDelete.Click += new System.EventHandler(this.OnModelDocDelete);
+            // 
+            // toolStripSeparator3
+            // 
+            this.toolStripSeparator3.Name = "toolStripSeparator3";
+            this.toolStripSeparator3.Size = new System.Drawing.Size(210, 6);
+            // 
+            // menuSettings
+            // 
+            this.menuSettings.Name = "menuSettings";
+            this.menuSettings.Size = new System.Drawing.Size(213, 22);
+            this.menuSettings.Text = "&Relevance Settings…";
+            this.menuSettings.Click += new System.EventHandler(this.OnSettings);
+            // 
+            // menuHelp
+            // 
+            this.menuHelp.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.helpToolStripMenuItem,
+            this.learnMoreAboutRenlatecToolStripMenuItem,
+            this.aboutToolStripMenuItem,
+            this.activateFullVersionToolStripMenuItem});
+            this.menuHelp.Name = "menuHelp";
+            this.menuHelp.ShortcutKeyDisplayString = "Alt+H";
+            this.menuHelp.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Alt | System.Windows.Forms.Keys.H)));
+            this.menuHelp.Size = new System.Drawing.Size(44, 20);
+            this.menuHelp.Text = "&Help";
+            // 
+            // helpToolStripMenuItem
+            // 
+            this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
+            this.helpToolStripMenuItem.ShortcutKeyDisplayString = "F1";
+            this.helpToolStripMenuItem.Size = new System.Drawing.Size(229, 22);
+            this.helpToolStripMenuItem.Text = "Help";
+            this.helpToolStripMenuItem.Click += new System.EventHandler(this.helpToolStripMenuItem_Click);
+            // 
+            // learnMoreAboutRenlatecToolStripMenuItem
+            // 
+            this.learnMoreAboutRenlatecToolStripMenuItem.Name = "learnMoreAboutRenlatecToolStripMenuItem";
+            this.learnMoreAboutRenlatecToolStripMenuItem.Size = new System.Drawing.Size(229, 22);
+            this.learnMoreAboutRenlatecToolStripMenuItem.Text = "Learn More About &Renlatec...";
+            this.learnMoreAboutRenlatecToolStripMenuItem.Click += new System.EventHandler(this.learnMoreAboutRenlatecToolStripMenuItem_Click);
+            // 
+            // aboutToolStripMenuItem
+            // 
+            this.aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
+            this.aboutToolStripMenuItem.ShortcutKeyDisplayString = "";
+            this.aboutToolStripMenuItem.Size = new System.Drawing.Size(229, 22);
+            this.aboutToolStripMenuItem.Text = "&About";
+            this.aboutToolStripMenuItem.Click += new System.EventHandler(this.OnAbout);
+            // 
+            // activateFullVersionToolStripMenuItem
+            // 
+            this.activateFullVersionToolStripMenuItem.Name = "activateFullVersionToolStripMenuItem";
+            this.activateFullVersionToolStripMenuItem.Size = new System.Drawing.Size(229, 22);
+            this.activateFullVersionToolStripMenuItem.Text = "Activate full version";
+            this.activateFullVersionToolStripMenuItem.Click += new System.EventHandler(this.activateFullVersionToolStripMenuItem_Click);
+            // 
+            // statusStrip
+            // 
+            this.statusStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripStatusLabel1,
+            this.labelProject,
+            this.labelProcessBar,
+            this.progressInStatus,
+            this.labelRecategorize});
+            this.statusStrip.Location = new System.Drawing.Point(0, 575);
+            this.statusStrip.Name = "statusStrip";
+            this.statusStrip.ShowItemToolTips = true;
+            this.statusStrip.Size = new System.Drawing.Size(995, 22);
+            this.statusStrip.TabIndex = 1;
+            this.statusStrip.Text = "statusStrip";
+            // 
+            // toolStripStatusLabel1
+            // 
+            this.toolStripStatusLabel1.Name = "toolStripStatusLabel1";
+            this.toolStripStatusLabel1.Size = new System.Drawing.Size(47, 17);
+            this.toolStripStatusLabel1.Text = "Project:";
+            // 
+            // labelProject
+            // 
+            this.labelProject.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
+            this.labelProject.Name = "labelProject";
+            this.labelProject.Size = new System.Drawing.Size(53, 17);
+            this.labelProject.Text = "<none>";
+            // 
+            // labelProcessBar
+            // 
+            this.labelProcessBar.BorderSides = System.Windows.Forms.ToolStripStatusLabelBorderSides.Left;
+            this.labelProcessBar.BorderStyle = System.Windows.Forms.Border3DStyle.Etched;
+            this.labelProcessBar.Name = "labelProcessBar";
+            this.labelProcessBar.Size = new System.Drawing.Size(91, 19);
+            this.labelProcessBar.Text = "Categorization:";
+            this.labelProcessBar.Visible = false;
+            // 
+            // progressInStatus
+            // 
+            this.progressInStatus.AutoToolTip = true;
+            this.progressInStatus.Name = "progressInStatus";
+            this.progressInStatus.Size = new System.Drawing.Size(150, 16);
+            this.progressInStatus.Visible = false;
+            // 
+            // labelRecategorize
+            // 
+            this.labelRecategorize.BorderSides = System.Windows.Forms.ToolStripStatusLabelBorderSides.Left;
+            this.labelRecategorize.BorderStyle = System.Windows.Forms.Border3DStyle.Etched;
+            this.labelRecategorize.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
+            this.labelRecategorize.IsLink = true;
+            this.labelRecategorize.Name = "labelRecategorize";
+            this.labelRecategorize.Size = new System.Drawing.Size(173, 17);
+            this.labelRecategorize.Text = "Re-categorization is needed.";
+            this.labelRecategorize.Visible = false;
+            this.labelRecategorize.Click += new System.EventHandler(this.OnRecategorize);
+            // 
+            // contextTopViewCategory
+            // 
+            this.contextTopViewCategory.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.contextCategoryAdd,
+            this.contextCategoryEdit,
+            this.contextCategoryDelete,
+            this.toolStripSeparator2,
+            this.contextModelDocAdd,
+            this.contextModelDocDelete});
+            this.contextTopViewCategory.Name = "contextMenuStripCategories";
+            this.contextTopViewCategory.Size = new System.Drawing.Size(214, 120);
+            // 
+            // contextCategoryAdd
+            // 
+            this.contextCategoryAdd.Enabled = false;
+            this.contextCategoryAdd.Image = global::ClientCategorizer.Properties.Resources.categAdd;
+            this.contextCategoryAdd.Name = "contextCategoryAdd";
+            this.contextCategoryAdd.Size = new System.Drawing.Size(213, 22);
+            this.contextCategoryAdd.Text = "Add Category";
+            this.contextCategoryAdd.Click += new System.EventHandler(this.OnCategoryAdd);
+            // 
+            // contextCategoryEdit
+            // 
+            this.contextCategoryEdit.Enabled = false;
+            this.contextCategoryEdit.Image = global::ClientCategorizer.Properties.Resources.categEdit;
+            this.contextCategoryEdit.Name = "contextCategoryEdit";
+            this.contextCategoryEdit.Size = new System.Drawing.Size(213, 22);
+            this.contextCategoryEdit.Text = "Edit Category";
+            this.contextCategoryEdit.Click += new System.EventHandler(this.OnCategoryEdit);
+            // 
+            // contextCategoryDelete
+            // 
+            this.contextCategoryDelete.Enabled = false;
+            this.contextCategoryDelete.Image = global::ClientCategorizer.Properties.Resources.categDelete;
+            this.contextCategoryDelete.Name = "contextCategoryDelete";
+            this.contextCategoryDelete.Size = new System.Drawing.Size(213, 22);
+            this.contextCategoryDelete.Text = "Remove Category";
+            this.contextCategoryDelete.Click += new System.EventHandler(this.OnCategoryDelete);
+            // 
+            // toolStripSeparator2
+            // 
+            this.toolStripSeparator2.Name = "toolStripSeparator2";
+            this.toolStripSeparator2.Size = new System.Drawing.Size(210, 6);
+            // 
+            // contextModelDocAdd
+            // 
+            this.contextModelDocAdd.Enabled = false;
+            this.contextModelDocAdd.Image = global::ClientCategorizer.Properties.Resources.docModelAdd;
+            this.contextModelDocAdd.Name = "contextModelDocAdd";
+            this.contextModelDocAdd.Size = new System.Drawing.Size(213, 22);
+            this.contextModelDocAdd.Text = "Add Model Document";
+            this.contextModelDocAdd.Click += new System.EventHandler(this.OnModelDocAdd);
+            // 
+            // contextModelDocDelete
+            // 
+            this.contextModelDocDelete.Enabled = false;
+            this.contextModelDocDelete.Image = global::ClientCategorizer.Properties.Resources.docModelDelete;
+            this.contextModelDocDelete.Name = "contextModelDocDelete";
+            this.contextModelDocDelete.Size = new System.Drawing.Size(213, 22);
+            this.contextModelDocDelete.Text = "Remove Model Document";
+            this.contextModelDocDelete.Click += new System.EventHandler(this.OnModelDocDelete);
+            // 
+            // openFileDialogDocs
+            // 
+            this.openFileDialogDocs.Multiselect = true;
+            // 
+            // toolStrip
+            // 
+            this.toolStrip.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+            this.toolStrip.ImageScalingSize = new System.Drawing.Size(32, 32);
+            this.toolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolbarProjectAdd,
+            this.toolStripSeparator7,
+            this.toolbarCategorize,
+            this.toolbarReCategorize,
+            this.toolStripSeparator5,
+            this.toolbarCategoryAdd,
+            this.toolbarCategoryEdit,
+            this.toolbarCategoryDelete,
+            this.toolStripSeparator6,
+            this.toolbarModelDocAdd,
+            this.toolbarModelDocDelete,
+            this.toolStripSeparator8,
+            this.toolbarResultClear,
+            this.toolbarResultCopy,
+            this.toolbarResultMove,
+            this.toolStripSeparator9,
+            this.toolbarSaveHtml,
+            this.comboAlgProximity,
+            this.comboAlgWordsUsage});
+            this.toolStrip.Location = new System.Drawing.Point(0, 24);
+            this.toolStrip.Name = "toolStrip";
+            this.toolStrip.Size = new System.Drawing.Size(995, 54);
+            this.toolStrip.TabIndex = 3;
+            this.toolStrip.Text = "toolStrip";
+            // 
+            // toolbarProjectAdd
+            // 
+            this.toolbarProjectAdd.Image = global::ClientCategorizer.Properties.Resources.dbAdd_x32;
+            this.toolbarProjectAdd.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolbarProjectAdd.Name = "toolbarProjectAdd";
+            this.toolbarProjectAdd.Size = new System.Drawing.Size(75, 51);
+            this.toolbarProjectAdd.Text = "New Project";
+            this.toolbarProjectAdd.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.toolbarProjectAdd.ToolTipText = "Create Project";
+            this.toolbarProjectAdd.Click += new System.EventHandler(this.OnProjectAdd);
+            // 
+            // toolStripSeparator7
+            // 
+            this.toolStripSeparator7.Name = "toolStripSeparator7";
+            this.toolStripSeparator7.Size = new System.Drawing.Size(6, 54);
+            // 
+            // toolbarCategorize
+            // 
+            this.toolbarCategorize.Enabled = false;
+            this.toolbarCategorize.Image = global::ClientCategorizer.Properties.Resources.categorize_x32;
+            this.toolbarCategorize.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolbarCategorize.Name = "toolbarCategorize";
+            this.toolbarCategorize.Size = new System.Drawing.Size(67, 51);
+            this.toolbarCategorize.Text = "Categorize";
+            this.toolbarCategorize.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.toolbarCategorize.ToolTipText = "Categorize Documents";
+            this.toolbarCategorize.Click += new System.EventHandler(this.OnFilesCategorize);
+            // 
+            // toolbarReCategorize
+            // 
+            this.toolbarReCategorize.Enabled = false;
+            this.toolbarReCategorize.Image = global::ClientCategorizer.Properties.Resources.recategorize_x32;
+            this.toolbarReCategorize.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolbarReCategorize.Name = "toolbarReCategorize";
+            this.toolbarReCategorize.Size = new System.Drawing.Size(83, 51);
+            this.toolbarReCategorize.Text = "Re-categorize";
+            this.toolbarReCategorize.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.toolbarReCategorize.ToolTipText = "Re-categorize Categorized Documents";
+            this.toolbarReCategorize.Click += new System.EventHandler(this.toolStripButton1_Click);
+            // 
+            // toolStripSeparator5
+            // 
+            this.toolStripSeparator5.Name = "toolStripSeparator5";
+            this.toolStripSeparator5.Size = new System.Drawing.Size(6, 54);
+            // 
+            // toolbarCategoryAdd
+            // 
+            this.toolbarCategoryAdd.Enabled = false;
+            this.toolbarCategoryAdd.Font = new System.Drawing.Font("Tahoma", 8.25F);
+            this.toolbarCategoryAdd.Image = global::ClientCategorizer.Properties.Resources.categAdd_x32;
+            this.toolbarCategoryAdd.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolbarCategoryAdd.Name = "toolbarCategoryAdd";
+            this.toolbarCategoryAdd.Size = new System.Drawing.Size(78, 51);
+            this.toolbarCategoryAdd.Text = "Add Category";
+            this.toolbarCategoryAdd.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.toolbarCategoryAdd.Click += new System.EventHandler(this.OnCategoryAdd);
+            // 
+            // toolbarCategoryEdit
+            // 
+            this.toolbarCategoryEdit.Enabled = false;
+            this.toolbarCategoryEdit.Font = new System.Drawing.Font("Tahoma", 8.25F);
+            this.toolbarCategoryEdit.Image = global::ClientCategorizer.Properties.Resources.categEdit_x32;
+            this.toolbarCategoryEdit.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolbarCategoryEdit.Name = "toolbarCategoryEdit";
+            this.toolbarCategoryEdit.Size = new System.Drawing.Size(77, 51);
+            this.toolbarCategoryEdit.Text = "Edit Category";
+            this.toolbarCategoryEdit.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.toolbarCategoryEdit.Click += new System.EventHandler(this.OnCategoryEdit);
+            // 
+            // toolbarCategoryDelete
+            // 
+            this.toolbarCategoryDelete.Enabled = false;
+            this.toolbarCategoryDelete.Font = new System.Drawing.Font("Tahoma", 8.25F);
+            this.toolbarCategoryDelete.Image = global::ClientCategorizer.Properties.Resources.categDelete_x32;
+            this.toolbarCategoryDelete.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolbarCategoryDelete.Name = "toolbarCategoryDelete";
+            this.toolbarCategoryDelete.Size = new System.Drawing.Size(98, 51);
+            this.toolbarCategoryDelete.Text = "Remove Category";
+            this.toolbarCategoryDelete.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.toolbarCategoryDelete.Click += new System.EventHandler(this.OnCategoryDelete);
+            // 
+            // toolStripSeparator6
+            // 
+            this.toolStripSeparator6.Name = "toolStripSeparator6";
+            this.toolStripSeparator6.Size = new System.Drawing.Size(6, 54);
+            // 
+            // toolbarModelDocAdd
+            // 
+            this.toolbarModelDocAdd.Enabled = false;
+            this.toolbarModelDocAdd.Image = global::ClientCategorizer.Properties.Resources.docModelAdd_x32;
+            this.toolbarModelDocAdd.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolbarModelDocAdd.Name = "toolbarModelDocAdd";
+            this.toolbarModelDocAdd.Size = new System.Drawing.Size(92, 51);
+            this.toolbarModelDocAdd.Text = "Add Document";
+            this.toolbarModelDocAdd.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.toolbarModelDocAdd.ToolTipText = "Add Model Document";
+            this.toolbarModelDocAdd.Click += new System.EventHandler(this.OnModelDocAdd);
+            // 
+            // toolbarModelDocDelete
+            // 
+            this.toolbarModelDocDelete.Enabled = false;
+            this.toolbarModelDocDelete.Image = global::ClientCategorizer.Properties.Resources.docModelDelete_x32;
+            this.toolbarModelDocDelete.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolbarModelDocDelete.Name = "toolbarModelDocDelete";
+            this.toolbarModelDocDelete.Size = new System.Drawing.Size(113, 51);
+            this.toolbarModelDocDelete.Text = "Remove Document";
+            this.toolbarModelDocDelete.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.toolbarModelDocDelete.ToolTipText = "Remove Model Document";
+            this.toolbarModelDocDelete.Click += new System.EventHandler(this.OnModelDocDelete);
+            // 
+            // toolStripSeparator8
+            // 
+            this.toolStripSeparator8.Name = "toolStripSeparator8";
+            this.toolStripSeparator8.Size = new System.Drawing.Size(6, 54);
+            // 
+            // toolbarResultClear
+            // 
+            this.toolbarResultClear.Enabled = false;
+            this.toolbarResultClear.Image = global::ClientCategorizer.Properties.Resources.docDelete_x32;
+            this.toolbarResultClear.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolbarResultClear.Name = "toolbarResultClear";
+            this.toolbarResultClear.Size = new System.Drawing.Size(38, 51);
+            this.toolbarResultClear.Text = "Clear";
+            this.toolbarResultClear.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.toolbarResultClear.ToolTipText = "Clear Documents Panel";
+            this.toolbarResultClear.Click += new System.EventHandler(this.OnViewResultsClear);
+            // 
+            // toolbarResultCopy
+            // 
+            this.toolbarResultCopy.Enabled = false;
+            this.toolbarResultCopy.Image = global::ClientCategorizer.Properties.Resources.resultCopy_x32;
+            this.toolbarResultCopy.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolbarResultCopy.Name = "toolbarResultCopy";
+            this.toolbarResultCopy.Size = new System.Drawing.Size(103, 51);
+            this.toolbarResultCopy.Text = "Copy Documents";
+            this.toolbarResultCopy.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.toolbarResultCopy.ToolTipText = "Copy Categories and Categorized Documents";
+            this.toolbarResultCopy.Click += new System.EventHandler(this.OnViewResultsCopy);
+            // 
+            // toolbarResultMove
+            // 
+            this.toolbarResultMove.Enabled = false;
+            this.toolbarResultMove.Image = global::ClientCategorizer.Properties.Resources.resultMove_x32;
+            this.toolbarResultMove.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolbarResultMove.Name = "toolbarResultMove";
+            this.toolbarResultMove.Size = new System.Drawing.Size(105, 51);
+            this.toolbarResultMove.Text = "Move Documents";
+            this.toolbarResultMove.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.toolbarResultMove.ToolTipText = "Move Categories and Categorized Documents";
+            this.toolbarResultMove.Click += new System.EventHandler(this.OnViewResultsMove);
+            // 
+            // toolStripSeparator9
+            // 
+            this.toolStripSeparator9.Name = "toolStripSeparator9";
+            this.toolStripSeparator9.Size = new System.Drawing.Size(6, 54);
+            // 
+            // toolbarSaveHtml
+            // 
+            this.toolbarSaveHtml.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.toolbarSaveHtml.Image = ((System.Drawing.Image)(resources.GetObject("toolbarSaveHtml.Image")));
+            this.toolbarSaveHtml.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolbarSaveHtml.Name = "toolbarSaveHtml";
+            this.toolbarSaveHtml.Size = new System.Drawing.Size(65, 19);
+            this.toolbarSaveHtml.Text = "Save Html";
+            this.toolbarSaveHtml.Click += new System.EventHandler(this.OnSaveHtml);
+            // 
+            // comboAlgProximity
+            // 
+            this.comboAlgProximity.Name = "comboAlgProximity";
+            this.comboAlgProximity.Size = new System.Drawing.Size(121, 23);
+            // 
+            // comboAlgWordsUsage
+            // 
+            this.comboAlgWordsUsage.Name = "comboAlgWordsUsage";
+            this.comboAlgWordsUsage.Size = new System.Drawing.Size(121, 23);
+            // 
+            // imageList
+            // 
+            this.imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList.ImageStream")));
+            this.imageList.TransparentColor = System.Drawing.Color.Transparent;
+            this.imageList.Images.SetKeyName(0, "category.png");
+            this.imageList.Images.SetKeyName(1, "category.png");
+            this.imageList.Images.SetKeyName(2, "icon_Model document.png");
+            this.imageList.Images.SetKeyName(3, "document_into.png");
+            this.imageList.Images.SetKeyName(4, "icon_Document.png");
+            // 
+            // splitContainer1
+            // 
+            this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainer1.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
+            this.splitContainer1.Location = new System.Drawing.Point(0, 78);
+            this.splitContainer1.Name = "splitContainer1";
+            // 
+            // splitContainer1.Panel1
+            // 
+            this.splitContainer1.Panel1.Controls.Add(this.groupBoxCategories);
+            // 
+            // splitContainer1.Panel2
+            // 
+            this.splitContainer1.Panel2.Controls.Add(this.groupBoxDocuments);
+            this.splitContainer1.Size = new System.Drawing.Size(995, 497);
+            this.splitContainer1.SplitterDistance = 214;
+            this.splitContainer1.TabIndex = 5;
+            // 
+            // groupBoxCategories
+            // 
+            this.groupBoxCategories.Controls.Add(this.ViewCategory);
+            this.groupBoxCategories.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.groupBoxCategories.Location = new System.Drawing.Point(0, 0);
+            this.groupBoxCategories.Name = "groupBoxCategories";
+            this.groupBoxCategories.Size = new System.Drawing.Size(214, 497);
+            this.groupBoxCategories.TabIndex = 3;
+            this.groupBoxCategories.TabStop = false;
+            this.groupBoxCategories.Text = "Categories";
+            // 
+            // ViewCategory
+            // 
+            this.ViewCategory.AllowDrop = true;
+            this.ViewCategory.ContextMenuStrip = this.contextTopViewCategory;
+            this.ViewCategory.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.ViewCategory.HideSelection = false;
+            this.ViewCategory.ImageIndex = 0;
+            this.ViewCategory.Location = new System.Drawing.Point(3, 16);
+            this.ViewCategory.Name = "ViewCategory";
+            this.ViewCategory.SelectedImageIndex = 0;
+            this.ViewCategory.SelectedNode = null;
+            this.ViewCategory.ShowNodeToolTips = true;
+            this.ViewCategory.Size = new System.Drawing.Size(208, 478);
+            this.ViewCategory.TabIndex = 1;
+            this.ViewCategory.AfterCollapse += new System.Windows.Forms.TreeViewEventHandler(this.treeViewCategory_AfterCollapse);
+            this.ViewCategory.MouseClick += new System.Windows.Forms.MouseEventHandler(this.treeViewCategory_MouseClick);
+            this.ViewCategory.DragDrop += new System.Windows.Forms.DragEventHandler(this.DragDropViewCategory);
+            this.ViewCategory.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeViewCategory_AfterSelect);
+            this.ViewCategory.DragEnter += new System.Windows.Forms.DragEventHandler(this.DragEnterViewCategory);
+            // 
+            // groupBoxDocuments
+            // 
+            this.groupBoxDocuments.Controls.Add(this.ViewResults);
+            this.groupBoxDocuments.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.groupBoxDocuments.Location = new System.Drawing.Point(0, 0);
+            this.groupBoxDocuments.Name = "groupBoxDocuments";
+            this.groupBoxDocuments.Size = new System.Drawing.Size(777, 497);
+            this.groupBoxDocuments.TabIndex = 4;
+            this.groupBoxDocuments.TabStop = false;
+            this.groupBoxDocuments.Text = "Documents";
+            // 
+            // ViewResults
+            // 
+            this.ViewResults.AllowDrop = true;
+            this.ViewResults.AllowRowReorder = true;
+            this.ViewResults.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.columnHeaderName,
+            this.columnHeaderProximity});
+            this.ViewResults.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.ViewResults.Location = new System.Drawing.Point(3, 16);
+            this.ViewResults.Name = "ViewResults";
+            this.ViewResults.OwnerDraw = true;
+            this.ViewResults.ShowItemToolTips = true;
+            this.ViewResults.Size = new System.Drawing.Size(771, 478);
+            this.ViewResults.StateImageList = this.imageList;
+            this.ViewResults.TabIndex = 2;
+            this.ViewResults.UseCompatibleStateImageBehavior = false;
+            this.ViewResults.View = System.Windows.Forms.View.Details;
+            this.ViewResults.DoubleClick += new System.EventHandler(this.listViewResults_DoubleClick);
+            this.ViewResults.DragDrop += new System.Windows.Forms.DragEventHandler(this.DragDropViewResults);
+            this.ViewResults.DragEnter += new System.Windows.Forms.DragEventHandler(this.DragEnterViewResults);
+            // 
+            // columnHeaderName
+            // 
+            this.columnHeaderName.Text = "Name";
+            this.columnHeaderName.Width = 225;
+            // 
+            // columnHeaderProximity
+            // 
+            this.columnHeaderProximity.Text = "Relevance";
+            this.columnHeaderProximity.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+            this.columnHeaderProximity.Width = 70;
+            // 
+            // MainForm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(995, 597);
+            this.Controls.Add(this.splitContainer1);
+            this.Controls.Add(this.toolStrip);
+            this.Controls.Add(this.statusStrip);
+            this.Controls.Add(this.menuStrip);
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.Name = "MainForm";
+            this.Text = "SolreDor";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OnFormAboutToClose);
+            this.menuStrip.ResumeLayout(false);
+            this.menuStrip.PerformLayout();
+            this.statusStrip.ResumeLayout(false);
+            this.statusStrip.PerformLayout();
+            this.contextTopViewCategory.ResumeLayout(false);
+            this.toolStrip.ResumeLayout(false);
+            this.toolStrip.PerformLayout();
+            this.splitContainer1.Panel1.ResumeLayout(false);
+            this.splitContainer1.Panel2.ResumeLayout(false);
+            this.splitContainer1.ResumeLayout(false);
+            this.groupBoxCategories.ResumeLayout(false);
+            this.groupBoxDocuments.ResumeLayout(false);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+		}
+		#endregion
+
+		private System.ComponentModel.IContainer components;
+		private MenuStrip menuStrip;
+		private StatusStrip statusStrip;
+		private ToolStripMenuItem fileToolStripMenuItem;
+		private ToolStripMenuItem menuExit;
+		private ToolStripMenuItem menuTopProject;
+		private ToolStripMenuItem menuProjectSelect;
+		private ToolStripMenuItem menuProjectAdd;
+		internal ToolStripStatusLabel labelProcessBar;
+		private ContextMenuStrip contextTopViewCategory;
+		private ToolStripMenuItem contextCategoryAdd;
+		private ToolStripMenuItem contextCategoryEdit;
+		private ToolStripMenuItem contextCategoryDelete;
+		private ToolStripSeparator toolStripSeparator2;
+		private ToolStripMenuItem contextModelDocAdd;
+		private ToolStripMenuItem contextModelDocDelete;
+		private OpenFileDialog openFileDialogDocs;
+		private ToolStripMenuItem menuCategorize;
+		private ToolStripSeparator toolStripSeparator3;
+		internal ToolStripProgressBar progressInStatus;
+		private BackgroundWorker backgroundWorkerCategorizing;
+		private BackgroundWorker backgroundWorkerLDBLoading;
+		private ToolStripMenuItem menuHelp;
+		private ToolStripMenuItem aboutToolStripMenuItem;
+		private ToolStrip toolStrip;
+		private ToolStripSeparator toolStripSeparator5;
+		private ToolStripSeparator toolStripSeparator6;
+		private ImageList imageList;
+		private FolderBrowserDialog folderBrowserDialog;
+		private BackgroundWorker backgroundWorkerCopyOrMove;
+		private SplitContainer splitContainer1;
+		private GroupBox groupBoxCategories;
+		private TreeViewEff ViewCategory;
+		private GroupBox groupBoxDocuments;
+		private CViewResults ViewResults;
+		private ColumnHeader columnHeaderName;
+		private ColumnHeader columnHeaderProximity;
+		private ToolStripMenuItem learnMoreAboutRenlatecToolStripMenuItem;
+		private ToolStripStatusLabel toolStripStatusLabel1;
+		private ToolStripStatusLabel labelProject;
+		private ToolStripMenuItem helpToolStripMenuItem;
+		private ToolStripMenuItem menuProjectDelete;
+		private ToolStripMenuItem categoryToolStripMenuItem;
+		private ToolStripMenuItem menuCategoryAdd;
+		private ToolStripMenuItem menuCategoryEdit;
+		private ToolStripMenuItem menuCategoryDelete;
+		private ToolStripMenuItem menuModelDocAdd;
+		private ToolStripMenuItem menuModelDocDelete;
+		private ToolStripSeparator toolStripSeparator1;
+		private ToolStripStatusLabel labelRecategorize;
+		private ToolStripButton toolbarCategorize;
+		private ToolStripButton toolbarReCategorize;
+		private ToolStripButton toolbarResultClear;
+		private ToolStripButton toolbarResultCopy;
+		private ToolStripButton toolbarResultMove;
+		private ToolStripButton toolbarModelDocAdd;
+		private ToolStripButton toolbarModelDocDelete;
+		private ToolStripButton toolbarCategoryAdd;
+		private ToolStripButton toolbarCategoryEdit;
+		private ToolStripButton toolbarCategoryDelete;
+		private ToolStripButton toolbarProjectAdd;
+		private ToolStripSeparator toolStripSeparator7;
+		private ToolStripSeparator toolStripSeparator8;
+		private ToolStripMenuItem menuSettings;
+		private ToolStripSeparator toolStripSeparator4;
+		private ToolStripSeparator toolStripSeparator9;
+		private ToolStripComboBox comboAlgProximity;
+		private ToolStripComboBox comboAlgWordsUsage;
+		private ToolStripButton toolbarSaveHtml;
+		private ToolStripMenuItem activateFullVersionToolStripMenuItem;
+	}
+}
