@@ -1,10 +1,8 @@
 namespace GalroTia.Renlatec
 {
-    using GalroTia.Renlatec.Abstractions;
     using global::System;
     using global::System.Collections.Generic;
     using global::System.IO;
-    using GalroTia.Renlatec.Properties;
     using NsSemSDK;
 
     /// <summary> 
@@ -30,6 +28,19 @@ namespace GalroTia.Renlatec
         private unsafe IQueryCmpDB* m_pQueryCmpDB;
         private unsafe ISentimentDB* m_pSentimentDB;
         #endregion
+
+        /// <summary>
+        /// Loads the parts of the linguistic database at pathLdb that databases names.
+        /// </summary>
+        public unsafe LinguisticDatabase(string pathLdb, string pathPlugins, LinguisticDatabases databases)
+        {
+            this.linguisticDatabasePath = pathLdb;
+            this.plgnsPath = pathPlugins;
+            if ((databases & LinguisticDatabases.Preformatting) != 0)
+                this.m_piPrefDB = this.m_piCreatedPrefDB = IPrefDB.Create(pathLdb);
+            if ((databases & LinguisticDatabases.Indexing) != 0)
+                this.m_indexerDB = IIndexerDB.Create(pathLdb);
+        }
 
         /// <summary>
         /// The finalizer is a backstop that releases the native databases when Dispose was never
@@ -130,6 +141,17 @@ namespace GalroTia.Renlatec
             {
                 DoDispose();
             }
+        }
+
+        /// <summary>
+        /// Releases the databases this instance loaded; safe to call again.
+        /// </summary>
+        private unsafe void DoDispose()
+        {
+            if (this.m_piCreatedPrefDB != null) Sem.Release(this.m_piCreatedPrefDB);
+            if (this.m_indexerDB != null) Sem.Release(this.m_indexerDB);
+            this.m_piPrefDB = this.m_piCreatedPrefDB = null;
+            this.m_indexerDB = null;
         }
 
         #endregion

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using NsSemSDK;
 
 namespace GalroTia.Renlatec.Categorization
@@ -12,6 +13,54 @@ namespace GalroTia.Renlatec.Categorization
 
         private unsafe ICategorizer* categorizer;
         #endregion
+
+        /// <summary>
+        /// Categorizes into the categories of categoryDB, taking words with the linguistic database.
+        /// </summary>
+        public unsafe Categorizer(LinguisticDatabase linguisticDatabase, ICategoryDB categoryDB)
+        {
+            this.categorizer = ICategorizer.Create((IIndexerDB*)linguisticDatabase.GetIndexerDB(),
+                (ICategoryManager*)categoryDB.GetGategoryDB().ToPointer());
+        }
+
+        /// <summary>
+        /// Categorizes the file at documentPath.
+        /// </summary>
+        public Queue Categorize(String documentPath)
+        {
+            return Categorize(null, documentPath);
+        }
+
+        /// <summary>
+        /// A CategoryProximity for each category that shares words with the document, closest
+        /// first. A null buffer means the file at documentPath is read.
+        /// </summary>
+        public unsafe Queue Categorize(byte[] buffer, String documentPath)
+        {
+            int[] ids;
+            double[] proximities;
+            this.categorizer->Categorize(buffer, documentPath, out ids, out proximities);
+            Queue result = new Queue();
+            for (int i = 0; i < ids.Length; i++)
+            {
+                result.Enqueue(new CategoryProximity(ids[i], proximities[i]));
+            }
+            return result;
+        }
+
+        public unsafe void SetCategorizingAlgorithm(ProximityAlgorithm proximityAlgorithm, FindSimilarAlgorithm findSimilarAlgorithm)
+        {
+            this.categorizer->SetAlgorithm((int)proximityAlgorithm, (int)findSimilarAlgorithm);
+        }
+
+        private unsafe void Dispose(bool disposing)
+        {
+            if (this.categorizer != null)
+            {
+                Sem.Release(this.categorizer);
+                this.categorizer = null;
+            }
+        }
 
         #region IDisposable Members
 

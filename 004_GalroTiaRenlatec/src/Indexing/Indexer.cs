@@ -24,6 +24,15 @@ namespace GalroTia.Renlatec.Indexing
 
         #region private methods
 
+        private unsafe void DoDispose()
+        {
+            if (this.indexer != null)
+            {
+                Sem.Release(this.indexer);
+                this.indexer = null;
+            }
+        }
+
         /// <summary>
         /// Both branches call DoDispose.
         /// </summary>

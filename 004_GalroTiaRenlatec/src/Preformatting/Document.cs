@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using NsSemSDK;
-using GalroTia.Renlatec.QuestionAnswering;
 
 namespace GalroTia.Renlatec.Preformatting
 {
@@ -17,12 +16,27 @@ namespace GalroTia.Renlatec.Preformatting
 			this.prefDocument = piPrefDocument;
 		}
 
+		/// <summary>
+		/// The topics found in the document, heaviest first.
+		/// </summary>
+		public unsafe DocumentTopicInfo[] GetAllTopicsInfo()
+		{
+			DocumentTopicInfo[] result = new DocumentTopicInfo[this.prefDocument->GetTopicsCount()];
+			for (int i = 0; i < result.Length; i++)
+			{
+				double weight;
+				string topic = this.prefDocument->GetTopic(i, out weight);
+				result[i] = new DocumentTopicInfo(topic, weight);
+			}
+			return result;
+		}
+
 		private unsafe void EndClass()
 		{
 			if (this.prefDocument != null)
 			{
 				// The null check means this message is logged at most once per wrapper.
-				Program.Log("Destroying PrefDocument.");
+				CLogger.Log("Destroying PrefDocument.");
 				this.prefDocument = null;
 			}
 		}
@@ -31,7 +45,7 @@ namespace GalroTia.Renlatec.Preformatting
 		{
 			if (this.prefDocument != null)
 			{
-				Program.Log("Destroying PrefDocument.");
+				CLogger.Log("Destroying PrefDocument.");
 				this.prefDocument = null;
 			}
 		}
@@ -40,7 +54,7 @@ namespace GalroTia.Renlatec.Preformatting
 		{
 			if (this.prefDocument != null)
 			{
-				Program.Log("Destroying PrefDocument.");
+				CLogger.Log("Destroying PrefDocument.");
 				this.prefDocument = null;
 			}
 		}
@@ -55,7 +69,7 @@ namespace GalroTia.Renlatec.Preformatting
 			{
 				if (this.prefDocument != null)
 				{
-					Program.Log("Destroying PrefDocument.");
+					CLogger.Log("Destroying PrefDocument.");
 					this.prefDocument = null;
 				}
 			}

@@ -14,6 +14,29 @@ namespace GalroTia.Renlatec.Preformatting
 		/// </summary>
 		private bool skipStructAndTopicDetection = false;
 
+		public unsafe Preformator(LinguisticDatabase linguisticDatabase)
+		{
+			this.prefDB = linguisticDatabase.GetPrefDB();
+			this.preformator = IPreformator.Create(this.prefDB);
+		}
+
+		/// <summary>
+		/// Reads the document at path. The Document lives as long as this preformator.
+		/// </summary>
+		public unsafe Document Process(string path)
+		{
+			return new Document(this.preformator->Process(path, this.skipStructAndTopicDetection));
+		}
+
+		private unsafe void DoDispose()
+		{
+			if (this.preformator != null)
+			{
+				IPreformator.Release(this.preformator);
+				this.preformator = null;
+			}
+		}
+
 		private void EndClass()
 		{
 			DoDispose();

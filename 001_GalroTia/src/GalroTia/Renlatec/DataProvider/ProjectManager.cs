@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 
 using NsSemSDK;
 
@@ -12,6 +13,62 @@ namespace GalroTia.Renlatec.DataProvider
         /// Native project store, released only through DoDispose.
         /// </summary>
         private unsafe IProjectManager* projectManager;
+
+        /// <summary>
+        /// Opens the project database file through the named driver; the file is made when absent.
+        /// </summary>
+        public unsafe ProjectManager(string driverName, string pathDatabaseFile)
+        {
+            RenlatecDataProviderException.Check(IProjectManager.Open(driverName, pathDatabaseFile, out projectManager));
+        }
+
+        public unsafe Queue GetAllProjects()
+        {
+            Queue result = new Queue();
+            foreach (string[] row in projectManager->GetProjects())
+            {
+                result.Enqueue(new Project { ProjectId = int.Parse(row[0]), Name = row[1], Path = row[2] });
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Sets the new project's ProjectId.
+        /// </summary>
+        public unsafe void AddProject(Project project)
+        {
+            int id;
+            RenlatecDataProviderException.Check(projectManager->AddProject(project.Name, project.Path, out id));
+            project.ProjectId = id;
+        }
+
+        /// <summary>
+        /// Removes the project with its categories and model documents.
+        /// </summary>
+        public unsafe void RemoveProject(Project project)
+        {
+            RenlatecDataProviderException.Check(projectManager->RemoveProject(project.ProjectId));
+        }
+
+        /// <summary>
+        /// Opens the categories of the project, kept in a database file in the project's Path.
+        /// </summary>
+        public static unsafe CategoryManager CreateFBCategoryManager(LinguisticDatabase linguisticDatabase, Project project)
+        {
+            ICategoryManager* manager;
+            RenlatecDataProviderException.Check(ICategoryManager.Open((IIndexerDB*)linguisticDatabase.GetIndexerDB(),
+                project.Path, project.ProjectId, out manager));
+            return new CategoryManager(linguisticDatabase, manager);
+        }
+
+        private unsafe void DoDispose()
+        {
+            if (projectManager != null)
+            {
+                Sem.Release(projectManager);
+                projectManager = null;
+            }
+        }
         /// <summary>
         /// The finalizer calls DoDispose directly. Dispose suppresses finalization, so after
         /// Dispose only that path runs.
