@@ -2,8 +2,6 @@ using System;
 using System.ServiceProcess;
 using System.Threading;
 
-using GalroTia.Renlatec.Categorization.Logical;
-using GalroTia.Renlatec.Categorization.Plugins;
 
 using ServerInterface;
 

@@ -7,6 +7,9 @@ using GalroTia.Renlatec;
 using GalroTia.Renlatec.DataProvider;
 using GalroTia.Renlatec.Preformatting;
 using GalroTia.Renlatec.Categorization;
+// The fields and calls below name these namespaces by their last part.
+using Renlatec = GalroTia.Renlatec;
+using DataProvider = GalroTia.Renlatec.DataProvider;
 using System.ComponentModel;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;

@@ -47,6 +47,8 @@ namespace ServerCategorizer
             IDictionary properties = new Hashtable();
             properties["port"] = ServerCategorizer.gl.portTCP;
             properties["typeFilterLevel"] = TypeFilterLevel.Full;
+            // Listen on this machine only.
+            properties["bindTo"] = "127.0.0.1";
             try
             {
                 channel = new TcpChannel(properties, clientSink, serverSink);

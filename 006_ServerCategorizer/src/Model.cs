@@ -4,7 +4,6 @@ using System.IO;
 using System.Reflection;
 
 using ServerInterface;
-using GalroTia.Renlatec.Categorization.Logical;
 using GalroTia.Renlatec.DataProvider;
 
 namespace ServerCategorizer
@@ -214,9 +213,9 @@ namespace ServerCategorizer
 
             if (str.Length != 2) { type = TYPE_PROJECT.FILES; return; }
 
-            if (str[1].CompareTo(TYPE_PROJECT.MAIL.ToString()) == 0) { type = TYPE_PROJECT.MAIL; return; }
-            if (str[1].CompareTo(TYPE_PROJECT.DISK.ToString()) == 0) { type = TYPE_PROJECT.DISK; return; }
-            if (str[1].CompareTo(TYPE_PROJECT.FILES.ToString()) == 0) { type = TYPE_PROJECT.FILES; return; }
+            // Any name ComplexNameCreate writes is read back (aliases share one value).
+            TYPE_PROJECT typeRead;
+            if (Enum.TryParse(str[1], out typeRead)) { type = typeRead; return; }
 
             // в случае, когда заведомо неизвестная ошибка (мало ли как долбанет)
             type = TYPE_PROJECT.FILES;

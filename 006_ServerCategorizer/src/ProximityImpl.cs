@@ -1,5 +1,4 @@
 using GalroTia.Renlatec.Categorization;
-using GalroTia.Renlatec.Categorization.Logical;
 using GalroTia.Renlatec.DataProvider;
 
 using ServerInterface;
