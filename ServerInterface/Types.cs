@@ -101,6 +101,11 @@ namespace ServerInterface
         {
             return colModelDoc;
         }
+
+        public int CountModelDoc
+        {
+            get { return colModelDoc == null ? 0 : colModelDoc.Count; }
+        }
     }
 
     [Serializable]

@@ -57,7 +57,7 @@ namespace ClientCategorizer
 			// 
 			// gifLoading
 			// 
-			this.gifLoading.Image = global::GalroTia.CategorizerNS.Properties.Resources.loading2;
+			this.gifLoading.Image = global::ClientCategorizer.Properties.Resources.loading2;
 			this.gifLoading.Location = new System.Drawing.Point(13, 8);
 			this.gifLoading.Name = "gifLoading";
 			this.gifLoading.Size = new System.Drawing.Size(35, 35);

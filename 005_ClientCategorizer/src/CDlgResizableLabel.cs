@@ -34,6 +34,38 @@ namespace ClientCategorizer
 			}
 		}
 
+		/// <summary>
+		/// The button chosen in the result dialogs (CDlgFileDuplicate, CDlgOverwrite,
+		/// CDlgFileCopyError); closing the dialog any other way reads as AR_CANCEL.
+		/// </summary>
+		internal ACTION_RESULT_COPY action = ACTION_RESULT_COPY.AR_CANCEL;
+
+		/// <summary>
+		/// Lays out the message and, below it, one button per answer; a button stores its answer
+		/// in action and closes the dialog.
+		/// </summary>
+		private protected void InitializeMessage(string message, params (string text, ACTION_RESULT_COPY answer)[] buttons)
+		{
+			SetMessageStyles();
+			this.ClientSize = new System.Drawing.Size(buttons.Length * 87 + 12, 80);
+			Label label = new Label();
+			label.Location = new System.Drawing.Point(12, 12);
+			this.Controls.Add(label);
+			InitializeLabelText(label, message);
+			for (int i = 0; i < buttons.Length; i++)
+			{
+				ACTION_RESULT_COPY answer = buttons[i].answer;
+				Button button = new Button();
+				button.Text = buttons[i].text;
+				button.Location = new System.Drawing.Point(12 + i * 87, label.Bottom + 16);
+				button.DialogResult = answer == ACTION_RESULT_COPY.AR_CANCEL ? DialogResult.Cancel : DialogResult.OK;
+				button.Click += (sender, e) => action = answer;
+				this.Controls.Add(button);
+				if (answer == ACTION_RESULT_COPY.AR_CANCEL)
+					this.CancelButton = button;
+			}
+		}
+
 		protected void SetMessageStyles()
 		{
 			this.MaximizeBox = false;

@@ -8,7 +8,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
-using gl = global::GlobalRes.gl;
+using gl = global::Common.gl;
 
 using SortWrapper = global::ClientCategorizer.Helpers.SortWrapper;
 
@@ -375,7 +375,7 @@ namespace ClientCategorizer
 			// Create our returned Cursor with our Graphic
 			font.Dispose();
 			// The hotspot is the top-left corner of the name list.
-			Cursor cursor = GlobalRes.gl.CreateCursor(bitmap, 0, 0);
+			Cursor cursor = gl.CreateCursor(bitmap, 0, 0);
 			return cursor;
 		}
 		//==========================================================================

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using gl = GlobalRes.gl;
+using gl = Common.gl;
 
 namespace ClientCategorizer
 {

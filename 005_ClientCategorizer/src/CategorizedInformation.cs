@@ -1,5 +1,6 @@
 namespace ClientCategorizer
 {
+    using Common;
     using ServerInterface;
 
     using System;

@@ -507,13 +507,11 @@ namespace ClientCategorizer
             actionResultCopy.SetStateInitial();
 
             // Order matters: the queue is filled and isMoveGlobal set before the worker starts,
-            // since DoWork reads both. The indicator is created after the start. ProgressChanged
-            // runs on this UI thread, which is busy here, so no report is handled before
-            // indicatorBkgr exists.
+            // since DoWork reads both. The indicator is created before the start: it reads the
+            // first file of colCategory, which the worker dequeues once it runs.
             SetModeUI(UI_MODE.ResultCopy);
-            threadResultCopy.RunWorkerAsync();
-
             IndicateOperation(colCategory);
+            threadResultCopy.RunWorkerAsync();
 
             return true;
         }
@@ -1827,9 +1825,11 @@ namespace ClientCategorizer
                 indicatorBkgr.Close();
                 indicatorBkgr = null;
             }
-            foreach (Form form in Application.OpenForms)
+            // Copied first: closing a form changes Application.OpenForms during the loop. Only
+            // dialogs are closed, not the main frame this view is embedded in, nor other views.
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (form != this)
+                if (form != this && form.TopLevel && form != TopLevelControl)
                     form.Close();
             }
         }
@@ -1856,7 +1856,8 @@ namespace ClientCategorizer
             // Read before SetModeUI(UI_MODE.Working) below overwrites modeUI; otherwise a pending
             // exit would be lost.
             bool isExit = modeUI == UI_MODE.Exit;
-            if (THREAD_RESULT_CATEGORIZING.ERR_USER_CANCELED.CompareTo(args.Result) == 0)
+            // The server reports a cancelled run as CANCELED.
+            if (THREAD_RESULT_CATEGORIZING.CANCELED.CompareTo(args.Result) == 0)
             {
                 ViewResults.OnCategorizationCancel();
             }

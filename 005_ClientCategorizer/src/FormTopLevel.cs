@@ -10,7 +10,7 @@ using System.Runtime.Serialization.Formatters;
 using System.Windows.Forms;
 using Common;
 using ServerInterface;
-using Logger;
+using ClientCategorizer.LoggerNs;
 using ClientCategorizer.Properties;
 using WizardNS.Logics;
 using System.Net.NetworkInformation;
@@ -53,6 +53,7 @@ namespace ClientCategorizer
 			reasonToLoad = REASON_TOLOAD.FirstRun;
 
 			formUserCategory = new FormUser(this, this);
+			Program.pMainFrm = formUserCategory;
             formTopics = new FormTopics(this, this);
 
 			this.FormClosing += new FormClosingEventHandler(this.OnFormAboutToClose);

@@ -22,8 +22,11 @@ using ServerInterface;
 
 namespace ClientCategorizer 
 {
-	public class MainForm : oldFormBase, IUIMode
+	public class FormUser : FormBase
 	{
+		// Set when a new project was opened from the wizard; nothing reads it yet.
+		internal static bool isAddCategory;
+
 		private readonly int RECONNECT_TIME = 60;
 		private readonly int RECONNECT_COUNT = 3;
 		private static readonly object _lock = new object();
@@ -31,20 +34,12 @@ namespace ClientCategorizer
 		private static readonly object _lockForWaitControl = new object();
 		private static Boolean _waitControlIsActive = false;
 
-		private UI_MODE modeUI;
-
 		private CategorizerClient server;
 
-		private BackgroundWorker threadResultCopy;
-		private CQueueSafe<CCategoryResult> queueResultCopy;
-		private bool isMoveGlobal;
-		private CActionResultCopy actionResultCopy;
 		private REASON_TOLOAD reasonToLoad;
 		private bool isCloseSilent;
 		private ALGORITHM_PROXIMITY _algProximity;
 		private ALGORITHM_WORDS_USAGE _algWordsUsage;
-		private CIndicateBkgrOperation indicatorBkgr;
-		private CIndicateBkgrOperation indicatorCategorize;
 
 		private enum REASON_TOLOAD { FirstRun, Reconnect }
 
@@ -53,7 +48,7 @@ namespace ClientCategorizer
 
 		private enum THREAD_RESULT_MODELDOC { FINISHED, CANCELED, ERROR }
 
-		public MainForm(IMainFrame main, IInfoProjects info) : base(main, info)
+		public FormUser(IMainFrame main, IInfoProjects info) : base(main, info)
 		{
 			TypeProject = TYPE_PROJECT.WITH_DOCUMENTS;
 
@@ -65,7 +60,7 @@ namespace ClientCategorizer
 
 		/// <summary> Constructor for temp
 		/// </summary>
-		public MainForm() : base(null, null)
+		public FormUser() : base(null, null)
 		{
 			server = new CategorizerClient();
 
@@ -80,16 +75,6 @@ namespace ClientCategorizer
 			
 			timerReconnect = null;
 			attemptToReconnect = 0;
-
-			queueResultCopy = new CQueueSafe<CCategoryResult>();
-			threadResultCopy = new BackgroundWorker();
-			threadResultCopy.DoWork += threadResultCopy_DoWork;
-			threadResultCopy.RunWorkerCompleted += threadResultCopy_Completed;
-			threadResultCopy.ProgressChanged += threadResultCopy_ProgressChanged;
-			threadResultCopy.WorkerReportsProgress = true;
-			threadResultCopy.WorkerSupportsCancellation = true;
-
-			actionResultCopy = new CActionResultCopy();
 
 			InitializeComponent();
 			InitializeUI();
@@ -206,44 +191,13 @@ namespace ClientCategorizer
 				new UIToolStrip(menuCategorize));
 		}
 
-		/// <summary>
-		/// ModeUIChanged is raised after the mode-specific updates, including for Exit, so
-		/// listeners see the finished state.
-		/// </summary>
-		private void SetModeUI(UI_MODE mode)
-		{
-			modeUI = mode;
-
-			switch (modeUI)
-			{
-				case UI_MODE.Categorizing: ModeUI_Categorization(); break;
-				case UI_MODE.Initial:      ModeUI_Initial();        break;
-				case UI_MODE.ConnectionLost: ModeUI_LostConnection(); break;
-				case UI_MODE.ModelDocAdd:  ModeUI_AddModelDoc();    break;
-				case UI_MODE.None:         ModeUI_None();           break;
-				case UI_MODE.ResultCopy:   ModeUI_ResultCopy();     break;
-				case UI_MODE.Working:      ModeUI_Working();        break;
-				case UI_MODE.Exit: break;
-			}
-
-			if (ModeUIChanged != null)
-				ModeUIChanged(this, null);
-		}
-
-		public event EventHandler ModeUIChanged;
-
-		public UI_MODE GetModeUI()
-		{
-			return modeUI;
-		}
-
-		private void ModeUI_ResultCopy()
+		protected override void ModeUI_ResultCopy()
 		{
 			menuExit.Enabled = false;
 			EnableUI_ResultButtons(false);
 		}
 
-		private void ModeUI_None()
+		protected override void ModeUI_None()
 		{
 			menuExit.Enabled = true;
 			EnableRecategorize(false);
@@ -255,7 +209,7 @@ namespace ClientCategorizer
 			UpdateNameMainWindow();
 		}
 
-		private void ModeUI_LostConnection()
+		protected override void ModeUI_LostConnection()
 		{
 			menuExit.Enabled = true;
 			EnableRecategorize(false);
@@ -263,7 +217,7 @@ namespace ClientCategorizer
 			IndicateBkgrOperationClose();
 		}
 
-		private void ModeUI_Initial()
+		protected override void ModeUI_Initial()
 		{
 			menuExit.Enabled = true;
 			EnableRecategorize(false);
@@ -275,20 +229,20 @@ namespace ClientCategorizer
 			UpdateNameMainWindow();
 		}
 
-		private void ModeUI_Working()
+		protected override void ModeUI_Working()
 		{
 			menuExit.Enabled = true;
 			EnableUI_ResultButtons();
 			EnableUI_ResultButtons(true);
 		}
 
-		private void ModeUI_Categorization()
+		protected override void ModeUI_Categorization()
 		{
 			menuExit.Enabled = false;
 			EnableUI_ResultButtons(false);
 		}
 
-		private void ModeUI_AddModelDoc()
+		protected override void ModeUI_AddModelDoc()
 		{
 			menuExit.Enabled = false;
 			EnableRecategorize(false);
@@ -301,15 +255,6 @@ namespace ClientCategorizer
 			contextTopViewCategory.Enabled = isEnable;
 			toolStrip.Enabled = isEnable;
 			menuStrip.Enabled = isEnable;
-		}
-
-		private void IndicateBkgrOperationClose()
-		{
-			if (indicatorBkgr != null)
-				IndicateClose(ref indicatorBkgr);
-
-			if (indicatorCategorize != null)
-				IndicateClose(ref indicatorCategorize);
 		}
 
 		private void EnableUI_ResultButtons()
@@ -343,14 +288,6 @@ namespace ClientCategorizer
 			toolbarReCategorize.Enabled = isEnable;
 		}
 
-		private void UpdateUI_ProjectActiveChanged()
-		{
-			if (!server.isProject)
-				SetModeUI(UI_MODE.None);
-			else
-				SetModeUI(UI_MODE.Initial); 
-		}
-
 		/// <summary>
 		/// Reloading is only expected while a project is open.
 		/// </summary>
@@ -367,7 +304,7 @@ namespace ClientCategorizer
 
 		private void exitToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			Close();
+			OnExit();
 		}
 
 		private void EventsDisconnect()
@@ -499,46 +436,6 @@ namespace ClientCategorizer
 		}
 
 		/// <summary>
-		/// The checks use the trimmed name. Duplicates are compared case-insensitively, and the
-		/// category with idCategory is skipped, so saving an edit without renaming passes.
-		/// </summary>
-		private bool IsValidNameCategory(string name, int idCategory)
-		{
-			name = name.Trim();
-			if (name.Length == 0)
-			{
-				MessageBox.Show(Resources.msgWhiteSpaceCharacters, Resources.msgCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-				return false;
-			}
-
-			int position = 0;
-			if (Common.gl.IsEscapeCharPresent(name, ref position))
-			{
-				string message = string.Format("Symbol {{{0}}} is unvalid", name[position]);
-				MessageBox.Show(message, Resources.msgCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-				return false;
-			}
-
-			if (Common.gl.IsReservedWord(name))
-			{
-				MessageBox.Show(Resources.msgReservedWord, Resources.msgCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-				return false;
-			}
-
-			List<CCategory> colCategory = server.ReadColCategoryClient();
-			foreach (CCategory category in colCategory)
-			{
-				if (category.ident != idCategory && string.Compare(name, category.name, true) == 0)
-				{
-					gl.MessageShow(Resources.msgCategoryNameDuplicate, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-					return false;
-				}
-			}
-
-			return true;
-		}
-
-		/// <summary>
 		/// New categories are refused once the count reaches Common.gl.MAX_CATEGORY_COUNT.
 		/// </summary>
 		private void OnCategoryAdd(object sender, EventArgs e)
@@ -645,7 +542,7 @@ namespace ClientCategorizer
 				// The wait overlay is removed before the deferred Close; that Close then finds no
 				// operation running and goes through the normal checks.
 				CloseWaitControl();
-				Close();
+				OnExit();
 			}
 		}
 
@@ -768,18 +665,6 @@ namespace ClientCategorizer
 			}
 		}
 
-		private void ServerEvent_Categorize_ItemError(EventArgs_Categorize_ItemError args)
-		{
-			FilePathInfo infoFile = args.infoFile;
-			ViewResults.OnFileCategorizationError(infoFile);
-		}
-
-		private void ServerEvent_Categorize_ItemCategorizedEx(EventArgs_Categorize_ItemCategorizedEx args)
-		{
-			IndicateEvent(args);
-			var fileCategorized = args.fileCategorized;
-		}
-
 		private void ServerEvent_Categorize_Completed(EventArgs_Categorize_Completed args)
 		{
 			// The Exit mode is captured first, because SetModeUI below replaces it with Working.
@@ -797,7 +682,7 @@ namespace ClientCategorizer
 			if (isExit)
 			{
 				CloseWaitControl();
-				Close();
+				OnExit();
 			}
 		}
 
@@ -909,481 +794,16 @@ namespace ClientCategorizer
 			EnableRecategorize(false);
 		}
 
-		/// <summary>
-		/// ToolTipText holds the full path. Files that no longer exist are skipped, and the rest
-		/// open in their associated application through the shell.
-		/// </summary>
-		private void listViewResults_DoubleClick(object sender, EventArgs e)
-		{
-			try
-			{
-				foreach (ListViewItem item in ViewResults.SelectedItems)
-				{
-					string path = item.ToolTipText;
-					if (File.Exists(path))
-					{
-						var process = new Process { StartInfo = { FileName = path, UseShellExecute = true } };
-						process.Start();
-					}
-				}
-			}
-			catch (Exception ex)
-			{
-				LoggerNs.Logs.AddErrorLog(string.Format("Error on opening document, message: '{0}'", ex.Message));
-			}
-		}
-
 		private void OnViewResultsCopy(object sender, EventArgs e)
 		{
-			ResultCopy(false);
+			bool enable;
+			ResultCopy(false, out enable);
 		}
 
 		private void OnViewResultsMove(object sender, EventArgs e)
 		{
-			ResultCopy(true);
-		}
-
-		/// <summary>
-		/// Every result category is queued and the worker copies or moves them into subfolders of
-		/// the chosen folder, one per category name.
-		/// </summary>
-		public void ResultCopy(bool isMove)
-		{
-			folderBrowserDialog.Description = isMove ? Resources.msgChooseFolder_Move : Resources.msgChooseFolder_Copy;
-			if (folderBrowserDialog.ShowDialog() != DialogResult.OK)
-				return;
-
-			List<CCategoryResult> colCategory = ViewResults.GetColCategory();
-			int count = colCategory.Count();
-			if (count <= 0)
-			{
-				gl.Assert(false);
-				return;
-			}
-
-			foreach (CCategoryResult category in colCategory)
-				queueResultCopy.Enqueue(category);
-
-			// The worker reads isMoveGlobal once at start, so it must be set before
-			// RunWorkerAsync.
-			isMoveGlobal = isMove;
-			actionResultCopy.SetStateInitial();
-			IndicateOperation(colCategory);
-			SetModeUI(UI_MODE.ResultCopy);
-			threadResultCopy.RunWorkerAsync();
-		}
-
-		/// <summary>
-		/// Used as the cancel callback of the copy indicator. When no copy is running, the queue is
-		/// emptied and false is returned.
-		/// </summary>
-		private bool threadResultCopy_CancelOperation()
-		{
-			if (!threadResultCopy.IsBusy)
-			{
-				gl.Assert(false);
-				queueResultCopy.Clear();
-				return false;
-			}
-
-			threadResultCopy.CancelAsync();
-			return true;
-		}
-
-		/// <summary>
-		/// Runs on the worker thread and drains the queue one category at a time. Any stop other
-		/// than a skip returns a Result_ResultCopy state and ends the run;
-		/// threadResultCopy_Completed decides whether to restart.
-		/// </summary>
-		private void threadResultCopy_DoWork(object sender, DoWorkEventArgs e)
-		{
-			bool isMove = isMoveGlobal;
-			var worker = sender as BackgroundWorker;
-			string pathRoot = folderBrowserDialog.SelectedPath;
-
-			while (queueResultCopy.Count > 0)
-			{
-				CCategoryResult category = queueResultCopy.Peek();
-				THREAD_RESULT_COPY state = THREAD_RESULT_COPY.ERR_GENERAL;
-				string destDir = Path.Combine(pathRoot, category.Name);
-
-				// A directory error whose state was set to AR_KEIN skips the whole category
-				// without asking. Any other directory error stops the run so the user can choose.
-				if (!thread_DirectoryCreate(destDir, ref state))
-				{
-					if (actionResultCopy[state] != ACTION_RESULT_COPY.AR_KEIN)
-					{
-						e.Result = new Result_ResultCopy { stateThread = state };
-						return;
-					}
-				}
-				else
-				{
-					Exception error;
-					state = threadResultCopy_CategoryCopy(category, destDir, isMove, worker, out error);
-					if (state != THREAD_RESULT_COPY.FINISHED)
-					{
-						e.Result = new Result_ResultCopy { stateThread = state, error = error };
-						return;
-					}
-				}
-
-				// The category leaves the queue only once all its files are handled. A run that
-				// stops early leaves the failing category at the head, where the completion
-				// handler reports it and a restart resumes it.
-				queueResultCopy.Dequeue();
-				// An empty category still reports one step, so every category moves the indicator.
-				// ProgressChanged ignores the reported value and always advances by one.
-				if (category.CountFiles > 0)
-					worker.ReportProgress(category.CountFiles);
-				else
-					worker.ReportProgress(1);
-			}
-
-			e.Result = new Result_ResultCopy { stateThread = THREAD_RESULT_COPY.FINISHED };
-		}
-
-		/// <summary>
-		/// A file is peeked, and dequeued only after it was copied or skipped. A restart after an
-		/// error therefore retries the same file.
-		/// </summary>
-		private THREAD_RESULT_COPY threadResultCopy_CategoryCopy(CCategoryResult category, string destDir, bool isMove, BackgroundWorker bw, out Exception exReturn)
-		{
-			exReturn = null;
-			CFileGeneral file;
-			while ((file = category.PeekFile()) != null)
-			{
-				THREAD_RESULT_COPY state;
-				Exception error = null;
-				try
-				{
-					state = threadResultCopy_FileCopy(file, destDir, isMove);
-				}
-				catch (PathTooLongException ex)
-				{
-					error = ex;
-					state = THREAD_RESULT_COPY.ERR_PATH_TOOLONG;
-				}
-				catch (IOException ex)
-				{
-					error = ex;
-					state = THREAD_RESULT_COPY.ERR_IO;
-				}
-				catch (UnauthorizedAccessException ex)
-				{
-					error = ex;
-					state = THREAD_RESULT_COPY.ERR_UNAUTHORIZED_ACCESS;
-				}
-				catch (Exception ex)
-				{
-					error = ex;
-					state = THREAD_RESULT_COPY.ERR_GENERAL;
-				}
-
-				// A failure whose state the user marked as AR_KEIN is passed over, and the loop
-				// goes on to the next file.
-				if (state != THREAD_RESULT_COPY.FINISHED && actionResultCopy[state] != ACTION_RESULT_COPY.AR_KEIN)
-				{
-					exReturn = error;
-					return state;
-				}
-
-				// Cancellation is only checked between files, so a copy or move in progress always
-				// completes first.
-				if (bw.CancellationPending)
-					return THREAD_RESULT_COPY.CANCELED;
-
-				category.DequeueFile();
-				// No step is reported for the last file; the category-level report in DoWork
-				// covers it.
-				if (category.CountFiles > 0)
-					bw.ReportProgress(1);
-			}
-
-			return THREAD_RESULT_COPY.FINISHED;
-		}
-
-		private void threadResultCopy_ProgressChanged(object sender, ProgressChangedEventArgs e)
-		{
-			ProgressResultCopyChanged(1);
-		}
-
-		/// <summary>
-		/// The indicator shows the file now at the head of the queue, and finishes once the queue
-		/// is empty.
-		/// </summary>
-		private void ProgressResultCopyChanged(int countDocuments)
-		{
-			if (indicatorBkgr == null)
-				return;
-
-			if (queueResultCopy.Count <= 0)
-			{
-				indicatorBkgr.IndicateFinish();
-				return;
-			}
-
-			CCategoryResult category = queueResultCopy.Peek();
-			CFileGeneral file = category.PeekFile();
-			if (file == null)
-			{
-				gl.Assert(false);
-				return;
-			}
-
-			indicatorBkgr.NextDocument(file.Name, countDocuments);
-		}
-
-		private bool thread_DirectoryCreate(string destDir, ref THREAD_RESULT_COPY typeError)
-		{
-			try
-			{
-				Directory.CreateDirectory(destDir);
-			}
-			catch (PathTooLongException)
-			{
-				typeError = THREAD_RESULT_COPY.ERRDIR_PATH_TOOLONG;
-				return false;
-			}
-			catch (UnauthorizedAccessException)
-			{
-				typeError = THREAD_RESULT_COPY.ERRDIR_UNAUTHORIZED_ACCESS;
-				return false;
-			}
-			catch (Exception)
-			{
-				typeError = THREAD_RESULT_COPY.ERRDIR_GENERAL;
-				return false;
-			}
-
-			return true;
-		}
-
-		/// <summary>
-		/// Resolves a name clash through the remembered answer for ERR_FILE_EXIST. AR_ALL
-		/// overwrites every conflict and AR_KEIN skips every conflict. AR_YES and AR_NO act on this
-		/// one file, then reset to AR_NONE so the next conflict asks again. AR_NONE returns
-		/// ERR_FILE_EXIST so the UI thread can ask.
-		/// </summary>
-		private THREAD_RESULT_COPY threadResultCopy_FileCopy(CFileGeneral file, string destDir, bool isMove)
-		{
-			string destPath = Path.Combine(destDir, file.Name);
-			bool isExist = File.Exists(destPath);
-			if (isExist)
-			{
-				ACTION_RESULT_COPY action = actionResultCopy[THREAD_RESULT_COPY.ERR_FILE_EXIST];
-				switch (action)
-				{
-					case ACTION_RESULT_COPY.AR_ALL:
-						break;
-					case ACTION_RESULT_COPY.AR_KEIN:
-						return THREAD_RESULT_COPY.FINISHED;
-					case ACTION_RESULT_COPY.AR_NO:
-						actionResultCopy[THREAD_RESULT_COPY.ERR_FILE_EXIST] = ACTION_RESULT_COPY.AR_NONE;
-						return THREAD_RESULT_COPY.FINISHED;
-					case ACTION_RESULT_COPY.AR_YES:
-						actionResultCopy[THREAD_RESULT_COPY.ERR_FILE_EXIST] = ACTION_RESULT_COPY.AR_NONE;
-						break;
-					default:
-						gl.Assert(action == ACTION_RESULT_COPY.AR_NONE);
-						return THREAD_RESULT_COPY.ERR_FILE_EXIST;
-				}
-			}
-
-			// Overwrite is passed as true because any clash has already been settled above. A move
-			// is a copy followed by deleting the source, so the source goes only after the copy
-			// succeeds.
-			File.Copy(file.Path, destPath, true);
-			if (isMove)
-				File.Delete(file.Path);
-
-			return THREAD_RESULT_COPY.FINISHED;
-		}
-
-		private void OnResultCopyCompleted()
-		{
-			queueResultCopy.Clear();
-			IndicateClose(ref indicatorBkgr);
-			SetModeUI(UI_MODE.Working);
-		}
-
-		/// <summary>
-		/// Runs on the UI thread when the worker stops. FINISHED, CANCELED and unexpected errors
-		/// end the operation. Every other state asks the user and restarts the worker, which picks
-		/// up at the head of the queue.
-		/// </summary>
-		private void threadResultCopy_Completed(object sender, RunWorkerCompletedEventArgs e)
-		{
-			if (e.Error != null)
-			{
-				gl.MessageShow(Resources.msgError_ResultCopyUnknown);
-				OnResultCopyCompleted();
-				return;
-			}
-
-			Result_ResultCopy result = e.Result as Result_ResultCopy;
-			if (result == null)
-				return;
-
-			if (result.stateThread == THREAD_RESULT_COPY.FINISHED)
-			{
-				gl.Assert(queueResultCopy.Count == 0);
-				OnResultCopyCompleted();
-				return;
-			}
-
-			if (result.stateThread == THREAD_RESULT_COPY.CANCELED)
-			{
-				OnResultCopyCompleted();
-				return;
-			}
-
-			// The queue head is still the failing category, because DoWork returns before
-			// dequeuing it. For file errors, its first file is the one that failed.
-			CCategoryResult category = queueResultCopy.Peek();
-			CFileGeneral file = category.PeekFile();
-			string message;
-
-			switch (result.stateThread)
-			{
-				case THREAD_RESULT_COPY.ERRDIR_PATH_TOOLONG:
-					message = string.Format(Resources.errtResultCopyDir_TooLong, category.Name);
-					if (!ResultCopyDirErrorProcess(THREAD_RESULT_COPY.ERRDIR_PATH_TOOLONG, message))
-					{
-						OnResultCopyCompleted();
-						return;
-					}
-					break;
-
-				case THREAD_RESULT_COPY.ERRDIR_UNAUTHORIZED_ACCESS:
-					message = string.Format(Resources.errtResultCopyDir_Permition, category.Name);
-					if (!ResultCopyDirErrorProcess(THREAD_RESULT_COPY.ERRDIR_UNAUTHORIZED_ACCESS, message))
-					{
-						OnResultCopyCompleted();
-						return;
-					}
-					break;
-
-				case THREAD_RESULT_COPY.ERRDIR_GENERAL:
-					message = string.Format(Resources.errtResultCopyDir_General, category.Name);
-					if (!ResultCopyDirErrorProcess(THREAD_RESULT_COPY.ERRDIR_GENERAL, message))
-					{
-						OnResultCopyCompleted();
-						return;
-					}
-					break;
-
-				case THREAD_RESULT_COPY.ERR_PATH_TOOLONG:
-					message = string.Format(Resources.errtResultCopyFile_TooLong, file.Name);
-					if (!ResultCopyErrorProcess(THREAD_RESULT_COPY.ERR_PATH_TOOLONG, message))
-					{
-						OnResultCopyCompleted();
-						return;
-					}
-					break;
-
-				case THREAD_RESULT_COPY.ERR_IO:
-					if (result.error == null)
-						message = string.Format(Resources.errtResultCopyFile_IO, file.Name);
-					else
-						message = result.error.Message;
-					if (!ResultCopyErrorProcess(THREAD_RESULT_COPY.ERR_IO, message))
-					{
-						OnResultCopyCompleted();
-						return;
-					}
-					break;
-
-				case THREAD_RESULT_COPY.ERR_UNAUTHORIZED_ACCESS:
-					if (result.error == null)
-						message = string.Format(Resources.errtResultCopyFile_Permition, file.Name);
-					else
-						message = result.error.Message;
-					if (!ResultCopyErrorProcess(THREAD_RESULT_COPY.ERR_UNAUTHORIZED_ACCESS, message))
-					{
-						OnResultCopyCompleted();
-						return;
-					}
-					break;
-
-				case THREAD_RESULT_COPY.ERR_GENERAL:
-					message = string.Format(Resources.errtResultCopyFile_General, file.Name);
-					if (!ResultCopyErrorProcess(THREAD_RESULT_COPY.ERR_GENERAL, message))
-					{
-						OnResultCopyCompleted();
-						return;
-					}
-					break;
-
-				case THREAD_RESULT_COPY.ERR_FILE_EXIST:
-					using (var dlg = new CDlgOverwrite(file.Name))
-					{
-						dlg.ShowDialog();
-						if (dlg.action == ACTION_RESULT_COPY.AR_CANCEL)
-						{
-							OnResultCopyCompleted();
-							return;
-						}
-						// The chosen answer is stored so that threadResultCopy_FileCopy applies it
-						// when the worker retries this file.
-						actionResultCopy[THREAD_RESULT_COPY.ERR_FILE_EXIST] = dlg.action;
-					}
-					break;
-			}
-
-			// BackgroundWorker is no longer busy inside its completion handler, so it can be
-			// started again here.
-			threadResultCopy.RunWorkerAsync();
-		}
-
-		/// <summary>
-		/// AR_CANCEL ends the operation. AR_RETRY leaves the queue as is, so directory creation is
-		/// tried again. Any other answer skips the whole category and advances the indicator by its
-		/// file count. AR_KEIN also makes later errors of this state skip without asking.
-		/// </summary>
-		private bool ResultCopyDirErrorProcess(THREAD_RESULT_COPY state, string message)
-		{
-			using (var dlg = new CDlgFileCopyError(message))
-			{
-				dlg.ShowDialog();
-				if (dlg.action == ACTION_RESULT_COPY.AR_CANCEL)
-					return false;
-
-				if (dlg.action != ACTION_RESULT_COPY.AR_RETRY)
-				{
-					CCategoryResult category = queueResultCopy.Dequeue();
-					ProgressResultCopyChanged(category.CountFiles);
-					if (dlg.action == ACTION_RESULT_COPY.AR_KEIN)
-						actionResultCopy[state] = ACTION_RESULT_COPY.AR_KEIN;
-				}
-				return true;
-			}
-		}
-
-		/// <summary>
-		/// Same answers as for directories, but a skip drops just the failing file. The category
-		/// itself is dropped once no files are left in it.
-		/// </summary>
-		private bool ResultCopyErrorProcess(THREAD_RESULT_COPY state, string message)
-		{
-			using (var dlg = new CDlgFileCopyError(message))
-			{
-				dlg.ShowDialog();
-				if (dlg.action == ACTION_RESULT_COPY.AR_CANCEL)
-					return false;
-
-				if (dlg.action != ACTION_RESULT_COPY.AR_RETRY)
-				{
-					CCategoryResult category = queueResultCopy.Peek();
-					category.DequeueFile();
-					if (category.CountFiles <= 0)
-						queueResultCopy.Dequeue();
-					ProgressResultCopyChanged(1);
-					if (dlg.action == ACTION_RESULT_COPY.AR_KEIN)
-						actionResultCopy[state] = ACTION_RESULT_COPY.AR_KEIN;
-				}
-				return true;
-			}
+			bool enable;
+			ResultCopy(true, out enable);
 		}
 
 		/// <summary>
@@ -1391,7 +811,7 @@ namespace ClientCategorizer
 		/// progress bar grows, and the columns and mode stay as they are. Otherwise the result
 		/// columns are rebuilt from the current categories.
 		/// </summary>
-		private void CategorizeFiles(IEnumerable<string> colPath)
+		protected override void CategorizeFiles(IEnumerable<string> colPath)
 		{
 			List<FilePathInfo> colFiles = CategorizeFilesPrepare(colPath, ViewResults);
 			if (colFiles == null)
@@ -1493,15 +913,6 @@ namespace ClientCategorizer
 			return true;
 		}
 
-		private void UpdateNameMainWindow()
-		{
-			string caption = Resources.msgCaption;
-			if (server.isProject)
-				caption = caption + " - " + server.nameProject;
-
-			Text = caption;
-		}
-
 		private void ViewCategoryInitialize()
 		{
 			List<CCategory> colCategory = server.ReadColCategoryClient();
@@ -1591,8 +1002,7 @@ namespace ClientCategorizer
 
 		private void learnMoreAboutRenlatecToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			string browserPath = About.GetDefaultBrowserPath();
-			Process.Start(browserPath, "http://www.categorizer.example");
+			OnLearnMore();
 		}
 
 		private void toolStripButton1_Click(object sender, EventArgs e)
@@ -1600,7 +1010,7 @@ namespace ClientCategorizer
 			Recategorize();
 		}
 
-		private void OnRecategorize(object sender, EventArgs e)
+		protected override void OnRecategorize(object sender, EventArgs e)
 		{
 			statusStrip.Cursor = Cursors.Default;
 			Recategorize();
@@ -1632,53 +1042,9 @@ namespace ClientCategorizer
 				HelpFileOpen();
 		}
 
-		/// <summary>
-		/// The help file is expected next to the assembly under the same name with a .chm
-		/// extension. For example, C:\App\Client.exe leads to C:\App\Client.chm.
-		/// </summary>
-		private void HelpFileOpen()
-		{
-			Module module = Assembly.GetExecutingAssembly().GetModules()[0];
-			string path = module.FullyQualifiedName;
-			path = Path.ChangeExtension(path, ".chm");
-			try
-			{
-				Process.Start(path);
-			}
-			catch (Exception ex)
-			{
-				gl.MessageShow(ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-			}
-		}
-
 		private void OnProjectAdd(object sender, EventArgs e)
 		{
-			if (Settings.Default.isDlg_ProjectNew && ViewResults.isDocuments)
-			{
-				using (var dlg = new DlgMessageWithCheckbox("Current categorization results will be lost.\nDo you want to proceed?", Resources.msgCheckBox))
-				{
-					dlg.Title = "Create Project";
-					dlg.Buttons = MessageBoxButtons.YesNo;
-					if (dlg.ShowDialog() != DialogResult.Yes)
-						return;
-					if (dlg.isChecked)
-						Settings.Default.isDlg_ProjectNew = false;
-				}
-			}
-
 			OnProjectAdd();
-		}
-
-		private void OnWizardCancel(WizardEventArgs e)
-		{
-			if (e.TypeWizard == TYPE_WIZARD.Project)
-				Settings.Default.isUseWizard = e.IsShowWizard;
-		}
-
-		private void WizardCategoryCreate(WizardCategory categoryWizard)
-		{
-			IEnumerable<ModelDocInfo> colModelDoc = categoryWizard.ModelDocuments.Select(path => new ModelDocInfo(path, categoryWizard.ident));
-			ModelDocAdd(colModelDoc);
 		}
 
 		/// <summary>
@@ -1687,24 +1053,14 @@ namespace ClientCategorizer
 		/// </summary>
 		private void OnSettings(object sender, EventArgs e)
 		{
-			int threshold = Settings.Default.Threshold;
-			using (var dlg = new DlgSettings(threshold))
-			{
-				if (dlg.ShowDialog() != DialogResult.OK)
-					return;
-				if (threshold == dlg.Threshold)
-					return;
-				Settings.Default.Threshold = dlg.Threshold;
-			}
-
-			if (server.IsConnected)
+			if (OnSettingsChange())
 				EnableRecategorize();
 		}
 
 		internal void CloseAppWithoutSaving()
 		{
 			isCloseSilent = true;
-			Close();
+			OnExit();
 		}
 
 		private void MenuEnterKeyRemove()
@@ -1769,27 +1125,6 @@ namespace ClientCategorizer
 		{
 			timerReconnect = null;
 			attemptToReconnect = 0;
-		}
-
-		/// <summary>
-		/// Application.OpenForms is copied first because closing a form changes that collection
-		/// during the loop.
-		/// </summary>
-		private void CloseAllChildDlg()
-		{
-			if (indicatorBkgr != null)
-			{
-				if (queueResultCopy.Count > 0)
-					queueResultCopy.Clear();
-				indicatorBkgr.Close();
-				indicatorBkgr = null;
-			}
-
-			foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-			{
-				if (form != this)
-					form.Close();
-			}
 		}
 
 		internal void OnServerException(ExceptionServer ex)
@@ -1881,217 +1216,6 @@ namespace ClientCategorizer
 		}
 
 		/// <summary>
-		/// Any exception from the server counts as not cancelled.
-		/// </summary>
-		private bool threadDatabase_CancelOperation()
-		{
-			bool isCanceled = false;
-			try
-			{
-				isCanceled = server.threadDatabase_CancelOperation();
-			}
-			catch (Exception)
-			{
-			}
-			return isCanceled;
-		}
-
-		private bool OnButtonCancelOp_Categorize()
-		{
-			bool isCanceled = false;
-			try
-			{
-				isCanceled = server.threadCategorize_CancelOperation();
-			}
-			catch (Exception)
-			{
-			}
-			return isCanceled;
-		}
-
-		/// <summary>
-		/// Moves the open indicator from its dialog to the status bar.
-		/// </summary>
-		private bool OnButtonBkgr_Database()
-		{
-			indicatorBkgr.SetMode(MODE_INDICATE.statusBar);
-			return true;
-		}
-
-		private bool OnButtonBkgr_Categorize()
-		{
-			indicatorCategorize.SetMode(MODE_INDICATE.statusBar);
-			return true;
-		}
-
-		private void IndicateOperation(CategoryInfo infoCategory)
-		{
-			CIndicateModelDoc indicator = indicatorBkgr as CIndicateModelDoc;
-			if (indicator != null)
-				indicatorBkgr.OnNewDocumentInQueue(1);
-		}
-
-		private void IndicateOperation(List<CCategoryResult> colCategory)
-		{
-			if (colCategory.Count == 0)
-				return;
-
-			// For example, categories with 5, 0 and 2 files give 7.
-			int countDocuments = 0;
-			colCategory.ForEach(category => countDocuments += category.CountFiles);
-
-			CFileGeneral file = colCategory[0].PeekFile();
-			string nameFirst = file.Name;
-
-			// Only one copy indicator exists at a time; a later call leaves the open one
-			// unchanged.
-			if (indicatorBkgr != null)
-				return;
-
-			labelProcessBar.Text = Resources.labelStatusBarCopyResults;
-			global::IIndicatorStatusBar statusBar = new CIndicatorStatusBar(progressInStatus, labelProcessBar);
-			indicatorBkgr = new CIndicateBkgrOperation(statusBar, countDocuments, nameFirst, threadResultCopy_CancelOperation, OnButtonBkgr_Database);
-			indicatorBkgr.SetMode(MODE_INDICATE.dialog);
-		}
-
-		/// <summary>
-		/// The first batch creates a status-bar indicator. Batches added while categorization is
-		/// running only raise its total.
-		/// </summary>
-		private void IndicateOperation(List<FilePathInfo> colFiles)
-		{
-			if (colFiles.Count <= 0)
-				return;
-
-			if (indicatorCategorize == null)
-			{
-				labelProcessBar.Text = Resources.labelStatusBarCategorization;
-				global::IIndicatorStatusBar statusBar = new CIndicatorStatusBar(progressInStatus, labelProcessBar);
-				indicatorCategorize = new CIndicateBkgrOperation(statusBar, colFiles.Count, colFiles[0].Path, OnButtonCancelOp_Categorize, OnButtonBkgr_Categorize);
-				indicatorCategorize.SetMode(MODE_INDICATE.statusBar);
-				return;
-			}
-
-			indicatorCategorize.OnNewDocumentInQueue(colFiles.Count);
-		}
-
-		private void IndicateOperation(List<CategoryInfo> colCategory, bool isThreadBusy)
-		{
-			int count = colCategory.Count;
-			if (count <= 0)
-			{
-				gl.Assert(false);
-				return;
-			}
-
-			// Each category counts as one item plus its model documents. For example, two
-			// categories holding 3 and 4 documents give 2 + 3 + 4 = 9.
-			int countItems = count;
-			colCategory.ForEach(category => countItems += category.CountModelDoc);
-
-			CIndicateModelDoc indicator = indicatorBkgr as CIndicateModelDoc;
-			if (indicator == null)
-			{
-				string nameFirst = colCategory.First().name;
-				labelProcessBar.Text = Resources.labelStatusBarModelDocAdd;
-				global::IIndicatorStatusBar statusBar = new CIndicatorStatusBar(progressInStatus, labelProcessBar);
-				indicatorBkgr = new CIndicateModelDoc(statusBar, countItems, nameFirst, threadDatabase_CancelOperation, OnButtonBkgr_Database);
-				indicatorBkgr.SetMode(MODE_INDICATE.dialog);
-				return;
-			}
-
-			indicatorBkgr.OnNewDocumentInQueue(countItems);
-		}
-
-		/// <summary>
-		/// A model-document indicator that is already open gets the new count added. Otherwise one
-		/// is created in dialog mode, named after the first file.
-		/// </summary>
-		private void IndicateOperation(List<ModelDocInfo> colModelDoc, bool isThreadBusy)
-		{
-			int count = colModelDoc.Count;
-			if (count <= 0)
-			{
-				gl.Assert(false);
-				return;
-			}
-
-			CIndicateModelDoc indicator = indicatorBkgr as CIndicateModelDoc;
-			if (indicator == null)
-			{
-				string nameFirst = Path.GetFileName(colModelDoc.First().path);
-				labelProcessBar.Text = Resources.labelStatusBarModelDocAdd;
-				global::IIndicatorStatusBar statusBar = new CIndicatorStatusBar(progressInStatus, labelProcessBar);
-				indicatorBkgr = new CIndicateModelDoc(statusBar, count, nameFirst, threadDatabase_CancelOperation, OnButtonBkgr_Database);
-				indicatorBkgr.SetMode(MODE_INDICATE.dialog);
-				return;
-			}
-
-			indicatorBkgr.OnNewDocumentInQueue(count);
-		}
-
-		private void IndicateEvent(EventArgs_Categorize_ItemCategorizedEx args)
-		{
-			if (indicatorCategorize == null)
-				return;
-
-			if (!args.IsNextItem)
-			{
-				indicatorCategorize.IndicateFinish();
-				return;
-			}
-
-			indicatorCategorize.NextDocument(args.NameNextItem);
-		}
-
-		private void IndicateEvent(EventArgs_Database args)
-		{
-			if (indicatorBkgr == null)
-				return;
-
-			if (!args.isNextItem)
-			{
-				indicatorBkgr.IndicateFinish();
-				return;
-			}
-
-			indicatorBkgr.NextDocument(args.nameNextItem);
-		}
-
-		/// <summary>
-		/// On error the indicator closes without being finished. Otherwise it is finished when
-		/// nothing follows, then closed.
-		/// </summary>
-		private void IndicateEvent(EventArgs_Database_Completed args)
-		{
-			if (args.Error != null)
-			{
-				IndicateClose(ref indicatorBkgr);
-				return;
-			}
-
-			if (indicatorBkgr == null)
-				return;
-
-			if (!args.isNextItem)
-				indicatorBkgr.IndicateFinish();
-
-			IndicateClose(ref indicatorBkgr);
-		}
-
-		/// <summary>
-		/// The field is set to null, so later checks treat the operation as over.
-		/// </summary>
-		private void IndicateClose(ref CIndicateBkgrOperation indicator)
-		{
-			if (indicator == null)
-				return;
-
-			indicator.Close();
-			indicator = null;
-		}
-
-		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>
 		protected override void Dispose( bool disposing )
@@ -2109,7 +1233,7 @@ namespace ClientCategorizer
 		private void InitializeComponent()
 		{
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormUser));
             this.menuStrip = new System.Windows.Forms.MenuStrip();
             this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.menuCategorize = new System.Windows.Forms.ToolStripMenuItem();
@@ -2133,12 +1257,6 @@ namespace ClientCategorizer
             this.learnMoreAboutRenlatecToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.activateFullVersionToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.statusStrip = new System.Windows.Forms.StatusStrip();
-            this.toolStripStatusLabel1 = new System.Windows.Forms.ToolStripStatusLabel();
-            this.labelProject = new System.Windows.Forms.ToolStripStatusLabel();
-            this.labelProcessBar = new System.Windows.Forms.ToolStripStatusLabel();
-            this.progressInStatus = new System.Windows.Forms.ToolStripProgressBar();
-            this.labelRecategorize = new System.Windows.Forms.ToolStripStatusLabel();
             this.contextTopViewCategory = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.contextCategoryAdd = new System.Windows.Forms.ToolStripMenuItem();
             this.contextCategoryEdit = new System.Windows.Forms.ToolStripMenuItem();
@@ -2170,24 +1288,11 @@ namespace ClientCategorizer
             this.comboAlgProximity = new System.Windows.Forms.ToolStripComboBox();
             this.comboAlgWordsUsage = new System.Windows.Forms.ToolStripComboBox();
             this.imageList = new System.Windows.Forms.ImageList(this.components);
-            this.folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
             this.backgroundWorkerCopyOrMove = new System.ComponentModel.BackgroundWorker();
-            this.splitContainer1 = new System.Windows.Forms.SplitContainer();
-            this.groupBoxCategories = new System.Windows.Forms.GroupBox();
             this.ViewCategory = new ClientCategorizer.TreeViewEff();
-            this.groupBoxDocuments = new System.Windows.Forms.GroupBox();
-            this.ViewResults = new ClientCategorizer.CViewResults();
-            this.columnHeaderName = new System.Windows.Forms.ColumnHeader();
-            this.columnHeaderProximity = new System.Windows.Forms.ColumnHeader();
             this.menuStrip.SuspendLayout();
-            this.statusStrip.SuspendLayout();
             this.contextTopViewCategory.SuspendLayout();
             this.toolStrip.SuspendLayout();
-            this.splitContainer1.Panel1.SuspendLayout();
-            this.splitContainer1.Panel2.SuspendLayout();
-            this.splitContainer1.SuspendLayout();
-            this.groupBoxCategories.SuspendLayout();
-            this.groupBoxDocuments.SuspendLayout();
             this.SuspendLayout();
             // 
             // menuStrip
@@ -2394,62 +1499,6 @@ namespace ClientCategorizer
             this.activateFullVersionToolStripMenuItem.Size = new System.Drawing.Size(229, 22);
             this.activateFullVersionToolStripMenuItem.Text = "Activate full version";
             this.activateFullVersionToolStripMenuItem.Click += new System.EventHandler(this.activateFullVersionToolStripMenuItem_Click);
-            // 
-            // statusStrip
-            // 
-            this.statusStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripStatusLabel1,
-            this.labelProject,
-            this.labelProcessBar,
-            this.progressInStatus,
-            this.labelRecategorize});
-            this.statusStrip.Location = new System.Drawing.Point(0, 575);
-            this.statusStrip.Name = "statusStrip";
-            this.statusStrip.ShowItemToolTips = true;
-            this.statusStrip.Size = new System.Drawing.Size(995, 22);
-            this.statusStrip.TabIndex = 1;
-            this.statusStrip.Text = "statusStrip";
-            // 
-            // toolStripStatusLabel1
-            // 
-            this.toolStripStatusLabel1.Name = "toolStripStatusLabel1";
-            this.toolStripStatusLabel1.Size = new System.Drawing.Size(47, 17);
-            this.toolStripStatusLabel1.Text = "Project:";
-            // 
-            // labelProject
-            // 
-            this.labelProject.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
-            this.labelProject.Name = "labelProject";
-            this.labelProject.Size = new System.Drawing.Size(53, 17);
-            this.labelProject.Text = "<none>";
-            // 
-            // labelProcessBar
-            // 
-            this.labelProcessBar.BorderSides = System.Windows.Forms.ToolStripStatusLabelBorderSides.Left;
-            this.labelProcessBar.BorderStyle = System.Windows.Forms.Border3DStyle.Etched;
-            this.labelProcessBar.Name = "labelProcessBar";
-            this.labelProcessBar.Size = new System.Drawing.Size(91, 19);
-            this.labelProcessBar.Text = "Categorization:";
-            this.labelProcessBar.Visible = false;
-            // 
-            // progressInStatus
-            // 
-            this.progressInStatus.AutoToolTip = true;
-            this.progressInStatus.Name = "progressInStatus";
-            this.progressInStatus.Size = new System.Drawing.Size(150, 16);
-            this.progressInStatus.Visible = false;
-            // 
-            // labelRecategorize
-            // 
-            this.labelRecategorize.BorderSides = System.Windows.Forms.ToolStripStatusLabelBorderSides.Left;
-            this.labelRecategorize.BorderStyle = System.Windows.Forms.Border3DStyle.Etched;
-            this.labelRecategorize.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
-            this.labelRecategorize.IsLink = true;
-            this.labelRecategorize.Name = "labelRecategorize";
-            this.labelRecategorize.Size = new System.Drawing.Size(173, 17);
-            this.labelRecategorize.Text = "Re-categorization is needed.";
-            this.labelRecategorize.Visible = false;
-            this.labelRecategorize.Click += new System.EventHandler(this.OnRecategorize);
             // 
             // contextTopViewCategory
             // 
@@ -2725,7 +1774,8 @@ namespace ClientCategorizer
             // 
             // imageList
             // 
-            this.imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList.ImageStream")));
+            // The image list is read as one strip of its five 16x16 images.
+            this.imageList.Images.AddStrip(((System.Drawing.Image)(resources.GetObject("imageList.ImageStrip"))));
             this.imageList.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList.Images.SetKeyName(0, "category.png");
             this.imageList.Images.SetKeyName(1, "category.png");
@@ -2733,34 +1783,9 @@ namespace ClientCategorizer
             this.imageList.Images.SetKeyName(3, "document_into.png");
             this.imageList.Images.SetKeyName(4, "icon_Document.png");
             // 
-            // splitContainer1
-            // 
-            this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.splitContainer1.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
-            this.splitContainer1.Location = new System.Drawing.Point(0, 78);
-            this.splitContainer1.Name = "splitContainer1";
-            // 
-            // splitContainer1.Panel1
-            // 
-            this.splitContainer1.Panel1.Controls.Add(this.groupBoxCategories);
-            // 
-            // splitContainer1.Panel2
-            // 
-            this.splitContainer1.Panel2.Controls.Add(this.groupBoxDocuments);
-            this.splitContainer1.Size = new System.Drawing.Size(995, 497);
-            this.splitContainer1.SplitterDistance = 214;
-            this.splitContainer1.TabIndex = 5;
-            // 
             // groupBoxCategories
             // 
             this.groupBoxCategories.Controls.Add(this.ViewCategory);
-            this.groupBoxCategories.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.groupBoxCategories.Location = new System.Drawing.Point(0, 0);
-            this.groupBoxCategories.Name = "groupBoxCategories";
-            this.groupBoxCategories.Size = new System.Drawing.Size(214, 497);
-            this.groupBoxCategories.TabIndex = 3;
-            this.groupBoxCategories.TabStop = false;
-            this.groupBoxCategories.Text = "Categories";
             // 
             // ViewCategory
             // 
@@ -2782,74 +1807,28 @@ namespace ClientCategorizer
             this.ViewCategory.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeViewCategory_AfterSelect);
             this.ViewCategory.DragEnter += new System.Windows.Forms.DragEventHandler(this.DragEnterViewCategory);
             // 
-            // groupBoxDocuments
-            // 
-            this.groupBoxDocuments.Controls.Add(this.ViewResults);
-            this.groupBoxDocuments.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.groupBoxDocuments.Location = new System.Drawing.Point(0, 0);
-            this.groupBoxDocuments.Name = "groupBoxDocuments";
-            this.groupBoxDocuments.Size = new System.Drawing.Size(777, 497);
-            this.groupBoxDocuments.TabIndex = 4;
-            this.groupBoxDocuments.TabStop = false;
-            this.groupBoxDocuments.Text = "Documents";
-            // 
             // ViewResults
             // 
-            this.ViewResults.AllowDrop = true;
-            this.ViewResults.AllowRowReorder = true;
-            this.ViewResults.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
-            this.columnHeaderName,
-            this.columnHeaderProximity});
-            this.ViewResults.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.ViewResults.Location = new System.Drawing.Point(3, 16);
-            this.ViewResults.Name = "ViewResults";
-            this.ViewResults.OwnerDraw = true;
-            this.ViewResults.ShowItemToolTips = true;
-            this.ViewResults.Size = new System.Drawing.Size(771, 478);
             this.ViewResults.StateImageList = this.imageList;
-            this.ViewResults.TabIndex = 2;
-            this.ViewResults.UseCompatibleStateImageBehavior = false;
-            this.ViewResults.View = System.Windows.Forms.View.Details;
-            this.ViewResults.DoubleClick += new System.EventHandler(this.listViewResults_DoubleClick);
             this.ViewResults.DragDrop += new System.Windows.Forms.DragEventHandler(this.DragDropViewResults);
             this.ViewResults.DragEnter += new System.Windows.Forms.DragEventHandler(this.DragEnterViewResults);
             // 
-            // columnHeaderName
-            // 
-            this.columnHeaderName.Text = "Name";
-            this.columnHeaderName.Width = 225;
-            // 
-            // columnHeaderProximity
-            // 
-            this.columnHeaderProximity.Text = "Relevance";
-            this.columnHeaderProximity.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.columnHeaderProximity.Width = 70;
-            // 
-            // MainForm
+            // FormUser
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(995, 597);
-            this.Controls.Add(this.splitContainer1);
             this.Controls.Add(this.toolStrip);
-            this.Controls.Add(this.statusStrip);
             this.Controls.Add(this.menuStrip);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
-            this.Name = "MainForm";
+            this.Name = "FormUser";
             this.Text = "SolreDor";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OnFormAboutToClose);
             this.menuStrip.ResumeLayout(false);
             this.menuStrip.PerformLayout();
-            this.statusStrip.ResumeLayout(false);
-            this.statusStrip.PerformLayout();
             this.contextTopViewCategory.ResumeLayout(false);
             this.toolStrip.ResumeLayout(false);
             this.toolStrip.PerformLayout();
-            this.splitContainer1.Panel1.ResumeLayout(false);
-            this.splitContainer1.Panel2.ResumeLayout(false);
-            this.splitContainer1.ResumeLayout(false);
-            this.groupBoxCategories.ResumeLayout(false);
-            this.groupBoxDocuments.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -2858,13 +1837,11 @@ namespace ClientCategorizer
 
 		private System.ComponentModel.IContainer components;
 		private MenuStrip menuStrip;
-		private StatusStrip statusStrip;
 		private ToolStripMenuItem fileToolStripMenuItem;
 		private ToolStripMenuItem menuExit;
 		private ToolStripMenuItem menuTopProject;
 		private ToolStripMenuItem menuProjectSelect;
 		private ToolStripMenuItem menuProjectAdd;
-		internal ToolStripStatusLabel labelProcessBar;
 		private ContextMenuStrip contextTopViewCategory;
 		private ToolStripMenuItem contextCategoryAdd;
 		private ToolStripMenuItem contextCategoryEdit;
@@ -2875,7 +1852,6 @@ namespace ClientCategorizer
 		private OpenFileDialog openFileDialogDocs;
 		private ToolStripMenuItem menuCategorize;
 		private ToolStripSeparator toolStripSeparator3;
-		internal ToolStripProgressBar progressInStatus;
 		private BackgroundWorker backgroundWorkerCategorizing;
 		private BackgroundWorker backgroundWorkerLDBLoading;
 		private ToolStripMenuItem menuHelp;
@@ -2884,18 +1860,9 @@ namespace ClientCategorizer
 		private ToolStripSeparator toolStripSeparator5;
 		private ToolStripSeparator toolStripSeparator6;
 		private ImageList imageList;
-		private FolderBrowserDialog folderBrowserDialog;
 		private BackgroundWorker backgroundWorkerCopyOrMove;
-		private SplitContainer splitContainer1;
-		private GroupBox groupBoxCategories;
 		private TreeViewEff ViewCategory;
-		private GroupBox groupBoxDocuments;
-		private CViewResults ViewResults;
-		private ColumnHeader columnHeaderName;
-		private ColumnHeader columnHeaderProximity;
 		private ToolStripMenuItem learnMoreAboutRenlatecToolStripMenuItem;
-		private ToolStripStatusLabel toolStripStatusLabel1;
-		private ToolStripStatusLabel labelProject;
 		private ToolStripMenuItem helpToolStripMenuItem;
 		private ToolStripMenuItem menuProjectDelete;
 		private ToolStripMenuItem categoryToolStripMenuItem;
@@ -2905,7 +1872,6 @@ namespace ClientCategorizer
 		private ToolStripMenuItem menuModelDocAdd;
 		private ToolStripMenuItem menuModelDocDelete;
 		private ToolStripSeparator toolStripSeparator1;
-		private ToolStripStatusLabel labelRecategorize;
 		private ToolStripButton toolbarCategorize;
 		private ToolStripButton toolbarReCategorize;
 		private ToolStripButton toolbarResultClear;

@@ -1,4 +1,5 @@
 using ClientCategorizer.Commands;
+using Common;
 using ServerInterface;
 using System;
 using System.Net.Sockets;
@@ -10,10 +11,13 @@ namespace ClientCategorizer
 {
     static class Program
     {
-        public static MainForm pMainFrm
+        /// <summary>
+        /// The user-project view (FormTopLevel sets it): a lost connection reaches it.
+        /// </summary>
+        public static FormUser pMainFrm
         {
             get;
-            private set;
+            internal set;
         }
 
         [STAThread]
@@ -24,6 +28,7 @@ namespace ClientCategorizer
             // CatchException sends exceptions raised on the UI thread to the
             // Application.ThreadException event instead of ending the process.
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+            Application.ThreadException += Application_ThreadException;
             try
             {
                 Application.Run(new FormTopLevel());
@@ -36,7 +41,7 @@ namespace ClientCategorizer
                 Common.gl.MessageShow(userMessages);
             }
         }
-        static void Application_ThreadException(Object sender, ThreadExceptionEventArgs e)
+        internal static void Application_ThreadException(Object sender, ThreadExceptionEventArgs e)
         {
 
 

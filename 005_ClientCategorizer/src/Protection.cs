@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using ServerInterface;
 using ClientCategorizer.Properties;
+using Common;
 
 namespace ClientCategorizer
 {

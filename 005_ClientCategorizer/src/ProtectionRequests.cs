@@ -3,6 +3,7 @@ using System.Net;
 using System.IO;
 using Newtonsoft.Json;
 using System.Windows.Forms;
+using System.Configuration;
 
 namespace ClientCategorizer
 {
@@ -43,7 +44,8 @@ namespace ClientCategorizer
 
     public  class ProtectionRequests
     {
-        private static string serverAddres = "https://secure.license-server.example";
+        // app.config licenceServerAddress; runs here point it at 127.0.0.1.
+        private static string serverAddres = ConfigurationManager.AppSettings["licenceServerAddress"] ?? "https://secure.license-server.example";
        
         /// <summary>
         /// The outcome comes from the "status" field in the JSON body, not the HTTP status code.

@@ -5,6 +5,7 @@ namespace ClientCategorizer
     using System.Windows.Forms;
     using System.Collections.Generic;
     using ClientCategorizer.Commands;
+    using Common;
 
     /// <summary>
     /// Two-level tree. Level 0 nodes carry a CCategory in Tag and level 1 nodes carry an IModelDoc.

@@ -3,7 +3,7 @@ using System.ServiceProcess;
 
 using ServerInterface;
 using Common;
-using Logger;
+using ClientCategorizer.LoggerNs;
 
 using ClientCategorizer.Core;
 

@@ -1,0 +1,170 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ClientCategorizer;
+using ClientCategorizer.Commands;
+using ServerInterface;
+using Server.Tests;
+using Xunit;
+
+namespace Client.Tests
+{
+    /// <summary>
+    /// Categorizing files in the user-project view and working with the results (needs DISPLAY).
+    /// </summary>
+    [Collection("Views")]
+    public class ResultsTests : IClassFixture<ServerProcess>
+    {
+        private readonly ServerProcess process;
+        public ResultsTests(ServerProcess process_) { process = process_; }
+
+        private FormTopLevel Connect()
+        {
+            Common.gl.portTCP = process.Port;
+            return View.Connect(process);
+        }
+
+        private static CViewResults Results(FormUser form) => View.Get<CViewResults>(form, "ViewResults");
+        private static void Click(FormUser form, string item) => View.Get<ToolStripItem>(form, item).PerformClick();
+        private static string Group(FormUser form, string file) =>
+            Results(form).Items.Cast<ListViewItem>().Single(i => i.Text == file).Group.Header;
+        private static string Cell(FormUser form, string file, string category)
+        {
+            CViewResults view = Results(form);
+            int column = view.Columns.Cast<ColumnHeader>().Single(c => c.Text == category).Index;
+            return view.Items.Cast<ListViewItem>().Single(i => i.Text == file).SubItems[column].Text;
+        }
+
+        /// <summary>A user project with the categories Sport and Finance and their model documents,
+        /// written as the new-project wizard writes them.</summary>
+        private static FormUser Project(FormTopLevel top, string name)
+        {
+            FormUser form = View.Open<FormUser>(top, TYPE_PROJECT.USER, name);
+            TreeView tree = View.Get<TreeViewEff>(form, "ViewCategory");
+            foreach (var (category, docs) in new[] {
+                ("Sport", new[] { View.Doc("m1.txt", "football match goal team player"), View.Doc("m2.txt", "tennis racket court serve") }),
+                ("Finance", new[] { View.Doc("m3.txt", "bank money stock market price") }) })
+            {
+                CategoryInfo info = new CategoryInfo(category, "", "");
+                info.ModelDocAdd(docs.Select(path => new ModelDocInfo(path, 0)));
+                top.server.CategoryWrite(info);
+                View.WaitFor(() => tree.Nodes.Cast<TreeNode>().Any(n => n.Text == category && n.Nodes.Count == docs.Length));
+            }
+            View.WaitFor(() => form.GetModeUI() == UI_MODE.Working || form.GetModeUI() == UI_MODE.Initial);
+            return form;
+        }
+
+        private static void WaitCategorized(FormUser form, int count) => View.WaitFor(() =>
+            form.GetModeUI() == UI_MODE.Working && Results(form).Items.Count == count
+            && Results(form).Items.Cast<ListViewItem>().All(i => i.Group.Header != "In Queue"));
+
+        private static void Drop(FormUser form, params string[] paths)
+        {
+            DataObject data = new DataObject(DataFormats.FileDrop, paths);
+            typeof(CViewResults).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Results(form),
+                new object[] { new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+        }
+
+        [Fact]
+        public void Categorize_FromMenu_BestCategoryPerRow_NoMatchIsError_DuplicateSkipped()
+        {
+            FormTopLevel top = Connect();
+            FormUser form = Project(top, "Results1");
+            string s = View.Doc("s.txt", "the football team scored a goal"), f = View.Doc("f.txt", "bank stock price fell");
+            string x = View.Doc("x.txt", "zzzz qqqq"), pdf = View.Doc("y.pdf", "football");
+
+            Assert.Equal(1, View.WithDialogs(() => Click(form, "menuCategorize"), ("DialogForm", View.OpenFiles(s, f, x))));
+            WaitCategorized(form, 3);
+            Assert.Equal("Sport", Group(form, "s.txt"));
+            Assert.Equal("Finance", Group(form, "f.txt"));
+            Assert.Equal("Non-processed", Group(form, "x.txt"));
+            Assert.EndsWith("%", Cell(form, "s.txt", "Sport"));
+
+            // a file already listed asks (skip), an unsupported extension is left out
+            Assert.Equal(1, View.WithDialogs(() => Drop(form, s, pdf), ("CDlgFileDuplicate", View.Press("Skip"))));
+            Assert.Equal(3, Results(form).Items.Count);
+            top.Dispose();
+        }
+
+        [Fact]
+        public void Results_CopyMove_IntoCategoryFolders_ThenClear()
+        {
+            FormTopLevel top = Connect();
+            FormUser form = Project(top, "Results2");
+            string s = View.Doc("s2.txt", "football goal match"), f = View.Doc("f2.txt", "money in the bank");
+            Drop(form, s, f);
+            WaitCategorized(form, 2);
+
+            string copy = Path.Combine(Path.GetTempPath(), "ResultsCopy"), move = Path.Combine(Path.GetTempPath(), "ResultsMove");
+            if (Directory.Exists(copy)) Directory.Delete(copy, true);
+            if (Directory.Exists(move)) Directory.Delete(move, true);
+            Directory.CreateDirectory(copy);
+            Directory.CreateDirectory(move);
+            FolderBrowserDialog folder = View.Get<FolderBrowserDialog>(form, "folderBrowserDialog");
+
+            folder.SelectedPath = copy;
+            View.WithDialogs(() => Click(form, "toolbarResultCopy"), ("DialogForm", View.Press("OK")));
+            View.WaitFor(() => form.GetModeUI() == UI_MODE.Working && File.Exists(Path.Combine(copy, "Finance", "f2.txt")));
+            Assert.True(File.Exists(Path.Combine(copy, "Sport", "s2.txt")));
+            Assert.True(File.Exists(s));
+
+            // copying again into the same folder asks before replacing
+            File.WriteAllText(Path.Combine(copy, "Sport", "s2.txt"), "old");
+            Assert.Equal(2, View.WithDialogs(() =>
+                {
+                    Click(form, "toolbarResultCopy");
+                    View.WaitFor(() => form.GetModeUI() == UI_MODE.Working && File.ReadAllText(Path.Combine(copy, "Sport", "s2.txt")) != "old");
+                },
+                ("DialogForm", View.Press("OK")), ("CDlgOverwrite", View.Press("Yes to All"))));
+
+            folder.SelectedPath = move;
+            View.WithDialogs(() => Click(form, "toolbarResultMove"), ("MessageBoxForm", View.Press("Yes")), ("DialogForm", View.Press("OK")));
+            View.WaitFor(() => form.GetModeUI() == UI_MODE.Working && File.Exists(Path.Combine(move, "Finance", "f2.txt")));
+            Assert.True(File.Exists(Path.Combine(move, "Sport", "s2.txt")));
+            Assert.False(File.Exists(s));
+            Assert.False(File.Exists(f));
+
+            View.WithDialogs(() => Click(form, "toolbarResultClear"), ("DlgMessageWithCheckbox", View.Press("Yes")));
+            Assert.Empty(Results(form).Items);
+            top.Dispose();
+        }
+
+        [Fact]
+        public void Algorithm_Change_ReachesServer_AndChangesProximities_SaveHtml()
+        {
+            FormTopLevel top = Connect();
+            FormUser form = Project(top, "Results3");
+            string s = View.Doc("s3.txt", "football goal bank");
+            ToolStripComboBox proximity = View.Get<ToolStripComboBox>(form, "comboAlgProximity");
+            proximity.SelectedItem = ALGORITHM_PROXIMITY.ONE_TO_MAX;
+            Drop(form, s);
+            WaitCategorized(form, 1);
+            string before = Cell(form, "s3.txt", "Sport");
+
+            // the change offers re-categorizing the same files
+            proximity.SelectedItem = ALGORITHM_PROXIMITY.ONE_TO_MEAN;
+            ToolStripItem recategorize = View.Get<ToolStripItem>(form, "labelRecategorize");
+            Assert.True(recategorize.Available);
+            recategorize.PerformClick();
+            WaitCategorized(form, 1);
+            Assert.NotEqual(before, Cell(form, "s3.txt", "Sport"));
+
+            string html = Path.Combine(Path.GetTempPath(), "results3.html");
+            File.Delete(html);
+            View.WithDialogs(() => Click(form, "toolbarSaveHtml"), ("DialogForm", f =>
+            {
+                Controls(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = html;
+                View.Press("Save")(f);
+            }));
+            Assert.Contains(WebUtilityEncode(Cell(form, "s3.txt", "Sport")), File.ReadAllText(html));
+            Assert.Contains("ONE_TO_MEAN", File.ReadAllText(html));
+            top.Dispose();
+        }
+
+        private static string WebUtilityEncode(string text) => System.Net.WebUtility.HtmlEncode(text);
+
+        private static System.Collections.Generic.IEnumerable<Control> Controls(Control control) =>
+            control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+    }
+}
