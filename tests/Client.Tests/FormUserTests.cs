@@ -19,10 +19,7 @@ namespace Client.Tests
     {
         internal static FormTopLevel Connect(ServerProcess process)
         {
-            // the client reads portTCP from its config when it connects
-            object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            Configuration config = (Configuration)system.GetType().GetProperty("Configuration", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(system);
-            config.AppSettings.Settings["portTCP"].Value = process.Port.ToString();
+            Common.gl.portTCP = process.Port;
             ServerProcess.RegisterClientChannel();
 
             FormTopLevel top = new FormTopLevel();
@@ -32,7 +29,7 @@ namespace Client.Tests
             top.server.eventServerStart_Completed += a => started = a;
             top.server.ServerConnectAsync();
             WaitFor(() => started != null);
-            Assert.True(started.Error == null, ConfigurationManager.AppSettings["portTCP"] + " " + process.Port + " " + started.Error?.Message);
+            Assert.Null(started.Error);
             top.server.eventConnection_Open += a => opened = true;
             top.server.ConnectionOpen();
             WaitFor(() => opened && top.server.IsConnected);
