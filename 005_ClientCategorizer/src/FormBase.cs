@@ -1121,6 +1121,7 @@ namespace ClientCategorizer
             // Unlike server-listed projects, these always get an open handler, even when active.
             foreach (ToolStripMenuItem project in AddedProject)
             {
+                if (menuProjectSelect.DropDownItems.Cast<ToolStripItem>().Any(i => i.Text == project.Text)) continue; // the server already lists it
                 bool isActive = objMain.server.IsProjectActive(project.Tag as IProject2);
                 ToolStripMenuItem itemProjSelect1 = new ToolStripMenuItem(project.Text);
                 itemProjSelect1.Tag = project.Tag;

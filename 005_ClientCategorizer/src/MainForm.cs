@@ -79,6 +79,9 @@ namespace ClientCategorizer
 			InitializeComponent();
 			InitializeUI();
 			InitializeAlgButtons(); 
+			// An unregistered copy offers Register in the Help menu.
+			if (!Protection.isRegistered)
+				MenuEnterKeyAdd();
 			SetupOpenDialogFilter();
 			
 			// Set after InitializeComponent, so the designer size becomes the smallest allowed

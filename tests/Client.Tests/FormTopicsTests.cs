@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Windows.Forms;
 using ClientCategorizer;
+using ClientCategorizer.Commands;
 using ServerInterface;
 using Server.Tests;
 using Xunit;
@@ -28,9 +29,9 @@ namespace Client.Tests
             string doc = View.Doc("storm.txt", "rain and snow, a storm with strong wind; the forecast says cloud");
             ToolStripItem categorize = View.Get<ToolStripItem>(form, "menuCategorize");
             Assert.True(categorize.Enabled);
-            View.WithDialogs(() => categorize.PerformClick(), ("FileDialogForm", View.OpenFiles(doc)));
+            View.WithDialogs(() => categorize.PerformClick(), ("DialogForm", View.OpenFiles(doc)));
             CViewResults results = View.Get<CViewResults>(form, "ViewResults");
-            View.WaitFor(() => !top.server.threadCategorizing_IsBusy() && results.GetColCategory().Any());
+            View.WaitFor(() => form.GetModeUI() == UI_MODE.Working && results.Items.Cast<ListViewItem>().All(i => i.Group.Header != "In Queue"));
             Assert.Equal("Weather", results.GetColCategory().Single(c => c.CountFiles > 0).Name);
 
             // opened again, the project comes back as a topic project in the same view

@@ -21,6 +21,7 @@ namespace Client.Tests
         {
             Common.gl.portTCP = process.Port;
             ServerProcess.RegisterClientChannel();
+            FormBase.AddedProject.Clear();  // a new client session: no projects added in it yet
 
             FormTopLevel top = new FormTopLevel();
             IntPtr handle = top.Handle;
@@ -74,8 +75,10 @@ namespace Client.Tests
                 if (DateTime.Now > end) { top?.Close(); return; }
                 if (k < script.Length && top != null && top != last && top.GetType().Name == script[k].form)
                 {
+                    // Acts outside the tick (as WizardTests.Drive), so a message box it opens still gets ticks.
                     last = top;
-                    script[k++].act(top);
+                    Action<Form> act = script[k++].act;
+                    top.BeginInvoke((Action)(() => act(top)));
                 }
             };
             timer.Start();
@@ -189,7 +192,7 @@ namespace Client.Tests
             string a = View.Doc("match.txt", "football match goal"), b = View.Doc("team.txt", "team player coach");
 
             Select(form, Node(form, "Sport"));
-            View.WithDialogs(() => Click(form, "menuModelDocAdd"), ("FileDialogForm", View.OpenFiles(a, b)));
+            View.WithDialogs(() => Click(form, "menuModelDocAdd"), ("DialogForm", View.OpenFiles(a, b)));
             View.WaitFor(() => Node(form, "Sport").Nodes.Count == 2);
 
             Select(form, Node(form, "Sport").Nodes.Cast<TreeNode>().First(n => n.Text.StartsWith("team")));
@@ -214,16 +217,16 @@ namespace Client.Tests
             FormTopLevel top = View.Connect(process);
             FormUser form = View.Open<FormUser>(top, TYPE_PROJECT.USER, "First");
 
-            Action<Form> name = f => { Control c = f.Controls.Find("m_nameDB", true)[0]; c.Focus(); c.Text = "Second"; };
             View.WithDialogs(() => Click(form, "menuProjectAdd"),
-                ("WizardStep01", f => { ((RadioButton)f.Controls.Find("radioButtonUsers", true)[0]).Checked = true; ((WizardNS.WizardBase)f).NextNavigationButton.PerformClick(); }),
-                ("WizardStep02", f => { name(f); ((WizardNS.WizardBase)f).FinishNavigationButton.PerformClick(); }));
+                ("WizardStep01", WizardTests.Do(WizardTests.Check("radioButtonUsers"), WizardTests.Next)),
+                ("WizardStep02", WizardTests.Do(WizardTests.Set("m_nameDB", "Second"), WizardTests.Finish)));
             View.WaitFor(() => top.server.nameProject == "Second");
 
             ToolStripMenuItem menuTop = View.Get<ToolStripMenuItem>(form, "menuTopProject");
             ToolStripMenuItem select = View.Get<ToolStripMenuItem>(form, "menuProjectSelect");
             ToolStripMenuItem delete = View.Get<ToolStripMenuItem>(form, "menuProjectDelete");
             menuTop.ShowDropDown();
+            Assert.Single(select.DropDownItems.Cast<ToolStripItem>(), i => i.Text == "Second");
             select.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "First").PerformClick();
             Assert.Equal("First", top.server.nameProject);
 
