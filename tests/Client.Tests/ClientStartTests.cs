@@ -23,11 +23,7 @@ namespace Client.Tests
 
         private static string Text(Form box) => View.Get<string>(box, "msgbox_text");
 
-        private FormTopLevel Connect()
-        {
-            Common.gl.portTCP = process.Port; // app.config is read once
-            return View.Connect(process);
-        }
+        private FormTopLevel Connect() => View.Connect(process);
 
         [Fact]
         public void Start_ConnectsOpens_ThenLicenceCheckRefusesAndExits()

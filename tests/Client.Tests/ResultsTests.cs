@@ -19,11 +19,7 @@ namespace Client.Tests
         private readonly ServerProcess process;
         public ResultsTests(ServerProcess process_) { process = process_; }
 
-        private FormTopLevel Connect()
-        {
-            Common.gl.portTCP = process.Port;
-            return View.Connect(process);
-        }
+        private FormTopLevel Connect() => View.Connect(process);
 
         private static CViewResults Results(FormUser form) => View.Get<CViewResults>(form, "ViewResults");
         private static void Click(FormUser form, string item) => View.Get<ToolStripItem>(form, item).PerformClick();
