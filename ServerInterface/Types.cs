@@ -28,7 +28,10 @@ namespace ServerInterface
 
     public enum ALGORITHM_WORDS_USAGE { PLABLE, USABLE }
 
-    public enum THREAD_RESULT_CATEGORIZING { NORMAL, WITH_ERROR, CANCELED, ERR_USER_CANCELED }
+    /// <summary>
+    /// A run the user cancelled is CANCELED; the client's newer code names it ERR_USER_CANCELED.
+    /// </summary>
+    public enum THREAD_RESULT_CATEGORIZING { NORMAL, WITH_ERROR, CANCELED, ERR_USER_CANCELED = CANCELED }
 
     public enum THREAD_RESULT_DATABASE { NORMAL, WITH_ERROR, CANCELED }
 

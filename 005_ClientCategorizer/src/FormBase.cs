@@ -1857,8 +1857,7 @@ namespace ClientCategorizer
             // Read before SetModeUI(UI_MODE.Working) below overwrites modeUI; otherwise a pending
             // exit would be lost.
             bool isExit = modeUI == UI_MODE.Exit;
-            // The server reports a cancelled run as CANCELED.
-            if (THREAD_RESULT_CATEGORIZING.CANCELED.CompareTo(args.Result) == 0)
+            if (THREAD_RESULT_CATEGORIZING.ERR_USER_CANCELED.CompareTo(args.Result) == 0)
             {
                 ViewResults.OnCategorizationCancel();
             }
