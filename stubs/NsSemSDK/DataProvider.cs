@@ -181,8 +181,9 @@ namespace NsSemSDK
             return dot == 0 ? 0 : dot / Math.Sqrt(a.Values.Sum(v => v * v) * b.Values.Sum(v => v * v));
         }
 
-        // Proximity to each category that shares words with the text, closest first. OneToAll (0) takes the
-        // model documents as one, OneToMax (1) the closest, OneToMean (2) their mean, Combined (3) the mean of these.
+        // Proximity to every category, closest first: 0 where the text shares no word with its model documents
+        // (a category without any shares nothing). OneToAll (0) takes the model documents as one, OneToMax (1)
+        // the closest, OneToMean (2) their mean, Combined (3) the mean of these.
         internal List<KeyValuePair<int, double>> Categorize(string text)
         {
             Dictionary<string, double> doc = Weigh(Sem.Words(text, Stop));
@@ -191,12 +192,11 @@ namespace NsSemSDK
             {
                 List<Dictionary<string, int>> models = Db.Table.Of("D", r => r[2] == category[0])
                     .Select(r => r.Skip(4).Select(w => w.Split(':')).ToDictionary(w => w[0], w => int.Parse(w[1]))).ToList();
-                if (models.Count == 0) continue;
-                List<double> each = models.Select(m => Cosine(doc, Weigh(m))).ToList();
+                List<double> each = models.Select(m => Cosine(doc, Weigh(m))).DefaultIfEmpty(0).ToList();
                 double all = Cosine(doc, Weigh(models.SelectMany(m => m).GroupBy(w => w.Key).ToDictionary(g => g.Key, g => g.Sum(w => w.Value))));
                 double[] by = { all, each.Max(), each.Average() };
                 double proximity = Proximity < 3 ? by[Proximity] : by.Average();
-                if (proximity > 0) result.Add(new KeyValuePair<int, double>(int.Parse(category[0]), proximity));
+                result.Add(new KeyValuePair<int, double>(int.Parse(category[0]), proximity));
             }
             return result.OrderByDescending(p => p.Value).ToList();
         }

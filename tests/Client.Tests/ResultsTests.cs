@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using ClientCategorizer;
 using ClientCategorizer.Commands;
@@ -63,7 +64,7 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void Categorize_FromMenu_BestCategoryPerRow_NoMatchIsError_DuplicateSkipped()
+        public void Categorize_FromMenu_BestCategoryPerRow_NoMatchUncategorized_SaveHtmlEveryRow_DuplicateSkipped()
         {
             FormTopLevel top = Connect();
             FormUser form = Project(top, "Results1");
@@ -74,8 +75,13 @@ namespace Client.Tests
             WaitCategorized(form, 3);
             Assert.Equal("Sport", Group(form, "s.txt"));
             Assert.Equal("Finance", Group(form, "f.txt"));
-            Assert.Equal("Non-processed", Group(form, "x.txt"));
+            Assert.Equal("Uncategorized", Group(form, "x.txt"));
             Assert.EndsWith("%", Cell(form, "s.txt", "Sport"));
+
+            // every row has its path and a relevance cell, the row that matched nothing too
+            string html = SaveHtml(form, "results1.html");
+            foreach (string path in new[] { s, f, x })
+                Assert.Matches(">" + Path.GetFileName(path) + "</TD><TD[^>]*><a href=\"" + Regex.Escape(WebUtilityEncode(path)) + "\".*?</a></TD><TD[^>]*relevance[^>]*>[^<]*%</TD>", html);
 
             // a file already listed asks (skip), an unsupported extension is left out
             Assert.Equal(1, View.WithDialogs(() => Drop(form, s, pdf), ("CDlgFileDuplicate", View.Press("Skip"))));
@@ -146,16 +152,23 @@ namespace Client.Tests
             WaitCategorized(form, 1);
             Assert.NotEqual(before, Cell(form, "s3.txt", "Sport"));
 
-            string html = Path.Combine(Path.GetTempPath(), "results3.html");
+            string html = SaveHtml(form, "results3.html");
+            Assert.Contains(WebUtilityEncode(Cell(form, "s3.txt", "Sport")), html);
+            Assert.Contains("ONE_TO_MEAN", html);
+            top.Dispose();
+        }
+
+        /// <summary>Saves the results through the toolbar's Save Html dialog and returns the page.</summary>
+        private static string SaveHtml(FormUser form, string name)
+        {
+            string html = Path.Combine(Path.GetTempPath(), name);
             File.Delete(html);
             View.WithDialogs(() => Click(form, "toolbarSaveHtml"), ("DialogForm", f =>
             {
                 Controls(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = html;
                 View.Press("Save")(f);
             }));
-            Assert.Contains(WebUtilityEncode(Cell(form, "s3.txt", "Sport")), File.ReadAllText(html));
-            Assert.Contains("ONE_TO_MEAN", File.ReadAllText(html));
-            top.Dispose();
+            return File.ReadAllText(html);
         }
 
         private static string WebUtilityEncode(string text) => System.Net.WebUtility.HtmlEncode(text);

@@ -177,20 +177,23 @@ namespace Server.Tests
         }
 
         [Fact]
-        public void UserProjectCategorizesFilesAndReportsUnmatched()
+        public void UserProjectCategorizesEveryFileItCanRead_ReportsUnreadable()
         {
             Sink sink;
             ICategorizerInterface2 obj = Open(out sink);
             NewProject(obj, TYPE_PROJECT.USER);
             List<ICategory> cats = WriteCategories(obj, sink, "sport", "football match goal team player", "cooking", "recipe soup oven kitchen");
             string match = File_("a.txt", "the team scored a goal in the football match");
-            string none = File_("b.txt", "zzz qqq www");
-            obj.Categorize(new List<FilePathInfo> { new FilePathInfo(match), new FilePathInfo(none) });
+            string none = File_("b.txt", "zzz qqq www"), unreadable = Path.Combine(folder, "missing.txt");
+            obj.Categorize(new List<FilePathInfo> { new FilePathInfo(match), new FilePathInfo(none), new FilePathInfo(unreadable) });
 
             FileCategorizedInfo result = sink.Wait<EventArgs_Categorize_ItemCategorized>().fileCategorized;
             Assert.Equal(match, result.Path);
             Assert.Equal(cats[0].ident, result.colProximity.OrderByDescending(p => p.Proximity).First().IdCategory);
-            Assert.Equal(none, sink.Wait<EventArgs_Categorize_ItemError>().infoFile.Path);
+            // a file that shares no word still gets every category, with 0; only an unreadable file is an error
+            result = sink.Wait<EventArgs_Categorize_ItemCategorized>(2).fileCategorized;
+            Assert.Equal(new[] { 0.0, 0.0 }, result.colProximity.Select(p => p.Proximity));
+            Assert.Equal(unreadable, sink.Wait<EventArgs_Categorize_ItemError>().infoFile.Path);
             Assert.Equal(THREAD_RESULT_CATEGORIZING.NORMAL, sink.Wait<EventArgs_Categorize_Completed>().Result);
         }
 

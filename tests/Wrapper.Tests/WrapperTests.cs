@@ -108,10 +108,11 @@ namespace Wrapper.Tests
             {
                 AddCategory(manager, "Finance", "the bank raised the interest on the loan");
                 Category sport = AddCategory(manager, "Sport", "the team scored a goal in the match", "the coach of the team");
-                AddCategory(manager, "Weather", "rain and snow");
+                Category weather = AddCategory(manager, "Weather", "rain and snow");
                 CategoryProximity[] result = Proximities(manager.Categorize(File("doc.txt", "a late goal won the match for the team, and the bank paid")));
                 Assert.Equal(sport.CategoryId, result[0].CategoryId);
-                Assert.Equal(2, result.Length); // Weather shares no word
+                // every category has an entry: Weather, which shares no word, last with 0
+                Assert.Equal(new object[] { 3, weather.CategoryId, 0.0 }, new object[] { result.Length, result[2].CategoryId, result[2].Proximity });
                 Assert.Equal(result[0].CategoryId, Proximities(manager.Categorize(System.IO.File.ReadAllBytes(Path.Combine(folder, "doc.txt")), "doc.txt"))[0].CategoryId);
             }
         }
