@@ -132,14 +132,17 @@ namespace ClientCategorizer
 				}
 				// When InOriginalGroup is false, the row is drawn brown with state image 3. Column
 				// 0 then always uses default drawing.
+				// A colour is set only when it changes: setting it repaints the list.
 				if (file.InOriginalGroup)
 				{
-					e.Item.ForeColor = DefaultForeColor;
+					if (e.Item.ForeColor != DefaultForeColor)
+						e.Item.ForeColor = DefaultForeColor;
 					e.Item.StateImageIndex = -1;
 				}
 				else
 				{
-					e.Item.ForeColor = Color.Brown;
+					if (e.Item.ForeColor != Color.Brown)
+						e.Item.ForeColor = Color.Brown;
 					e.Item.StateImageIndex = 3;
 				}
 				e.DrawDefault = true;

@@ -1,7 +1,9 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using ClientCategorizer;
 using ClientCategorizer.Commands;
@@ -155,6 +157,29 @@ namespace Client.Tests
             string html = SaveHtml(form, "results3.html");
             Assert.Contains(WebUtilityEncode(Cell(form, "s3.txt", "Sport")), html);
             Assert.Contains("ONE_TO_MEAN", html);
+            top.Dispose();
+        }
+
+        [Fact]
+        public void CategorizedRows_OnShownForm_LeaveTheWindowAnswering()
+        {
+            FormTopLevel top = Connect();
+            FormUser form = Project(top, "Results4");
+            // Shown as the program shows it; its start (connect, licence check) is the one Connect made.
+            top.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), top,
+                typeof(FormTopLevel).GetMethod("OnFormShown", BindingFlags.Instance | BindingFlags.NonPublic));
+            top.Show();
+
+            // A list that repaints without end keeps the message pumping below from returning: then a
+            // watchdog turns owner drawing off after a few seconds, so the test fails instead of hanging.
+            bool answered = false, stuck = false;
+            CViewResults view = Results(form);
+            new Thread(() => { Thread.Sleep(10000); if (!answered) { stuck = true; view.OwnerDraw = false; } }) { IsBackground = true }.Start();
+            Drop(form, View.Doc("s4.txt", "football goal match"), View.Doc("f4.txt", "bank money"));
+            WaitCategorized(form, 2);
+            top.BeginInvoke((Action)(() => answered = true));
+            View.WaitFor(() => answered);
+            Assert.False(stuck, "the results list kept repainting");
             top.Dispose();
         }
 
