@@ -35,7 +35,7 @@ namespace ClientCategorizer
 #endregion
 
         protected UI_MODE modeUI;
-        private IMainFrame objMain;
+        protected IMainFrame objMain;
         protected IInfoProjects infoProjects;
         private CategorizerClient server;
         private Binding bindingParentSize;
@@ -1827,10 +1827,11 @@ namespace ClientCategorizer
                 indicatorBkgr = null;
             }
             // Copied first: closing a form changes Application.OpenForms during the loop. Only
-            // dialogs are closed, not the main frame this view is embedded in, nor other views.
+            // dialogs are closed, not the main frame (even while this view is not embedded in it),
+            // nor other views.
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (form != this && form.TopLevel && form != TopLevelControl)
+                if (form != this && form.TopLevel && form != objMain as Form)
                     form.Close();
             }
         }

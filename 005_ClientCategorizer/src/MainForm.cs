@@ -855,17 +855,18 @@ namespace ClientCategorizer
 		}
 
 		/// <summary>
-		/// Reopens the project named in the settings, if there is one. The connection-restored
-		/// message is shown whether or not the project reopened.
+		/// Reopens the project named in the settings, if there is one, through the main frame, so
+		/// the view it needs opens it. The connection-restored message is shown whether or not the
+		/// project reopened.
 		/// </summary>
 		private void ProjectReload()
 		{
 			string nameProject = Settings.Default.nameLatestProject;
 			if (nameProject != "")
 			{
-				IProject project = server.GetProject(nameProject);
+				IProject2 project = server.GetProject(nameProject);
 				if (project != null)
-					ProjectReload(project);
+					objMain.ProjectOpen(project);
 			}
 
 			gl.MessageShow(Resources.msgConnectionRestore, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -1110,8 +1111,52 @@ namespace ClientCategorizer
 			ServerConnectAsync();
 		}
 
+		/// <summary>
+		/// Connects again through the shared client, as the main frame connects at start. The
+		/// reconnect timer calls it from its own thread.
+		/// </summary>
 		private void ServerConnectAsync()
 		{
+			if (InvokeRequired)
+			{
+				BeginInvoke((MethodInvoker)ServerConnectAsync);
+				return;
+			}
+			server.eventServerStart_Completed += ServerEvent_ServerStart_Completed;
+			objMain.WaitControlShow("Connect to the server");
+			server.ServerConnectAsync();
+		}
+
+		/// <summary>
+		/// A failed attempt is tried again on the timer until the attempts run out; then the user
+		/// is asked again.
+		/// </summary>
+		private void ServerEvent_ServerStart_Completed(EventArgs_ServerStart args)
+		{
+			server.eventServerStart_Completed -= ServerEvent_ServerStart_Completed;
+			objMain.WaitControlClose();
+			if (args.Error != null)
+			{
+				if (attemptToReconnect > 0)
+					timerReconnect = new System.Threading.Timer(functionForTimer, null, RECONNECT_TIME * 1000, Timeout.Infinite);
+				else
+					OnConnectionLost();
+				return;
+			}
+			TimerReconnectDelete();
+			objMain.WaitControlShow("Loading modules");
+			server.eventConnection_Open += ServerEvent_Connection_Open;
+			server.ConnectionOpen();
+		}
+
+		private void ServerEvent_Connection_Open(EventArgs_Base args)
+		{
+			server.eventConnection_Open -= ServerEvent_Connection_Open;
+			objMain.WaitControlClose();
+			if (args.Error != null)
+				OnConnectionLost();
+			else if (reasonToLoad == REASON_TOLOAD.Reconnect)
+				ProjectReload();
 		}
 
 		/// <summary>

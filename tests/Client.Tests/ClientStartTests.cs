@@ -4,6 +4,7 @@ using System.Runtime.Remoting;
 using System.Threading;
 using System.Windows.Forms;
 using ClientCategorizer;
+using ClientCategorizer.Commands;
 using ClientCategorizer.Properties;
 using ServerInterface;
 using Server.Tests;
@@ -97,9 +98,11 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void ThreadException_ServerErrorShown_LostConnectionReachesView()
+        public void ThreadException_ServerErrorShown_LostConnectionReachesView_ReconnectReopensProject()
         {
             FormTopLevel top = Connect();
+            FormUser form = View.Open<FormUser>(top, TYPE_PROJECT.USER, "Lost");
+            ToolStripItem add = View.Get<ToolStripItem>(form, "menuCategoryAdd");
             string message = null;
             View.WithDialogs(() => Program.Application_ThreadException(null, new ThreadExceptionEventArgs(new ExceptionServer("server says no", 1))),
                 ("MessageBoxForm", f => { message = Text(f); View.Press("OK")(f); }));
@@ -109,6 +112,18 @@ namespace Client.Tests
                 ("CDlgConnectionLost", View.Press("Cancel")));
             Assert.Equal(1, steps);
             Assert.False(top.server.IsConnected);
+            Assert.False(add.Enabled);
+
+            // Reconnect opens the connection again and reopens the project in its view
+            steps = View.WithDialogs(() =>
+                {
+                    Program.Application_ThreadException(null, new ThreadExceptionEventArgs(new RemotingException("lost")));
+                    View.WaitFor(() => top.server.IsConnected && add.Enabled);
+                },
+                ("CDlgConnectionLost", View.Press("Reconnect")), ("MessageBoxForm", View.Press("OK")));
+            Assert.Equal(2, steps);
+            Assert.Equal("Lost", top.server.nameProject);
+            Assert.Equal(UI_MODE.Initial, form.GetModeUI());
             top.Dispose();
         }
     }

@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Runtime.Remoting;
+using System.Threading;
 using System.Windows.Forms;
 using ClientCategorizer;
 using ClientCategorizer.Commands;
@@ -40,6 +42,26 @@ namespace Client.Tests
             top.ProjectOpen(top.server.ReadColProjectEx().Single(p => p.name == "News"));
             Assert.Same(form, View.Get<FormBase>(top, "formActive"));
             Assert.Equal(TYPE_PROJECT.TOPIC, top.server.GetProjectActive().type);
+            Assert.Equal(5, Topics(form).Length);
+            top.Dispose();
+        }
+
+        [Fact]
+        public void TopicProject_LostConnection_KeepsMainWindow_ReconnectReopensTopics()
+        {
+            FormTopLevel top = View.Connect(process);
+            FormTopics form = View.Open<FormTopics>(top, TYPE_PROJECT.TOPIC, "Lost topics");
+            View.Show(top);
+            int steps = View.WithDialogs(() =>
+                {
+                    Program.Application_ThreadException(null, new ThreadExceptionEventArgs(new RemotingException("lost")));
+                    View.WaitFor(() => top.server.IsConnected);
+                },
+                ("CDlgConnectionLost", View.Press("Reconnect")), ("MessageBoxForm", View.Press("OK")));
+            Assert.Equal(2, steps);
+            Assert.False(top.IsDisposed);
+            Assert.Same(form, View.Get<FormBase>(top, "formActive"));
+            Assert.Equal("Lost topics", top.server.nameProject);
             Assert.Equal(5, Topics(form).Length);
             top.Dispose();
         }

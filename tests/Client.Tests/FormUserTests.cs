@@ -37,6 +37,14 @@ namespace Client.Tests
             return top;
         }
 
+        /// <summary>Shows the top form as the program shows it; its start (connect, licence check) is the one Connect made.</summary>
+        internal static void Show(FormTopLevel top)
+        {
+            top.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), top,
+                typeof(FormTopLevel).GetMethod("OnFormShown", BindingFlags.Instance | BindingFlags.NonPublic));
+            top.Show();
+        }
+
         internal static T Get<T>(object obj, string field)
         {
             for (Type t = obj.GetType(); t != null; t = t.BaseType)

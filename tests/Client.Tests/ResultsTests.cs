@@ -165,10 +165,7 @@ namespace Client.Tests
         {
             FormTopLevel top = Connect();
             FormUser form = Project(top, "Results4");
-            // Shown as the program shows it; its start (connect, licence check) is the one Connect made.
-            top.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), top,
-                typeof(FormTopLevel).GetMethod("OnFormShown", BindingFlags.Instance | BindingFlags.NonPublic));
-            top.Show();
+            View.Show(top);
 
             // A list that repaints without end keeps the message pumping below from returning: then a
             // watchdog turns owner drawing off after a few seconds, so the test fails instead of hanging.
