@@ -291,20 +291,6 @@ namespace ClientCategorizer
 			toolbarReCategorize.Enabled = isEnable;
 		}
 
-		/// <summary>
-		/// Reloading is only expected while a project is open.
-		/// </summary>
-		private void UpdateUI_ProjectReload()
-		{
-			if (!server.isProject)
-			{
-				gl.Assert(false);
-				SetModeUI(UI_MODE.None);
-			}
-			else
-				SetModeUI(UI_MODE.Initial); 
-		}
-
 		private void exitToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			OnExit();
@@ -888,33 +874,6 @@ namespace ClientCategorizer
 		{
 			UpdateUI_ProjectActiveChanged();
 			EventsConnect();
-		}
-
-		/// <summary>
-		/// On failure the category tree is emptied and the UI goes to None; false is returned.
-		/// </summary>
-		private bool ProjectReload(IProject project)
-		{
-			try
-			{
-				if (!server.ProjectOpen(project))
-				{
-					gl.MessageShow(Resources.msgError_ProjectOpen, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-					ViewCategory.Initialize(null);
-					SetModeUI(UI_MODE.None);
-					return false;
-				}
-			}
-			catch (ExceptionServer ex)
-			{
-				gl.MessageShow(ex.Message);
-				ViewCategory.Initialize(null);
-				SetModeUI(UI_MODE.None);
-				return false;
-			}
-
-			UpdateUI_ProjectReload();
-			return true;
 		}
 
 		private void ViewCategoryInitialize()
