@@ -115,13 +115,7 @@ namespace Client.Tests
             Assert.False(add.Enabled);
 
             // Reconnect opens the connection again and reopens the project in its view
-            steps = View.WithDialogs(() =>
-                {
-                    Program.Application_ThreadException(null, new ThreadExceptionEventArgs(new RemotingException("lost")));
-                    View.WaitFor(() => top.server.IsConnected && add.Enabled);
-                },
-                ("CDlgConnectionLost", View.Press("Reconnect")), ("MessageBoxForm", View.Press("OK")));
-            Assert.Equal(2, steps);
+            Assert.Equal(2, View.LoseConnectionAndReconnect(() => top.server.IsConnected && add.Enabled));
             Assert.Equal("Lost", top.server.nameProject);
             Assert.Equal(UI_MODE.Initial, form.GetModeUI());
             top.Dispose();

@@ -1,6 +1,4 @@
 using System.Linq;
-using System.Runtime.Remoting;
-using System.Threading;
 using System.Windows.Forms;
 using ClientCategorizer;
 using ClientCategorizer.Commands;
@@ -52,13 +50,7 @@ namespace Client.Tests
             FormTopLevel top = View.Connect(process);
             FormTopics form = View.Open<FormTopics>(top, TYPE_PROJECT.TOPIC, "Lost topics");
             View.Show(top);
-            int steps = View.WithDialogs(() =>
-                {
-                    Program.Application_ThreadException(null, new ThreadExceptionEventArgs(new RemotingException("lost")));
-                    View.WaitFor(() => top.server.IsConnected);
-                },
-                ("CDlgConnectionLost", View.Press("Reconnect")), ("MessageBoxForm", View.Press("OK")));
-            Assert.Equal(2, steps);
+            Assert.Equal(2, View.LoseConnectionAndReconnect(() => top.server.IsConnected));
             Assert.False(top.IsDisposed);
             Assert.Same(form, View.Get<FormBase>(top, "formActive"));
             Assert.Equal("Lost topics", top.server.nameProject);

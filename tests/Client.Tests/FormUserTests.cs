@@ -95,6 +95,14 @@ namespace Client.Tests
             return k;
         }
 
+        /// <summary>The connection is lost, Reconnect is pressed and the restored message answered; pumps until the condition holds.</summary>
+        internal static int LoseConnectionAndReconnect(Func<bool> until) => WithDialogs(() =>
+            {
+                Program.Application_ThreadException(null, new System.Threading.ThreadExceptionEventArgs(new System.Runtime.Remoting.RemotingException("lost")));
+                WaitFor(until);
+            },
+            ("CDlgConnectionLost", Press("Reconnect")), ("MessageBoxForm", Press("OK")));
+
         internal static Action<Form> Press(string text) => f =>
             All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == text).PerformClick();
 
