@@ -59,8 +59,9 @@ namespace GalroTia.Indexing.Common.Logging
                     Directory.CreateDirectory(dirPath);
                 }
 
-                // One file per process name per run; unlike WriteError this has no lock, so
-                // concurrent writers to the same file can fail and be silently dropped.
+                // One file per process name per run; the lock WriteError takes lets concurrent
+                // writers to the same file take turns.
+                lock (_syncRoot)
                 using (TextWriter tw = new StreamWriter(dirPath + "\\" + "LOG_" + processName + "_" + FileNaming.UniquePrefix + ".txt", true))
                 {
                     tw.WriteLine(LogCommon.PrepareMessage(functionName, processName, message));
