@@ -160,11 +160,10 @@ namespace ClientCategorizer
 			PointF point2 = new PointF(point1.X + e.Bounds.Width - size.Width - 2f,
 							point1.Y + (e.Bounds.Height - size.Height) / 2);
 			e.DrawBackground();
-			e.Graphics.DrawString(e.SubItem.Text, font,
-		new SolidBrush(e.SubItem.ForeColor), e.Bounds, new StringFormat()
-		{
-			Alignment = StringAlignment.Far
-		});
+			using (SolidBrush brush = new SolidBrush(e.SubItem.ForeColor))
+			using (StringFormat format = new StringFormat() { Alignment = StringAlignment.Far })
+				e.Graphics.DrawString(e.SubItem.Text, font, brush, e.Bounds, format);
+			font.Dispose();
 		}
 
 		//--------------------------------------------------------------------
@@ -272,7 +271,6 @@ namespace ClientCategorizer
 			if (e.Data.GetDataPresent(typeof(CDataDragList)))
 			{
 				e.Effect = isItem ? DragDropEffects.All : DragDropEffects.None;
-				OnDragDrop(e);
 				return;
 			}
 			base.OnDragOver(e);
@@ -311,7 +309,9 @@ namespace ClientCategorizer
 				return;
 			CDataDragList dragListFiles = new CDataDragList(SelectedItems);
 			// The cursor is built before DoDragDrop because that call blocks until the drag ends,
-			// and OnGiveFeedback shows the cursor meanwhile.
+			// and OnGiveFeedback shows the cursor meanwhile. The last drag's cursor goes first.
+			if (_Cursor != null)
+				_Cursor.Dispose();
 			_Cursor = CursorCreate(dragListFiles.GetListFiles());
 			DoDragDrop(dragListFiles, DragDropEffects.Copy);
 		}
@@ -379,6 +379,7 @@ namespace ClientCategorizer
 			font.Dispose();
 			// The hotspot is the top-left corner of the name list.
 			Cursor cursor = gl.CreateCursor(bitmap, 0, 0);
+			bitmap.Dispose();
 			return cursor;
 		}
 		//==========================================================================
@@ -517,6 +518,26 @@ namespace ClientCategorizer
 					}
 				}
 			}
+			// Removing a column leaves the sub-items in place, so each row's named sub-items are
+			// put under the shown columns by name; those of columns not shown follow them.
+			foreach (ListViewItem item in Items)
+			{
+				List<ListViewItem.ListViewSubItem> named = new List<ListViewItem.ListViewSubItem>();
+				for (int i = 1; i < item.SubItems.Count; i++)
+				{
+					if (!String.IsNullOrEmpty(item.SubItems[i].Name))
+						named.Add(item.SubItems[i]);
+				}
+				while (item.SubItems.Count > 1)
+					item.SubItems.RemoveAt(1);
+				for (int i = 1; i < Columns.Count; i++)
+				{
+					ListViewItem.ListViewSubItem subItem = named.Find(sub => sub.Name == Columns[i].Text);
+					named.Remove(subItem);
+					item.SubItems.Add(subItem ?? new ListViewItem.ListViewSubItem());
+				}
+				named.ForEach(sub => item.SubItems.Add(sub));
+			}
 			EndUpdate();
 			// Clearing this enables GroupDelete and RenameHeader, which do nothing until columns
 			// exist.
@@ -625,7 +646,13 @@ namespace ClientCategorizer
 			if (!mapCategoryToColumn.ContainsKey(idCategory))
 				return false;
 			int column = mapCategoryToColumn[idCategory];
-			Columns[column].Text = nameNew;
+			// Removed columns shift the shown ones, so the header is found by the name it was built
+			// with.
+			foreach (ColumnHeader header in Columns)
+			{
+				if (header.Text == AllColumns[column - 1])
+					header.Text = nameNew;
+			}
 			// Throws if the category has a column but no group.
 			mapCategoryToGroup[idCategory].Header = nameNew;
 			return true;
@@ -738,6 +765,9 @@ namespace ClientCategorizer
 
 					//список заполняем
 					int column = mapCategoryToColumn[idCategory];
+					// A row laid out under fewer columns gets empty sub-items up to this one.
+					while (item.SubItems.Count <= column)
+						item.SubItems.Add("");
 					// "P" shows the fraction as a culture-formatted percentage, e.g. 0.1234 as
 					// 12.34 %.
 					item.SubItems[column].Text = prox.Proximity.ToString("P");

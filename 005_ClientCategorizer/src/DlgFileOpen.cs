@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
@@ -6,7 +7,7 @@ namespace ClientCategorizer
     /// <summary>
     /// Picks one or more files to open, through the platform's open-file dialog.
     /// </summary>
-    class DlgFileOpen
+    class DlgFileOpen : IDisposable
     {
         private OpenFileDialog dialog;
 
@@ -23,6 +24,11 @@ namespace ClientCategorizer
         internal IEnumerable<string> FileNames
         {
             get { return dialog.FileNames; }
+        }
+
+        public void Dispose()
+        {
+            dialog.Dispose();
         }
     }
 }

@@ -300,11 +300,13 @@ namespace ClientCategorizer
         protected IEnumerable<string> GetFilesFromUser()
         {
             string pattern = GetFilterOpenDialog();
-            DlgFileOpen dialog = new DlgFileOpen("", "", pattern);
-            if (dialog.ShowDialog() != DialogResult.OK)
-                return null;
+            using (DlgFileOpen dialog = new DlgFileOpen("", "", pattern))
+            {
+                if (dialog.ShowDialog() != DialogResult.OK)
+                    return null;
 
-            return dialog.FileNames;
+                return dialog.FileNames;
+            }
         }
 
         /// <summary>
@@ -1345,13 +1347,11 @@ namespace ClientCategorizer
                 DialogResult answer = MessageBox.Show("You are going to categorize more than 50 documents. It can take a little longer. Do you want to continue", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
                 if (answer == DialogResult.Yes)
                 {
-                    SetModeUI(UI_MODE.Categorizing);
                     CategorizeFiles(dropped);
                 }
             }
             else
             {
-                SetModeUI(UI_MODE.Categorizing);
                 CategorizeFiles(dropped);
             }
         }
@@ -1844,7 +1844,9 @@ namespace ClientCategorizer
 
         protected void ServerEvent_Categorize_ItemCategorizedEx(EventArgs_Categorize_ItemCategorizedEx args)
         {
-            SetModeUI(UI_MODE.Categorizing);
+            // A pending exit stays, so the completion event still closes.
+            if (modeUI != UI_MODE.Exit)
+                SetModeUI(UI_MODE.Categorizing);
 
             IndicateEvent(args);
 

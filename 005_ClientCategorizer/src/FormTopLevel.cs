@@ -452,6 +452,9 @@ namespace ClientCategorizer
 		public void ProjectOpenWithDialog()
 		{
             IProject2 project = this.GetProjectDialog();
+			// Cancel in the project dialog has closed the program.
+			if (IsDisposed)
+				return;
 			if(project == null)
 			{
 				WizardClass wiz = new WizardClass(TYPE_WIZARD.TYPE_PROJECT, true, new delegateCheckProject(this.IsProjectExist));
@@ -573,6 +576,7 @@ namespace ClientCategorizer
                 {
                     gl.MessageShow(args.Error.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     Application.Exit();
+                    return;
                 }
 
                 // Выдаем диалог с предложением закрыть сервер

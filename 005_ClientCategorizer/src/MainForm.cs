@@ -110,7 +110,7 @@ namespace ClientCategorizer
 			foreach (Control child in control.Controls)
 			{
 				child.KeyDown += handler;
-				AddEventRecourse(child, handler, currentDepth++, maxDepth);
+				AddEventRecourse(child, handler, currentDepth + 1, maxDepth);
 			}
 		}
 
@@ -236,7 +236,6 @@ namespace ClientCategorizer
 		{
 			menuExit.Enabled = true;
 			EnableUI_ResultButtons();
-			EnableUI_ResultButtons(true);
 		}
 
 		protected override void ModeUI_Categorization()
@@ -742,12 +741,14 @@ namespace ClientCategorizer
 				return;
 
 			string filter = GetFilterOpenDialog();
-			var dlg = new DlgFileOpen("", "", filter);
-			if (dlg.ShowDialog() != DialogResult.OK)
-				return;
+			using (var dlg = new DlgFileOpen("", "", filter))
+			{
+				if (dlg.ShowDialog() != DialogResult.OK)
+					return;
 
-			int idCategory = category.ident;
-			ModelDocAdd(dlg.FileNames.Select(path => new ModelDocInfo(path, idCategory)));
+				int idCategory = category.ident;
+				ModelDocAdd(dlg.FileNames.Select(path => new ModelDocInfo(path, idCategory)));
+			}
 		}
 
 		private void OnModelDocDelete(object sender, EventArgs e)

@@ -31,6 +31,14 @@ namespace ClientCategorizer
             RaiseCountNodesChanged();
         }
 
+        // A node that leaves the collection reports to it no more.
+        private void Unsubscribe(TreeNode node)
+        {
+            TreeNodeEff nodeEff = node as TreeNodeEff;
+            if (nodeEff != null)
+                nodeEff.CountChanged -= new EventHandler(OnChildCountChanged);
+        }
+
         #region ICollection Members
 
         public int Count
@@ -82,6 +90,8 @@ namespace ClientCategorizer
         public virtual void Clear()
         {
             // One event is raised for the whole clear, however many nodes were removed.
+            foreach (TreeNode node in colNodes)
+                Unsubscribe(node);
             colNodes.Clear();
             RaiseCountNodesChanged();
         }
@@ -123,17 +133,20 @@ namespace ClientCategorizer
 
         public void Remove(TreeNode node)
         {
+            Unsubscribe(node);
             colNodes.Remove(node);
             RaiseCountNodesChanged();
         }
 
         public virtual void RemoveAt(int index)
         {
+            Unsubscribe(colNodes[index]);
             colNodes.RemoveAt(index);
             RaiseCountNodesChanged();
         }
         public virtual void RemoveByKey(string key)
         {
+            Unsubscribe(colNodes[key]);
             colNodes.RemoveByKey(key);
             RaiseCountNodesChanged();
         }

@@ -118,6 +118,11 @@ namespace ClientCategorizer
             }
             CDataDragTree oDragData = new CDataDragTree(docModel, node);
             // Kept for OnGiveFeedback, which shows the node text as the cursor during the drag.
+            // The last drag's cursor goes first.
+            if (_Cursor != null)
+            {
+                _Cursor.Dispose();
+            }
             _Cursor = CursorCreate(node.Text);
             DoDragDrop(oDragData, DragDropEffects.Move);
             
@@ -189,6 +194,7 @@ namespace ClientCategorizer
             }
             // The hotspot is the top-left corner of the text.
             Cursor cursor = gl.CreateCursor(b2, 0, 0);
+            b2.Dispose();
             return cursor;
         }
         #endregion
@@ -357,8 +363,8 @@ namespace ClientCategorizer
                 return;
             }
             // Clearing the children loses the expanded state, so it is remembered here and
-            // restored after refilling. It is only remembered when the node is visible.
-            if (nodeCategory.IsVisible && nodeCategory.IsExpanded)
+            // restored after refilling.
+            if (nodeCategory.IsExpanded)
             {
                 isExpanded = true;
             }

@@ -93,8 +93,13 @@ namespace Client.Tests
             top.server.ProjectActiveClose_Sync();
             Assert.Equal(0, View.WithDialogs(top.ProjectOpenWithDialog));
             Assert.Equal("Second", top.server.nameProject);
+
+            // Cancel closes the program, with no new-project wizard on the way out
+            Settings.Default.isLoadLatestProject = false;
+            Assert.Equal(1, View.WithDialogs(top.ProjectOpenWithDialog,
+                ("CDlgProjectSelect", View.Press("Cancel")), ("WizardStep01", View.Press("Cancel"))));
+            Assert.True(top.IsDisposed);
             Settings.Default.Reset();
-            top.Dispose();
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -178,6 +179,65 @@ namespace Client.Tests
             View.WaitFor(() => answered);
             Assert.False(stuck, "the results list kept repainting");
             top.Dispose();
+        }
+
+        [Fact]
+        public void ZeroScoreColumnRemoved_EveryColumnShowsItsOwnCategory()
+        {
+            FormTopLevel top = Connect();
+            FormUser form = Project(top, "Results5");
+            CategoryInfo music = new CategoryInfo("Music", "", "");
+            music.ModelDocAdd(new[] { new ModelDocInfo(View.Doc("m4.txt", "guitar song concert"), 0) });
+            top.server.CategoryWrite(music);
+            View.WaitFor(() => form.GetModeUI() == UI_MODE.Working || form.GetModeUI() == UI_MODE.Initial);
+
+            // neither file shares a word with Finance, the middle category: its column goes
+            Drop(form, View.Doc("a5.txt", "football guitar"), View.Doc("b5.txt", "goal song concert"));
+            WaitCategorized(form, 2);
+            Assert.DoesNotContain(Results(form).Columns.Cast<ColumnHeader>(), c => c.Text == "Finance");
+            foreach (string file in new[] { "a5.txt", "b5.txt" })
+                foreach (string category in new[] { "Sport", "Music" })
+                    Assert.NotEqual((0.0).ToString("P"), Cell(form, file, category));
+            top.Dispose();
+        }
+
+        [Fact]
+        public void DragOverAnotherGroup_MovesNothing_UntilDropped()
+        {
+            FormTopLevel top = Connect();
+            FormUser form = Project(top, "Results6");
+            View.Show(top);
+            Drop(form, View.Doc("s6.txt", "football goal match"), View.Doc("f6.txt", "bank money"));
+            WaitCategorized(form, 2);
+
+            CViewResults view = Results(form);
+            ListViewItem sport = view.Items.Cast<ListViewItem>().Single(i => i.Text == "s6.txt");
+            ListViewItem finance = view.Items.Cast<ListViewItem>().Single(i => i.Text == "f6.txt");
+            var data = new DataObject(new CDataDragList(new[] { sport }));
+            Rectangle bounds = finance.Bounds;
+            Cursor.Position = view.PointToScreen(new Point(bounds.Left + 5, bounds.Top + bounds.Height / 2));
+            View.WaitFor(() => view.HitTest(view.PointToClient(Control.MousePosition)).Item == finance);
+            var args = new DragEventArgs(data, 0, Cursor.Position.X, Cursor.Position.Y, DragDropEffects.Copy, DragDropEffects.Copy);
+            typeof(CViewResults).GetMethod("OnDragOver", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { args });
+            Assert.Equal("Sport", Group(form, "s6.txt"));
+
+            typeof(CViewResults).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { args });
+            Assert.Equal("Finance", Group(form, "s6.txt"));
+            top.Dispose();
+        }
+
+        [Fact]
+        public void Categorize_CloseWhileRunning_CancelsThenExits()
+        {
+            FormTopLevel top = Connect();
+            FormUser form = Project(top, "Results7");
+            ClientCategorizer.Properties.Settings.Default.isDlg_OperationCategorize = false;
+            ClientCategorizer.Properties.Settings.Default.isDlg_Exit = false;
+            Drop(form, Enumerable.Range(0, 40).Select(i => View.Doc("c" + i + ".txt", "football goal bank " + i)).ToArray());
+            top.Close();
+            Assert.Equal(UI_MODE.Exit, form.GetModeUI());
+            View.WaitFor(() => top.IsDisposed);
+            ClientCategorizer.Properties.Settings.Default.Reset();
         }
 
         /// <summary>Saves the results through the toolbar's Save Html dialog and returns the page.</summary>
