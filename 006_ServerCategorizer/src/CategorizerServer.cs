@@ -1528,8 +1528,10 @@ namespace ServerCategorizer
         /// </summary>
         public void threadDatabase_WaitBreak()
         {
-            stateThreadDatabase = STATE_THREAD_DATABASE.WORK;
+            // The queues are cleared while the pause still holds, so the worker takes no item from
+            // them meanwhile.
             ClearQueues_Database();
+            stateThreadDatabase = STATE_THREAD_DATABASE.WORK;
 
             if (eventDatabase_Completed != null)
             {
