@@ -255,6 +255,8 @@ namespace ServerCategorizer
         public bool ProjectOpen(IProject project)
         {
             ProjectActiveClose_Sync();
+            // Opened without a project type, so it is categorized as a user project.
+            typeProject = null;
 
             try
             {
@@ -1867,6 +1869,7 @@ namespace ServerCategorizer
             // project.
             isProjectActiveClose = false;
             ProjectActiveClose_Sync();
+            typeProject = null;
 
 
             EventArgs_Database args = null;

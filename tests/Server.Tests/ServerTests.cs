@@ -211,6 +211,23 @@ namespace Server.Tests
             Assert.Equal(first.ident, result.colProximity.OrderByDescending(p => p.Proximity).First().IdCategory);
         }
 
+        [Fact]
+        public void UserProjectOpenedAfterTopicProjectCategorizesByItsCategories()
+        {
+            Sink sink;
+            ICategorizerInterface2 obj = Open(out sink);
+            IProject2 user = NewProject(obj, TYPE_PROJECT.USER);
+            List<ICategory> cats = WriteCategories(obj, sink, "sport", "football match goal team", "cooking", "recipe soup oven");
+            obj.ProjectActiveClose_Sync();
+            NewProject(obj, TYPE_PROJECT.TOPIC);
+            // the user project is opened through the IProject overload
+            Assert.True(((ICategorizerInterface)obj).ProjectOpen((IProject)user));
+            obj.Categorize(new List<FilePathInfo> { new FilePathInfo(File_("a.txt", "a goal in the football match")) });
+
+            FileCategorizedInfo result = sink.Wait<EventArgs_Categorize_ItemCategorized>().fileCategorized;
+            Assert.Equal(cats.Select(c => c.ident).OrderBy(i => i), result.colProximity.Select(p => p.IdCategory).OrderBy(i => i));
+        }
+
         string[] TopicsFile()
         {
             return File.ReadAllLines(Path.Combine(server.Folder, "LDB", "Topics", "topics_config.txt"));
