@@ -592,6 +592,7 @@ namespace ServerCategorizer
             {
                 if (!PopulateProjectWithTopics(project))
                 {
+                    ProjectActiveClose_Sync();
                     ProjectDelete(project);   // can't topicize project
                     return false;
                 }
@@ -678,8 +679,8 @@ namespace ServerCategorizer
         /// Creates one category per topic listed in topics_config.txt under gl.pathLdb\Topics. Each
         /// category is named after its topic, with the config path as description and "True" as
         /// special info. The new project must be open. The method stops at the first failed write
-        /// and returns false, leaving earlier categories in place; ProjectWrite then deletes the
-        /// project.
+        /// or exception and returns false, leaving earlier categories in place; ProjectWrite then
+        /// closes and deletes the project.
         /// </summary>
         bool PopulateProjectWithTopics(IProject project)
         {
@@ -730,7 +731,7 @@ namespace ServerCategorizer
             }
             catch (Exception e)
             {
-                throw e;
+                return false;
             }
             return true;
         }
