@@ -62,15 +62,18 @@ namespace ServerCategorizer
         {
             // At zero or below the database is disposed and cleared; the next GetLDB then reloads
             // it and rereads both paths.
-            if ((--countClients) <= 0)
+            lock (synchronization)
             {
-                try{
-                    linguisticDatabase.Dispose();
-                }
-                catch (System.Exception)
+                if ((--countClients) <= 0)
                 {
+                    try{
+                        linguisticDatabase.Dispose();
+                    }
+                    catch (System.Exception)
+                    {
+                    }
+                    linguisticDatabase = null;
                 }
-                linguisticDatabase = null;
             }
         }
 
