@@ -8,6 +8,7 @@ namespace ServerCategorizer
     class MutualLDB
     {
         private static MutualLDB instance;
+        private static readonly Object synchronizationInstance = new Object();
         private readonly Object synchronization = new Object();
         private LinguisticDatabase linguisticDatabase;
         private int countClients;
@@ -25,9 +26,12 @@ namespace ServerCategorizer
         /// </summary>
         internal static MutualLDB GetInstance()
         {
-            if (instance == null)
+            lock (synchronizationInstance)
             {
-                instance = new MutualLDB();
+                if (instance == null)
+                {
+                    instance = new MutualLDB();
+                }
             }
             return instance;
         }
