@@ -208,7 +208,9 @@ namespace ServerCategorizer
 
         private void ComplexNameParse(string nameInDatabase)
         {
-            string[] str = nameInDatabase.Split('#');
+            // The type follows the last '#', so a name may hold '#' itself.
+            int index = nameInDatabase.LastIndexOf('#');
+            string[] str = index < 0 ? new[] { nameInDatabase } : new[] { nameInDatabase.Substring(0, index), nameInDatabase.Substring(index + 1) };
             name = str[0];
 
             if (str.Length != 2) { type = TYPE_PROJECT.FILES; return; }

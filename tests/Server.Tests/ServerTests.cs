@@ -148,6 +148,16 @@ namespace Server.Tests
         }
 
         [Fact]
+        public void ProjectNameWithHashIsReadBackWithItsType()
+        {
+            Sink sink;
+            ICategorizerInterface2 obj = Open(out sink);
+            IProject2 topic;
+            Assert.True(obj.ProjectWrite("C# " + Guid.NewGuid().ToString("N"), TYPE_PROJECT.TOPIC, out topic));
+            Assert.Equal(TYPE_PROJECT.INIT_VIA_TOPICS, obj.ReadColProjectEx().Single(p => p.name == topic.name).type);
+        }
+
+        [Fact]
         public void CategoriesAndModelDocumentsAreWrittenChangedMovedAndDeleted()
         {
             Sink sink;
