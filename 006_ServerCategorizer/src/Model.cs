@@ -181,7 +181,8 @@ namespace ServerCategorizer
     #region CProject2Impl
     public class CProject2Impl : CProjectImpl, IProject2
     {
-        public string name { get; private set; }
+        private string nameParsed;
+        public override string name { get { return nameParsed; } }
 
         public TYPE_PROJECT type { get; private set; }
 
@@ -192,7 +193,7 @@ namespace ServerCategorizer
         public CProject2Impl(string name_, TYPE_PROJECT type_, string path) : base(name_, path)
         {
             projectBase.Name = ComplexNameCreate(name_, type_);
-            name = name_;
+            nameParsed = name_;
             type = type_;
         }
 
@@ -211,7 +212,7 @@ namespace ServerCategorizer
             // The type follows the last '#', so a name may hold '#' itself.
             int index = nameInDatabase.LastIndexOf('#');
             string[] str = index < 0 ? new[] { nameInDatabase } : new[] { nameInDatabase.Substring(0, index), nameInDatabase.Substring(index + 1) };
-            name = str[0];
+            nameParsed = str[0];
 
             if (str.Length != 2) { type = TYPE_PROJECT.FILES; return; }
 
