@@ -42,8 +42,11 @@ namespace ServerCategorizer {
 			ServiceController con = new ServiceController(nameService);
 			// This runs only after the whole install is committed, so the service is registered
 			// before it starts. Start returns without waiting for the service to reach Running.
-			con.Start();
-			con.Close();
+			try {
+				con.Start();
+			} finally {
+				con.Close();
+			}
 		}
 		#endregion
 	}
