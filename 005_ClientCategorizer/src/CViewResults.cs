@@ -528,6 +528,12 @@ namespace ClientCategorizer
 					if (!String.IsNullOrEmpty(item.SubItems[i].Name))
 						named.Add(item.SubItems[i]);
 				}
+				// Rows already under the shown columns, and rows with no scores yet, stay as they are.
+				bool inPlace = true;
+				for (int i = 1; i < Columns.Count && inPlace; i++)
+					inPlace = i < item.SubItems.Count && item.SubItems[i].Name == Columns[i].Text;
+				if (inPlace || named.Count == 0)
+					continue;
 				while (item.SubItems.Count > 1)
 					item.SubItems.RemoveAt(1);
 				for (int i = 1; i < Columns.Count; i++)
