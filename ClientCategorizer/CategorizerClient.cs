@@ -1,4 +1,4 @@
-// CQueueSafe, linked from the server (006), keeps the server's namespace.
+// CQueueSafe, linked from the server, keeps the server's namespace.
 global using ServerCategorizer;
 
 using System;
