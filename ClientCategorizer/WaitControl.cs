@@ -17,7 +17,7 @@ namespace ClientCategorizer
     public class WaitControl : UserControl
     {
         /// <summary> 
-        /// Requierd designer variabel.
+        /// Required designer variable.
         /// </summary>
         private System.ComponentModel.IContainer components;
         protected override void Dispose (bool disposing )
@@ -113,9 +113,9 @@ namespace ClientCategorizer
                 // Record the label's width before the text changes. With AutoSize on, the label
                 // resizes to the new text, and the panel width changes by the same amount. For
                 // example, if the label goes from 79 to 139 pixels, a 202-wide panel becomes 262.
-                int HStep = this.labelMessage.Width;
+                int oldLabelWidth = this.labelMessage.Width;
                 this.labelMessage.Text = value;
-                this.ClientSize = new Size(this.ClientSize.Width - HStep + this.labelMessage.Width, this.ClientSize.Height);
+                this.ClientSize = new Size(this.ClientSize.Width - oldLabelWidth + this.labelMessage.Width, this.ClientSize.Height);
             }
         }
 
@@ -126,8 +126,8 @@ namespace ClientCategorizer
         public void AddToForm(Form parent)
         {
             this._parent = parent;
-            // _parent must be set first, because allign reads its size.
-            this.allign(); //Определить первона-чальную ориентацию элемента на Constructor-форме
+            // _parent must be set first, because align reads its size.
+            this.align(); //Определить первона-чальную ориентацию элемента на Constructor-форме
             parent.Resize += new EventHandler(this.parent_Resize);
             parent.Controls.Add(this);
             // Brings the panel above controls the form already contains.
@@ -149,7 +149,7 @@ namespace ClientCategorizer
         /// <summary>
         /// Определить ориентацию элемента на Constructor-форме, центрируя его.
         /// </summary>
-        private void allign()
+        private void align()
         {
             // Integer division centres the panel. For example, an 800-wide form and a 202-wide
             // panel give x = 299. If the form is smaller than the panel, the result is negative.
@@ -158,7 +158,7 @@ namespace ClientCategorizer
 
         private void parent_Resize(object sender, EventArgs e)
         {
-            this.allign();
+            this.align();
         }
 
         protected override void OnPaint(PaintEventArgs e)
