@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 /// expects.
 /// </summary>
 [DebugInfoInPDB, MiscellaneousBits(65), NativeCppClass]
-// Size=16 (0x10) bytes
 [StructLayout(LayoutKind.Sequential, Size = 16)]
 internal struct _EXCEPTION_POINTERS {
     private long exceptionRecord;

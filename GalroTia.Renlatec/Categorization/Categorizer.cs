@@ -20,7 +20,7 @@ namespace GalroTia.Renlatec.Categorization
         public unsafe Categorizer(LinguisticDatabase linguisticDatabase, ICategoryDB categoryDB)
         {
             this.categorizer = ICategorizer.Create((IIndexerDB*)linguisticDatabase.GetIndexerDB(),
-                (ICategoryManager*)categoryDB.GetGategoryDB().ToPointer());
+                (ICategoryManager*)categoryDB.GetCategoryDB().ToPointer());
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace GalroTia.Renlatec.Categorization
         /// <summary>
         /// A null provider comes back as IntPtr.Zero.
         /// </summary>
-        public virtual unsafe IntPtr GetGategoryDB()
+        public virtual unsafe IntPtr GetCategoryDB()
 		{			
 			IntPtr result = new IntPtr(categoryDataProvider);
 

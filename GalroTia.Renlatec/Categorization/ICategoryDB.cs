@@ -7,6 +7,6 @@ namespace GalroTia.Renlatec.Categorization
     /// </summary>
     public interface ICategoryDB : IDisposable
     {
-        IntPtr GetGategoryDB();
+        IntPtr GetCategoryDB();
     }
 }

@@ -106,7 +106,7 @@ namespace GalroTia.Renlatec.DataProvider
         /// Wraps the same native address in an IntPtr, so callers share this instance's native
         /// category database.
         /// </summary>
-        public unsafe virtual IntPtr GetGategoryDB()
+        public unsafe virtual IntPtr GetCategoryDB()
         {
             unsafe { return new IntPtr(categoryDB); }
         }

@@ -6,7 +6,6 @@ namespace GalroTia.Renlatec.DataProvider {
     /// exception.
     /// </summary>
     public class RenlatecDataProviderException : RenlatecException {
-        // Constructor:
         public RenlatecDataProviderException(string file, int line,
         string message, int errorCode) :
             base(file, line, message, errorCode) {

@@ -7,7 +7,6 @@ namespace b {
     /// Size is fixed at eight bytes to match the native layout, which holds only the pheader field.
     /// </summary>
     [DebugInfoInPDB, MiscellaneousBits(64), NativeCppClass]
-    // Size=8 (0x8) bytes (sizeof)
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     internal struct LanguageSupport {
         private long pheader;

@@ -5,7 +5,6 @@ namespace std {
     [DebugInfoInPDB, MiscellaneousBits(64), NativeCppClass]
     internal struct AssignmentHelper {
 
-        // Functions:
         [SpecialName]
         public static unsafe void Assign(AssignmentHelper* t, AssignmentHelper* @as) {
             // Copying is delegated to Module1.lo with both pointers unchanged, so callers must
