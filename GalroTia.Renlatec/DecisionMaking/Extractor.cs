@@ -72,9 +72,9 @@ namespace GalroTia.Renlatec.DecisionMaking
 		}
 
 
-        protected void Dispose([MarshalAs(UnmanagedType.U1)] bool n)
+        protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (n)
+            if (disposing)
             {
                 DoDispose();
             }

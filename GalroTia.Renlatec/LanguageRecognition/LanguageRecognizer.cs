@@ -23,9 +23,9 @@ namespace GalroTia.Renlatec.LanguageRecognition
 			DoDispose();
 		}
 
-		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool n)
+		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (n)
+			if (disposing)
 			{
 				 DoDispose();
 			}

@@ -63,9 +63,9 @@ namespace GalroTia.Renlatec.Preformatting
 		/// Both branches log and then null the pointer. A second Dispose finds it null and logs
 		/// nothing.
 		/// </summary>
-		protected unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool n)
+		protected unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (n)
+			if (disposing)
 			{
 				if (this.prefDocument != null)
 				{

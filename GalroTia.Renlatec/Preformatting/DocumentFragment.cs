@@ -38,9 +38,9 @@ namespace GalroTia.Renlatec.Preformatting
 		/// With the flag true, the pointer is cleared inline. Otherwise EndInterface clears it.
 		/// Both paths leave it null, so calling Dispose again has no effect.
 		/// </summary>
-		protected unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool n)
+		protected unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (n)
+			if (disposing)
 			{
 				if (this.prefTextFragment != null)
 					this.prefTextFragment = null;

@@ -26,9 +26,9 @@ namespace GalroTia.Renlatec.SpellChecking
 		/// <summary>
 		/// Both branches call DoDispose, so the flag does not change what is released.
 		/// </summary>
-		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool n)
+		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (n)
+			if (disposing)
 			{
 				 DoDispose();
 			}
