@@ -14,9 +14,7 @@ namespace GalroTia.Renlatec.Categorization
         /// </summary>
         public virtual unsafe IntPtr GetGategoryDB()
 		{			
-			IntPtr result = new IntPtr(categoryDataProvider);
-
-			return result;
+			return new IntPtr(categoryDataProvider);
 		}
 
 		#endregion

@@ -21,9 +21,7 @@ namespace GalroTia.Renlatec.Indexing
         /// </summary>
         public virtual unsafe IntPtr GetIndex()
         {
-            IntPtr result = new IntPtr(index);
-
-            return result;
+            return new IntPtr(index);
         }
 
         protected virtual void Dispose(bool disposing)
