@@ -48,7 +48,7 @@ namespace ServerCategorizer
                         // The licence path is set before the database is built, taken from the
                         // database folder.
                         License.SetPath(pathLdb + @"\ISDK_License.xml");
-                        linguisticDatabase = new LinguisticDatabase(pathLdb, pathPlugins, (LinguisticDatabases)12);
+                        linguisticDatabase = new LinguisticDatabase(pathLdb, pathPlugins, LinguisticDatabases.Preformatting | LinguisticDatabases.Indexing);
                     }
                     catch (Exception err)
                     {
