@@ -361,7 +361,7 @@ namespace ServerCategorizer
             }
             catch (Exception e)
             {
-                throw new ExceptionServer(e.Message, 1);
+                throw new ExceptionServer(e.Message, (int)CODE_ERROR.GENERAL);
             }
 
             return colModelDoc;
@@ -1046,7 +1046,7 @@ namespace ServerCategorizer
                 if (Ldb == null)
                 {
                     throw new ExceptionServer(Resources.errInitialize_General,
-                                              1);
+                                              (int)CODE_ERROR.GENERAL);
                 }
 
                 string pathDBProjects = Path.Combine(gl.pathDatabase, NAME_DB_PROJECTS);
@@ -1077,12 +1077,12 @@ namespace ServerCategorizer
             catch (FileLoadException e)
             {
                 throw new ExceptionServer(Resources.errInitialize_FileLoad,
-                                          6);
+                                          (int)CODE_ERROR.FILE_LOAD_ERR);
             }
             catch (FileNotFoundException e)
             {
                 throw new ExceptionServer(Resources.errInitialize_FileAbsent,
-                                          5);
+                                          (int)CODE_ERROR.FILE_NOTFOUND);
             }
             catch (ExceptionServer e) // from Protection
             {
@@ -1092,7 +1092,7 @@ namespace ServerCategorizer
             }
             catch (Exception e)
             {
-                throw new ExceptionServer(e.Message, 1);
+                throw new ExceptionServer(e.Message, (int)CODE_ERROR.GENERAL);
             }
 
             // This is reached only when the database and the project manager are ready. Until
