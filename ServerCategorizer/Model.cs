@@ -172,8 +172,7 @@ namespace ServerCategorizer
 
         private void CategoryAdd(ICategory category)
         {
-            List<ICategory> tmp = GetColCategory();
-            tmp.Add(category);
+            GetColCategory().Add(category);
         }
     }
     #endregion
