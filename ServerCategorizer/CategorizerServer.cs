@@ -414,7 +414,7 @@ namespace ServerCategorizer
         }
 
         /// <summary>
-        /// Write biqunary of documents in Categorizer's database.
+        /// Write a list of documents in Categorizer's database.
         /// </summary>
         public void ModelDocWrite(List<ModelDocInfo> colModelDoc, out bool stateThread)
         {
