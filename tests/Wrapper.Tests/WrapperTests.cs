@@ -18,7 +18,7 @@ namespace Wrapper.Tests
     {
         private static readonly string PathLdb = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LDB");
         private readonly string folder = Path.Combine(Path.GetTempPath(), "WrapperTests-" + Guid.NewGuid().ToString("N"));
-        private readonly LinguisticDatabase ldb = new LinguisticDatabase(PathLdb, "", (LinguisticDatabases)12);
+        private readonly LinguisticDatabase ldb = new LinguisticDatabase(PathLdb, "", LinguisticDatabases.Preformatting | LinguisticDatabases.Indexing);
 
         public WrapperTests() { Directory.CreateDirectory(folder); }
 
