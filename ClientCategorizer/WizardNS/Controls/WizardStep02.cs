@@ -45,7 +45,7 @@ namespace WizardNS.Controls
 				return false;
 			}
 
-			if(!IsDbNameTooLong(dbName))
+			if(!IsDbNameShortEnough(dbName))
 			{
 				MessageBox.Show("Project name is too long", 
 					WizardNS.Properties.Resources.msgCaption, 
@@ -96,7 +96,7 @@ namespace WizardNS.Controls
 		/// <summary>
 		/// True means short enough: under 80 trimmed characters, so 79 passes and 80 fails.
 		/// </summary>
-		private bool IsDbNameTooLong(String name)
+		private bool IsDbNameShortEnough(String name)
 		{
 		    return name.Trim().Length < 80;
 		}
