@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using WizardNS.Logics;
-using WizardNS.Controls.Helpers;
 
 namespace WizardNS
 {
