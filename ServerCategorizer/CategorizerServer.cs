@@ -49,7 +49,7 @@ namespace ServerCategorizer
         TYPE_PROJECT? typeProject;
 
 
-#region Construnctor, Finalizer
+#region Constructor, Finalizer
 
         /// <summary>
         /// The worker thread is built but not started here. Requests queued before a successful
@@ -116,7 +116,7 @@ namespace ServerCategorizer
         }
         #endregion  private void ReleaseLDB()
 
-#endregion   Construnctor, Finalizer
+#endregion   Constructor, Finalizer
 
 
 #region ICategorizerInterface Members
