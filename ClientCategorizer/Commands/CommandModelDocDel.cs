@@ -21,14 +21,14 @@ namespace ClientCategorizer.Commands
         /// </summary>
         public override bool IsCanBeExecuted()
         {
-            bool isRightMode = _treeCategory.IsSelectedModelDoc();
+            bool isRightTreeState = _treeCategory.IsSelectedModelDoc();
 
-            bool isRightTreeState = false;
+            bool isRightMode = false;
             UI_MODE mode = _modeProvider.GetModeUI();
-            if ((mode == UI_MODE.Initial) || (mode == UI_MODE.Working)) isRightTreeState = true;
-            else                                                        isRightTreeState = false;
+            if ((mode == UI_MODE.Initial) || (mode == UI_MODE.Working)) isRightMode = true;
+            else                                                        isRightMode = false;
             
-            if (isRightTreeState) return isRightMode;
+            if (isRightMode) return isRightTreeState;
             else                            return false;
         }
     }
