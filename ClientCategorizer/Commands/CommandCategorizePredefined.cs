@@ -24,20 +24,20 @@ namespace ClientCategorizer.Commands
 
 			UI_MODE mode = _modeProvider.GetModeUI();
 
-			bool isModeCompatible1;
+			bool isModeCompatible;
 
 			if (mode == UI_MODE.Initial ||
 				mode == UI_MODE.Working ||
 				mode == UI_MODE.Categorizing)
 			{
-				isModeCompatible1 = true;
+				isModeCompatible = true;
 			}
 			else
 			{
-				isModeCompatible1 = false;
+				isModeCompatible = false;
 			}
 
-			if (isModeCompatible1)
+			if (isModeCompatible)
 				return canBeExecuted;
 
 			return false;
