@@ -90,7 +90,7 @@ namespace ClientCategorizer
 
 			// F1 is handled on the form and its child controls, so help opens wherever focus is.
 			KeyDown += control_KeyDown; 
-			AddEventRecourse(this, control_KeyDown, 0, 2);
+			AddEventRecursive(this, control_KeyDown, 0, 2);
 			
 			ChangeSpaceForEnter(toolbarProjectAdd);
 			ChangeSpaceForEnter(toolbarResultCopy);
@@ -102,7 +102,7 @@ namespace ClientCategorizer
 			ChangeSpaceForEnter(toolbarCategoryDelete);
 		}
 
-		private void AddEventRecourse(Control control, KeyEventHandler handler, int currentDepth, int maxDepth)
+		private void AddEventRecursive(Control control, KeyEventHandler handler, int currentDepth, int maxDepth)
 		{
 			if (currentDepth >= maxDepth)
 				return;
@@ -110,7 +110,7 @@ namespace ClientCategorizer
 			foreach (Control child in control.Controls)
 			{
 				child.KeyDown += handler;
-				AddEventRecourse(child, handler, currentDepth + 1, maxDepth);
+				AddEventRecursive(child, handler, currentDepth + 1, maxDepth);
 			}
 		}
 
