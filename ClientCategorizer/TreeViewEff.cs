@@ -106,10 +106,6 @@ namespace ClientCategorizer
             {
                 return;
             }
-            if (node == null)
-            {
-                return;
-            }
             // Category nodes carry no IModelDoc, so only document nodes start a drag.
             ServerInterface.IModelDoc docModel = node.Tag as ServerInterface.IModelDoc;
             if (docModel == null)
