@@ -340,13 +340,13 @@ namespace ClientCategorizer
 
         internal void ModelDocAdd(ServerInterface.IModelDoc docModel)
         {
-            TreeNodeEff nodeModelDoc;
-            if (!GetCategoryNodeByID(docModel.idCategory, out nodeModelDoc))
+            TreeNodeEff nodeCategory;
+            if (!GetCategoryNodeByID(docModel.idCategory, out nodeCategory))
             {
                 gl.Assert(false);
                 return;
             }
-            ModelDocAddInner(nodeModelDoc, docModel);
+            ModelDocAddInner(nodeCategory, docModel);
         }
 
         internal void ModelDocAdd(int idCategory, IEnumerable<ServerInterface.IModelDoc> coll)
