@@ -808,36 +808,35 @@ namespace ClientCategorizer
 					double valueOverall = 0;
 					// Here Threshold is compared as a percentage against shares from 0 to 100. If
 					// every score was zero, no share exists and the file goes to Uncategorized.
-					double maxPos = Properties.Settings.Default.Threshold;
+					double threshold = Properties.Settings.Default.Threshold;
 					double maxValue = -1;
-					int categoryIngName = -1;
-					double temp;
-					double valueMax;
-					string valueMaxString;
+					int idCategoryMax = -1;
+					double valueRounded;
+					string valueText;
 					//нормализация корректировка по 100 процентов
-					foreach (var var in recalculationProximity)
+					foreach (var pair in recalculationProximity)
 					{
-						valueOverall += var.Value;
+						valueOverall += pair.Value;
 					}
-					foreach (var var in recalculationProximity)
+					foreach (var pair in recalculationProximity)
 					{
 
-						var value = var.Value;
+						var value = pair.Value;
 						value = 100 * value / valueOverall;
 						if (value > maxValue)
 						{
 							maxValue = value;
-							categoryIngName = var.Key;
+							idCategoryMax = pair.Key;
 						}
-						var columKey = mapCategoryToColumn[var.Key];
-						valueMax = Math.Round(value, 2);
-						valueMaxString = valueMax.ToString() + "%";
-						item.SubItems[columKey].Text = valueMaxString;
+						var column = mapCategoryToColumn[pair.Key];
+						valueRounded = Math.Round(value, 2);
+						valueText = valueRounded.ToString() + "%";
+						item.SubItems[column].Text = valueText;
 					}
 
-					if ((categoryIngName != -1) && (maxValue >= maxPos))
+					if ((idCategoryMax != -1) && (maxValue >= threshold))
 					{
-						file.SetGroup(mapCategoryToGroup[categoryIngName]);
+						file.SetGroup(mapCategoryToGroup[idCategoryMax]);
 					}
 					else
 					{
