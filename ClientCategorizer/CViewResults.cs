@@ -238,8 +238,8 @@ namespace ClientCategorizer
 		//--------------------------------------------------------------------
 		private bool IsOverItem(out ListViewItem itemHover)
 		{
-			Point ptScreen = PointToClient(System.Windows.Forms.Control.MousePosition);
-			ListViewHitTestInfo hti = HitTest(ptScreen.X, ptScreen.Y);
+			Point ptClient = PointToClient(System.Windows.Forms.Control.MousePosition);
+			ListViewHitTestInfo hti = HitTest(ptClient.X, ptClient.Y);
 			if (hti.Item == null)
 			{
 				itemHover = null;
