@@ -334,30 +334,30 @@ namespace ClientCategorizer
 		private Cursor CursorCreate(List<CFileViewResults> listFiles)
 		{
 			// Calculate the width and height needed to list the names of the files
-			SizeF sizeOne, sizeTwo;
-			sizeTwo = new SizeF();
+			SizeF sizeName, sizeNames;
+			sizeNames = new SizeF();
 			Font font = new Font(FontFamily.GenericSansSerif, 10f, FontStyle.Bold);
 			using (Bitmap tempImage = new Bitmap(1, 1))
 			using (Graphics g = Graphics.FromImage(tempImage))
 			{
 				// At most three names are drawn. The bitmap is as wide as the widest name and as
 				// tall as their heights combined.
-				int MaxCountFilesInCursor = listFiles.Count < maxCountFilesInCursor ? listFiles.Count : maxCountFilesInCursor;
-				for (int i = 0; i < MaxCountFilesInCursor; i++)
+				int countNames = listFiles.Count < maxCountFilesInCursor ? listFiles.Count : maxCountFilesInCursor;
+				for (int i = 0; i < countNames; i++)
 				{
-					sizeOne = g.MeasureString(listFiles[i].Name, Control.DefaultFont);
-					if (sizeTwo.Width < sizeOne.Width)
+					sizeName = g.MeasureString(listFiles[i].Name, Control.DefaultFont);
+					if (sizeNames.Width < sizeName.Width)
 					{
-						sizeTwo.Width = sizeOne.Width;
+						sizeNames.Width = sizeName.Width;
 					}
-					sizeTwo.Height += sizeOne.Height;
+					sizeNames.Height += sizeName.Height;
 				}
 			}
 
 			// Create a bitmap for drawing our strings (needed to create the cursor)
 			Bitmap bitmap;
-			int bmWidth = (int)Math.Ceiling(sizeTwo.Width);
-			int bmHeight = (int)Math.Ceiling(sizeTwo.Height);
+			int bmWidth = (int)Math.Ceiling(sizeNames.Width);
+			int bmHeight = (int)Math.Ceiling(sizeNames.Height);
 			bitmap = new Bitmap(bmWidth, bmHeight);
 			using (Graphics graphics = Graphics.FromImage(bitmap))
 			{
@@ -367,8 +367,8 @@ namespace ClientCategorizer
 				// Get our height
 				float height = graphics.MeasureString("AAA", Control.DefaultFont).Height;
 				// Draw our strings
-				int MaxCountFilesInCursor = listFiles.Count < maxCountFilesInCursor ? listFiles.Count : maxCountFilesInCursor;
-				for (int i = 0; i < MaxCountFilesInCursor; i++)
+				int countNames = listFiles.Count < maxCountFilesInCursor ? listFiles.Count : maxCountFilesInCursor;
+				for (int i = 0; i < countNames; i++)
 				{
 					graphics.DrawString(listFiles[i].Name, Control.DefaultFont, Brushes.Black, 0f, yPos);
 					yPos += height;
