@@ -921,14 +921,14 @@ namespace ClientCategorizer
             int columnCount;
 			string content;
             string format = " data-toggle=\"tooltip\" data-placement=\"top\" title=\"% - relevance\" ";
-			List<string> colNam = new List<string>();
+			List<string> colName = new List<string>();
 			columnCount = this.Columns.Count;
 			content = "<table class=\"table\" cellpadding=\"0\" cellspacing=\"1\" border=\"0\">";
 			//заголовок
 			content += "<TR>";
 			int i = 0;
 			// A File Path header is inserted before column 1, so the table has columnCount + 1
-			// columns. colNam keeps the headers after Name, in order.
+			// columns. colName keeps the headers after Name, in order.
 			foreach (ColumnHeader column in this.Columns)
 			{
                 if (i == 1)
@@ -944,7 +944,7 @@ namespace ClientCategorizer
                     content += $"<TH  bgcolor=\"#ffffff\">File Name</TH>";
                 }
                 if (i > 0)
-					colNam.Add(column.Text);
+					colName.Add(column.Text);
 
                 i++;
 			}
@@ -974,7 +974,7 @@ namespace ClientCategorizer
 
 				if (numberCategory != 1)
 				{
-					foreach (string name in colNam)
+					foreach (string name in colName)
 					{
 						content += $"<TD align=center bgcolor=\"#404040\"><b id=\"tt\">" + WebUtility.HtmlEncode(name) + "</b></TD>";
 					}
@@ -984,28 +984,28 @@ namespace ClientCategorizer
 				content += "<TR>";
 				foreach (ListViewItem item in group.Items)
 				{
-					int cout = 0;
+					int countCells = 0;
 
 					string style = "";
 					content += "<TR>"; /*Вывод строк таблицы с категориями и сходством/Display of the table rows categories and similarity*/
 					foreach (ListViewItem.ListViewSubItem subItem in item.SubItems)
 					{
-						if (cout == 0)
+						if (countCells == 0)
 						{
 							content += "<TD bgcolor=\"#ffffff\"" + style + ">" + WebUtility.HtmlEncode(subItem.Text) + "</TD>";
-							cout++;
+							countCells++;
 							i++;
 						}
 						else
 						{
-							int j = cout - 1;
+							int j = countCells - 1;
 							// A sub-item is written only when its name matches the next expected
 							// header. Sub-items of removed columns fail the match and are skipped
 							// without advancing, so cells stay aligned because both sides follow
 							// AllColumns order.
-							if (j < colNam.Count && colNam[j] == subItem.Name && cout < columnCount)
+							if (j < colName.Count && colName[j] == subItem.Name && countCells < columnCount)
 							{
-								if (cout++ > 0)
+								if (countCells++ > 0)
 								{
 									style = " width=90 align=center";
 								}
@@ -1022,8 +1022,8 @@ namespace ClientCategorizer
                                     }
                                     else
 									{
-                                        string father = item.ToolTipText.Substring(0,30);
-                                        content += $"<TD bgcolor=\"#ffffff\"><a href=\"" + WebUtility.HtmlEncode(item.ToolTipText) + "\" title=\"" + WebUtility.HtmlEncode(item.ToolTipText) + "\">" + WebUtility.HtmlEncode(father) + "...</a></TD>";
+                                        string pathShort = item.ToolTipText.Substring(0,30);
+                                        content += $"<TD bgcolor=\"#ffffff\"><a href=\"" + WebUtility.HtmlEncode(item.ToolTipText) + "\" title=\"" + WebUtility.HtmlEncode(item.ToolTipText) + "\">" + WebUtility.HtmlEncode(pathShort) + "...</a></TD>";
                                     }
 								}
 
