@@ -140,7 +140,7 @@ namespace ClientCategorizer
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager Information = new System.ComponentModel.ComponentResourceManager(typeof(DlgPreCategorize));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DlgPreCategorize));
             this.label1 = new System.Windows.Forms.Label();
             this.labelNameOfCategory = new System.Windows.Forms.Label();
             this.btnAddToRecomended = new System.Windows.Forms.Button();
@@ -235,7 +235,7 @@ namespace ClientCategorizer
             this.Controls.Add(this.btnAddToRecomended);
             this.Controls.Add(this.labelNameOfCategory);
             this.Controls.Add(this.label1);
-            this.Icon = ((System.Drawing.Icon)(Information.GetObject("$this.Icon")));
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "DlgPreCategorize";
             this.Text = "Model Document Category Adviser";
             this.Load += new System.EventHandler(this.DlgPreCategorize_Load);
