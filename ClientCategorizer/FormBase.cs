@@ -1274,7 +1274,6 @@ namespace ClientCategorizer
         protected bool OnSettingsChange()
         {
             int oldThreshold = Settings.Default.Threshold;
-            oldThreshold = Settings.Default.Threshold;
             using (DlgSettings dlg = new DlgSettings(oldThreshold))
             {
                 if (dlg.ShowDialog() != DialogResult.OK)
