@@ -493,10 +493,10 @@ namespace ClientCategorizer
                 return false;
 
             List<CCategoryResult> colCategory = ViewResults.GetColCategory();
-            int countDocuments = colCategory.Count();
+            int countCategories = colCategory.Count();
 
             // An empty result list is not expected; nothing is queued.
-            if (countDocuments <= 0)
+            if (countCategories <= 0)
             {
                 gl.Assert(false);
                 return false;
