@@ -1369,13 +1369,13 @@ namespace ClientCategorizer
                 case UI_MODE.None: ModeUI_None(); break;
                 case UI_MODE.ResultCopy: ModeUI_ResultCopy(); break;
                 case UI_MODE.Working: ModeUI_Working(); break;
-                case UI_MODE.Cust: ModeUI_Cast(); break;
+                case UI_MODE.Cust: ModeUI_Cust(); break;
             }
             if (ModeUIChanged != null)
                 ModeUIChanged(this, null);
         }
 
-        protected virtual void ModeUI_Cast()
+        protected virtual void ModeUI_Cust()
         { }
 
         protected virtual void ModeUI_Categorization()
