@@ -1125,19 +1125,19 @@ namespace ClientCategorizer
             {
                 if (menuProjectSelect.DropDownItems.Cast<ToolStripItem>().Any(i => i.Text == project.Text)) continue; // the server already lists it
                 bool isActive = objMain.server.IsProjectActive(project.Tag as IProject2);
-                ToolStripMenuItem itemProjSelect1 = new ToolStripMenuItem(project.Text);
-                itemProjSelect1.Tag = project.Tag;
-                menuProjectSelect.DropDownItems.Add(itemProjSelect1);
-                itemProjSelect1.Click += new EventHandler(OnProjectSetActive);
+                ToolStripMenuItem itemProjSelect = new ToolStripMenuItem(project.Text);
+                itemProjSelect.Tag = project.Tag;
+                menuProjectSelect.DropDownItems.Add(itemProjSelect);
+                itemProjSelect.Click += new EventHandler(OnProjectSetActive);
                 if (isActive)
-                    itemProjSelect1.Checked = true;
+                    itemProjSelect.Checked = true;
 
-                ToolStripMenuItem itemProjDelete1 = new ToolStripMenuItem(project.Text);
-                itemProjDelete1.Tag = project.Tag;
-                menuProjectDelete.DropDownItems.Add(itemProjDelete1);
-                itemProjDelete1.Click += new EventHandler(OnProjectDelete);
+                ToolStripMenuItem itemProjDelete = new ToolStripMenuItem(project.Text);
+                itemProjDelete.Tag = project.Tag;
+                menuProjectDelete.DropDownItems.Add(itemProjDelete);
+                itemProjDelete.Click += new EventHandler(OnProjectDelete);
                 if (isActive)
-                    itemProjDelete1.Checked = true;
+                    itemProjDelete.Checked = true;
             }
         }
 
