@@ -460,7 +460,7 @@ namespace ClientCategorizer
 				WizardClass wiz = new WizardClass(TYPE_WIZARD.TYPE_PROJECT, true, new delegateCheckProject(this.IsProjectExist));
 				wiz.WizardFinish += new WizardClass.delegateFinish(this.OnWizardFinish);
 				wiz.WizardCancel += new WizardClass.delegateFinish(this.OnWizardCancel);
-				wiz.ParentWindow = (IWin32Window)this;
+				wiz.ParentWindow = this;
 				
 				wiz.Start();
 			}
