@@ -476,11 +476,11 @@ namespace ClientCategorizer
 			//----------
 			string     nameProject = "";
 			bool       isLoadProject;
-			int        kol;
+			int        countProjects;
             IProject2 projectCurrent = null;
 			//----------
-			kol = server.CountProjects;
-			if (kol == 0)
+			countProjects = server.CountProjects;
+			if (countProjects == 0)
 				return null;
 			
 			isLoadProject = Settings.Default.isLoadLatestProject;
