@@ -404,9 +404,9 @@ namespace ClientCategorizer
 				RaiseEvent_CountProjectsChanged();
 
 
-				ToolStripMenuItem assigned = new ToolStripMenuItem(nameDatabase);
-				assigned.Tag = projectAdd;
-				FormBase.AddedProject.Add(assigned);
+				ToolStripMenuItem item = new ToolStripMenuItem(nameDatabase);
+				item.Tag = projectAdd;
+				FormBase.AddedProject.Add(item);
 
 				ProjectOpen(projectAdd);
 				FormUser.isAddCategory = true;
@@ -441,9 +441,9 @@ namespace ClientCategorizer
 				RaiseEvent_CountProjectsChanged();
 				
 				
-				ToolStripMenuItem assigned = new ToolStripMenuItem(nameProject);
-				assigned.Tag = projectAdd;
-				FormBase.AddedProject.Add(assigned);
+				ToolStripMenuItem item = new ToolStripMenuItem(nameProject);
+				item.Tag = projectAdd;
+				FormBase.AddedProject.Add(item);
 				
 				ProjectOpen(projectAdd);
 			}
