@@ -28,8 +28,8 @@ namespace ClientCategorizer
         {
         }
 
-        public CategorizedInformation(string filePach)
-            : this(null, filePach)
+        public CategorizedInformation(string filePath)
+            : this(null, filePath)
         {
         }
 
@@ -37,7 +37,7 @@ namespace ClientCategorizer
         /// Either argument may be null; each one's setup step runs only when that argument is
         /// given.
         /// </summary>
-        public CategorizedInformation(List<ProximityInfo> colProximity, string filePach)
+        public CategorizedInformation(List<ProximityInfo> colProximity, string filePath)
         {
             ColProximity = colProximity;
 
@@ -46,9 +46,9 @@ namespace ClientCategorizer
                 SetBestCategory();
             }
 
-            if (filePach != null)
+            if (filePath != null)
             {
-                SetFilePach(filePach);
+                SetFilePath(filePath);
             }
         }
 
@@ -111,13 +111,13 @@ namespace ClientCategorizer
             SetBestCategory();
         }
 
-        public void SetFilePach(string pathFile)
+        public void SetFilePath(string pathFile)
         {
             // Only backslashes separate parts, and empty parts are dropped. "C:\docs\a.txt" gives
             // "a.txt", and "C:\docs\" gives "docs". An empty path gives a null FileName.
-            List<string> listPach = pathFile.Split(new char[] {'\\'}, StringSplitOptions.RemoveEmptyEntries).ToList();
+            List<string> listPath = pathFile.Split(new char[] {'\\'}, StringSplitOptions.RemoveEmptyEntries).ToList();
 
-            var f = listPach.LastOrDefault();
+            var f = listPath.LastOrDefault();
 
             SetFileName(f);
             FilePath = pathFile;
