@@ -129,8 +129,7 @@ namespace ClientCategorizer
         /// </summary>
         public static string GetNameCategory(int idCategory)
         {
-            List<CCategory> list = new List<CCategory>();
-            list = gl.server.ReadColCategoryClient();
+            List<CCategory> list = gl.server.ReadColCategoryClient();
             foreach (CCategory cat in list)
             {
                 if (cat.ident == idCategory)
