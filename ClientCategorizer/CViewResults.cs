@@ -28,7 +28,7 @@ namespace ClientCategorizer
 		private ImageList listIcons;
 		private readonly Dictionary<int, int> mapCategoryToColumn;
 		private readonly Dictionary<int, ListViewGroup> mapCategoryToGroup;
-		private List<int> deleteItem;
+		private List<int> deleteColumns;
 		private List<string> Requiredcolumns;
 		private List<string> AllColumns;
 		private Dictionary<int, double> recalculationProximity;
@@ -391,7 +391,7 @@ namespace ClientCategorizer
 		//--------------------------------------------------------------------
 		public void SetInitialState()
 		{
-			// deleteItem is set to null so that the next ColumnsCreate(null) removes every
+			// deleteColumns is set to null so that the next ColumnsCreate(null) removes every
 			// category column not yet required.
 			BeginUpdate();
 
@@ -402,7 +402,7 @@ namespace ClientCategorizer
 
 			SetInitialStateGroups();
 			Requiredcolumns = new List<string>();
-			deleteItem = null;
+			deleteColumns = null;
 
 			this.EndUpdate();
 			isStateInitial = true;
@@ -480,12 +480,12 @@ namespace ClientCategorizer
 					}
 				}
 
-				// deleteItem holds indices into the full layout just rebuilt. These match
-				// mapCategoryToColumn because both follow AllColumns order. Without deleteItem,
+				// deleteColumns holds indices into the full layout just rebuilt. These match
+				// mapCategoryToColumn because both follow AllColumns order. Without deleteColumns,
 				// every category column is a removal candidate.
-				if (deleteItem != null)
+				if (deleteColumns != null)
 				{
-					foreach (int value in deleteItem)
+					foreach (int value in deleteColumns)
 					{
 						colRemove.Add(Columns[value]);
 					}
@@ -725,7 +725,7 @@ namespace ClientCategorizer
 				// ColumnsCreate(null) reflects only the most recently categorized file.
 				recalculationProximity = new Dictionary<int, double>();
 
-				deleteItem = new List<int>();
+				deleteColumns = new List<int>();
 
 				List<ServerInterface.ProximityInfo> proximity = fileCategorized.colProximity;
 				// A file matching no category goes to Non-processed and returns before the column
@@ -759,7 +759,7 @@ namespace ClientCategorizer
 					// nonzero scores take part in the normalisation below.
 					if (prox.Proximity == 0)
 					{
-						deleteItem.Add(mapCategoryToColumn[idCategory]);
+						deleteColumns.Add(mapCategoryToColumn[idCategory]);
 
 					}
 					else
