@@ -241,8 +241,7 @@ namespace ClientCategorizer
             {
                 if (AddedProject[i].Text == item.Text)
                 {
-                    ToolStripMenuItem item1 = AddedProject[i];
-                    AddedProject.Remove(item1);
+                    AddedProject.Remove(AddedProject[i]);
                 }
             }
 
