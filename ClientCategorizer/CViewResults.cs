@@ -28,7 +28,7 @@ namespace ClientCategorizer
 		private ImageList listIcons;
 		private readonly Dictionary<int, int> mapCategoryToColumn;
 		private readonly Dictionary<int, ListViewGroup> mapCategoryToGroup;
-		private List<int> deleteItem;
+		private List<int> deleteColumns;
 		private List<string> Requiredcolumns;
 		private List<string> AllColumns;
 		private Dictionary<int, double> recalculationProximity;
@@ -238,8 +238,8 @@ namespace ClientCategorizer
 		//--------------------------------------------------------------------
 		private bool IsOverItem(out ListViewItem itemHover)
 		{
-			Point ptScreen = PointToClient(System.Windows.Forms.Control.MousePosition);
-			ListViewHitTestInfo hti = HitTest(ptScreen.X, ptScreen.Y);
+			Point ptClient = PointToClient(System.Windows.Forms.Control.MousePosition);
+			ListViewHitTestInfo hti = HitTest(ptClient.X, ptClient.Y);
 			if (hti.Item == null)
 			{
 				itemHover = null;
@@ -334,30 +334,30 @@ namespace ClientCategorizer
 		private Cursor CursorCreate(List<CFileViewResults> listFiles)
 		{
 			// Calculate the width and height needed to list the names of the files
-			SizeF sizeOne, sizeTwo;
-			sizeTwo = new SizeF();
+			SizeF sizeName, sizeNames;
+			sizeNames = new SizeF();
 			Font font = new Font(FontFamily.GenericSansSerif, 10f, FontStyle.Bold);
 			using (Bitmap tempImage = new Bitmap(1, 1))
 			using (Graphics g = Graphics.FromImage(tempImage))
 			{
 				// At most three names are drawn. The bitmap is as wide as the widest name and as
 				// tall as their heights combined.
-				int MaxCountFilesInCursor = listFiles.Count < maxCountFilesInCursor ? listFiles.Count : maxCountFilesInCursor;
-				for (int i = 0; i < MaxCountFilesInCursor; i++)
+				int countNames = listFiles.Count < maxCountFilesInCursor ? listFiles.Count : maxCountFilesInCursor;
+				for (int i = 0; i < countNames; i++)
 				{
-					sizeOne = g.MeasureString(listFiles[i].Name, Control.DefaultFont);
-					if (sizeTwo.Width < sizeOne.Width)
+					sizeName = g.MeasureString(listFiles[i].Name, Control.DefaultFont);
+					if (sizeNames.Width < sizeName.Width)
 					{
-						sizeTwo.Width = sizeOne.Width;
+						sizeNames.Width = sizeName.Width;
 					}
-					sizeTwo.Height += sizeOne.Height;
+					sizeNames.Height += sizeName.Height;
 				}
 			}
 
 			// Create a bitmap for drawing our strings (needed to create the cursor)
 			Bitmap bitmap;
-			int bmWidth = (int)Math.Ceiling(sizeTwo.Width);
-			int bmHeight = (int)Math.Ceiling(sizeTwo.Height);
+			int bmWidth = (int)Math.Ceiling(sizeNames.Width);
+			int bmHeight = (int)Math.Ceiling(sizeNames.Height);
 			bitmap = new Bitmap(bmWidth, bmHeight);
 			using (Graphics graphics = Graphics.FromImage(bitmap))
 			{
@@ -367,8 +367,8 @@ namespace ClientCategorizer
 				// Get our height
 				float height = graphics.MeasureString("AAA", Control.DefaultFont).Height;
 				// Draw our strings
-				int MaxCountFilesInCursor = listFiles.Count < maxCountFilesInCursor ? listFiles.Count : maxCountFilesInCursor;
-				for (int i = 0; i < MaxCountFilesInCursor; i++)
+				int countNames = listFiles.Count < maxCountFilesInCursor ? listFiles.Count : maxCountFilesInCursor;
+				for (int i = 0; i < countNames; i++)
 				{
 					graphics.DrawString(listFiles[i].Name, Control.DefaultFont, Brushes.Black, 0f, yPos);
 					yPos += height;
@@ -391,7 +391,7 @@ namespace ClientCategorizer
 		//--------------------------------------------------------------------
 		public void SetInitialState()
 		{
-			// deleteItem is set to null so that the next ColumnsCreate(null) removes every
+			// deleteColumns is set to null so that the next ColumnsCreate(null) removes every
 			// category column not yet required.
 			BeginUpdate();
 
@@ -402,7 +402,7 @@ namespace ClientCategorizer
 
 			SetInitialStateGroups();
 			Requiredcolumns = new List<string>();
-			deleteItem = null;
+			deleteColumns = null;
 
 			this.EndUpdate();
 			isStateInitial = true;
@@ -480,12 +480,12 @@ namespace ClientCategorizer
 					}
 				}
 
-				// deleteItem holds indices into the full layout just rebuilt. These match
-				// mapCategoryToColumn because both follow AllColumns order. Without deleteItem,
+				// deleteColumns holds indices into the full layout just rebuilt. These match
+				// mapCategoryToColumn because both follow AllColumns order. Without deleteColumns,
 				// every category column is a removal candidate.
-				if (deleteItem != null)
+				if (deleteColumns != null)
 				{
-					foreach (int value in deleteItem)
+					foreach (int value in deleteColumns)
 					{
 						colRemove.Add(Columns[value]);
 					}
@@ -725,7 +725,7 @@ namespace ClientCategorizer
 				// ColumnsCreate(null) reflects only the most recently categorized file.
 				recalculationProximity = new Dictionary<int, double>();
 
-				deleteItem = new List<int>();
+				deleteColumns = new List<int>();
 
 				List<ServerInterface.ProximityInfo> proximity = fileCategorized.colProximity;
 				// A file matching no category goes to Non-processed and returns before the column
@@ -759,7 +759,7 @@ namespace ClientCategorizer
 					// nonzero scores take part in the normalisation below.
 					if (prox.Proximity == 0)
 					{
-						deleteItem.Add(mapCategoryToColumn[idCategory]);
+						deleteColumns.Add(mapCategoryToColumn[idCategory]);
 
 					}
 					else
@@ -808,36 +808,35 @@ namespace ClientCategorizer
 					double valueOverall = 0;
 					// Here Threshold is compared as a percentage against shares from 0 to 100. If
 					// every score was zero, no share exists and the file goes to Uncategorized.
-					double maxPos = Properties.Settings.Default.Threshold;
+					double threshold = Properties.Settings.Default.Threshold;
 					double maxValue = -1;
-					int categoryIngName = -1;
-					double temp;
-					double valueMax;
-					string valueMaxString;
+					int idCategoryMax = -1;
+					double valueRounded;
+					string valueText;
 					//нормализация корректировка по 100 процентов
-					foreach (var var in recalculationProximity)
+					foreach (var pair in recalculationProximity)
 					{
-						valueOverall += var.Value;
+						valueOverall += pair.Value;
 					}
-					foreach (var var in recalculationProximity)
+					foreach (var pair in recalculationProximity)
 					{
 
-						var value = var.Value;
+						var value = pair.Value;
 						value = 100 * value / valueOverall;
 						if (value > maxValue)
 						{
 							maxValue = value;
-							categoryIngName = var.Key;
+							idCategoryMax = pair.Key;
 						}
-						var columKey = mapCategoryToColumn[var.Key];
-						valueMax = Math.Round(value, 2);
-						valueMaxString = valueMax.ToString() + "%";
-						item.SubItems[columKey].Text = valueMaxString;
+						var column = mapCategoryToColumn[pair.Key];
+						valueRounded = Math.Round(value, 2);
+						valueText = valueRounded.ToString() + "%";
+						item.SubItems[column].Text = valueText;
 					}
 
-					if ((categoryIngName != -1) && (maxValue >= maxPos))
+					if ((idCategoryMax != -1) && (maxValue >= threshold))
 					{
-						file.SetGroup(mapCategoryToGroup[categoryIngName]);
+						file.SetGroup(mapCategoryToGroup[idCategoryMax]);
 					}
 					else
 					{
@@ -922,14 +921,14 @@ namespace ClientCategorizer
             int columnCount;
 			string content;
             string format = " data-toggle=\"tooltip\" data-placement=\"top\" title=\"% - relevance\" ";
-			List<string> colNam = new List<string>();
+			List<string> colName = new List<string>();
 			columnCount = this.Columns.Count;
 			content = "<table class=\"table\" cellpadding=\"0\" cellspacing=\"1\" border=\"0\">";
 			//заголовок
 			content += "<TR>";
 			int i = 0;
 			// A File Path header is inserted before column 1, so the table has columnCount + 1
-			// columns. colNam keeps the headers after Name, in order.
+			// columns. colName keeps the headers after Name, in order.
 			foreach (ColumnHeader column in this.Columns)
 			{
                 if (i == 1)
@@ -945,7 +944,7 @@ namespace ClientCategorizer
                     content += $"<TH  bgcolor=\"#ffffff\">File Name</TH>";
                 }
                 if (i > 0)
-					colNam.Add(column.Text);
+					colName.Add(column.Text);
 
                 i++;
 			}
@@ -975,7 +974,7 @@ namespace ClientCategorizer
 
 				if (numberCategory != 1)
 				{
-					foreach (string name in colNam)
+					foreach (string name in colName)
 					{
 						content += $"<TD align=center bgcolor=\"#404040\"><b id=\"tt\">" + WebUtility.HtmlEncode(name) + "</b></TD>";
 					}
@@ -985,28 +984,28 @@ namespace ClientCategorizer
 				content += "<TR>";
 				foreach (ListViewItem item in group.Items)
 				{
-					int cout = 0;
+					int countCells = 0;
 
 					string style = "";
 					content += "<TR>"; /*Вывод строк таблицы с категориями и сходством/Display of the table rows categories and similarity*/
 					foreach (ListViewItem.ListViewSubItem subItem in item.SubItems)
 					{
-						if (cout == 0)
+						if (countCells == 0)
 						{
 							content += "<TD bgcolor=\"#ffffff\"" + style + ">" + WebUtility.HtmlEncode(subItem.Text) + "</TD>";
-							cout++;
+							countCells++;
 							i++;
 						}
 						else
 						{
-							int j = cout - 1;
+							int j = countCells - 1;
 							// A sub-item is written only when its name matches the next expected
 							// header. Sub-items of removed columns fail the match and are skipped
 							// without advancing, so cells stay aligned because both sides follow
 							// AllColumns order.
-							if (j < colNam.Count && colNam[j] == subItem.Name && cout < columnCount)
+							if (j < colName.Count && colName[j] == subItem.Name && countCells < columnCount)
 							{
-								if (cout++ > 0)
+								if (countCells++ > 0)
 								{
 									style = " width=90 align=center";
 								}
@@ -1023,8 +1022,8 @@ namespace ClientCategorizer
                                     }
                                     else
 									{
-                                        string father = item.ToolTipText.Substring(0,30);
-                                        content += $"<TD bgcolor=\"#ffffff\"><a href=\"" + WebUtility.HtmlEncode(item.ToolTipText) + "\" title=\"" + WebUtility.HtmlEncode(item.ToolTipText) + "\">" + WebUtility.HtmlEncode(father) + "...</a></TD>";
+                                        string pathShort = item.ToolTipText.Substring(0,30);
+                                        content += $"<TD bgcolor=\"#ffffff\"><a href=\"" + WebUtility.HtmlEncode(item.ToolTipText) + "\" title=\"" + WebUtility.HtmlEncode(item.ToolTipText) + "\">" + WebUtility.HtmlEncode(pathShort) + "...</a></TD>";
                                     }
 								}
 

@@ -241,8 +241,7 @@ namespace ClientCategorizer
             {
                 if (AddedProject[i].Text == item.Text)
                 {
-                    ToolStripMenuItem item1 = AddedProject[i];
-                    AddedProject.Remove(item1);
+                    AddedProject.Remove(AddedProject[i]);
                 }
             }
 
@@ -493,10 +492,10 @@ namespace ClientCategorizer
                 return false;
 
             List<CCategoryResult> colCategory = ViewResults.GetColCategory();
-            int countDocuments = colCategory.Count();
+            int countCategories = colCategory.Count();
 
             // An empty result list is not expected; nothing is queued.
-            if (countDocuments <= 0)
+            if (countCategories <= 0)
             {
                 gl.Assert(false);
                 return false;
@@ -1125,19 +1124,19 @@ namespace ClientCategorizer
             {
                 if (menuProjectSelect.DropDownItems.Cast<ToolStripItem>().Any(i => i.Text == project.Text)) continue; // the server already lists it
                 bool isActive = objMain.server.IsProjectActive(project.Tag as IProject2);
-                ToolStripMenuItem itemProjSelect1 = new ToolStripMenuItem(project.Text);
-                itemProjSelect1.Tag = project.Tag;
-                menuProjectSelect.DropDownItems.Add(itemProjSelect1);
-                itemProjSelect1.Click += new EventHandler(OnProjectSetActive);
+                ToolStripMenuItem itemProjSelect = new ToolStripMenuItem(project.Text);
+                itemProjSelect.Tag = project.Tag;
+                menuProjectSelect.DropDownItems.Add(itemProjSelect);
+                itemProjSelect.Click += new EventHandler(OnProjectSetActive);
                 if (isActive)
-                    itemProjSelect1.Checked = true;
+                    itemProjSelect.Checked = true;
 
-                ToolStripMenuItem itemProjDelete1 = new ToolStripMenuItem(project.Text);
-                itemProjDelete1.Tag = project.Tag;
-                menuProjectDelete.DropDownItems.Add(itemProjDelete1);
-                itemProjDelete1.Click += new EventHandler(OnProjectDelete);
+                ToolStripMenuItem itemProjDelete = new ToolStripMenuItem(project.Text);
+                itemProjDelete.Tag = project.Tag;
+                menuProjectDelete.DropDownItems.Add(itemProjDelete);
+                itemProjDelete.Click += new EventHandler(OnProjectDelete);
                 if (isActive)
-                    itemProjDelete1.Checked = true;
+                    itemProjDelete.Checked = true;
             }
         }
 
@@ -1274,7 +1273,6 @@ namespace ClientCategorizer
         protected bool OnSettingsChange()
         {
             int oldThreshold = Settings.Default.Threshold;
-            oldThreshold = Settings.Default.Threshold;
             using (DlgSettings dlg = new DlgSettings(oldThreshold))
             {
                 if (dlg.ShowDialog() != DialogResult.OK)
@@ -1370,13 +1368,13 @@ namespace ClientCategorizer
                 case UI_MODE.None: ModeUI_None(); break;
                 case UI_MODE.ResultCopy: ModeUI_ResultCopy(); break;
                 case UI_MODE.Working: ModeUI_Working(); break;
-                case UI_MODE.Cust: ModeUI_Cast(); break;
+                case UI_MODE.Cust: ModeUI_Cust(); break;
             }
             if (ModeUIChanged != null)
                 ModeUIChanged(this, null);
         }
 
-        protected virtual void ModeUI_Cast()
+        protected virtual void ModeUI_Cust()
         { }
 
         protected virtual void ModeUI_Categorization()

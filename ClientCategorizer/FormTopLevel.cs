@@ -404,9 +404,9 @@ namespace ClientCategorizer
 				RaiseEvent_CountProjectsChanged();
 
 
-				ToolStripMenuItem assigned = new ToolStripMenuItem(nameDatabase);
-				assigned.Tag = projectAdd;
-				FormBase.AddedProject.Add(assigned);
+				ToolStripMenuItem item = new ToolStripMenuItem(nameDatabase);
+				item.Tag = projectAdd;
+				FormBase.AddedProject.Add(item);
 
 				ProjectOpen(projectAdd);
 				FormUser.isAddCategory = true;
@@ -441,9 +441,9 @@ namespace ClientCategorizer
 				RaiseEvent_CountProjectsChanged();
 				
 				
-				ToolStripMenuItem assigned = new ToolStripMenuItem(nameProject);
-				assigned.Tag = projectAdd;
-				FormBase.AddedProject.Add(assigned);
+				ToolStripMenuItem item = new ToolStripMenuItem(nameProject);
+				item.Tag = projectAdd;
+				FormBase.AddedProject.Add(item);
 				
 				ProjectOpen(projectAdd);
 			}
@@ -460,7 +460,7 @@ namespace ClientCategorizer
 				WizardClass wiz = new WizardClass(TYPE_WIZARD.TYPE_PROJECT, true, new delegateCheckProject(this.IsProjectExist));
 				wiz.WizardFinish += new WizardClass.delegateFinish(this.OnWizardFinish);
 				wiz.WizardCancel += new WizardClass.delegateFinish(this.OnWizardCancel);
-				wiz.ParentWindow = (IWin32Window)this;
+				wiz.ParentWindow = this;
 				
 				wiz.Start();
 			}
@@ -476,11 +476,11 @@ namespace ClientCategorizer
 			//----------
 			string     nameProject = "";
 			bool       isLoadProject;
-			int        kol;
+			int        countProjects;
             IProject2 projectCurrent = null;
 			//----------
-			kol = server.CountProjects;
-			if (kol == 0)
+			countProjects = server.CountProjects;
+			if (countProjects == 0)
 				return null;
 			
 			isLoadProject = Settings.Default.isLoadLatestProject;
