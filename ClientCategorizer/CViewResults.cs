@@ -455,7 +455,7 @@ namespace ClientCategorizer
 					// определяем его Id Категории.
 					/*Присваиваем целочисленную начальную переменную idCategory значение, которое хранится в переменной category.ident.*/
 					int idCategory = category.ident;
-					ColumnHeader columnProx = Columns.Add(category.name);
+					ColumnHeader columnProx = Columns.Add(category.name, category.name);
 					AllColumns.Add(category.name);
 					columnProx.TextAlign = HorizontalAlignment.Right;
 					columnProx.Tag = idCategory;
@@ -475,7 +475,7 @@ namespace ClientCategorizer
 				{
 					foreach (string c in AllColumns)
 					{
-						ColumnHeader columnProx = Columns.Add(c);
+						ColumnHeader columnProx = Columns.Add(c, c);
 						columnProx.TextAlign = HorizontalAlignment.Right;
 					}
 				}
@@ -519,7 +519,7 @@ namespace ClientCategorizer
 				}
 			}
 			// Removing a column leaves the sub-items in place, so each row's named sub-items are
-			// put under the shown columns by name; those of columns not shown follow them.
+			// put under the shown columns by key; those of columns not shown follow them.
 			foreach (ListViewItem item in Items)
 			{
 				List<ListViewItem.ListViewSubItem> named = new List<ListViewItem.ListViewSubItem>();
@@ -531,14 +531,14 @@ namespace ClientCategorizer
 				// Rows already under the shown columns, and rows with no scores yet, stay as they are.
 				bool inPlace = true;
 				for (int i = 1; i < Columns.Count && inPlace; i++)
-					inPlace = i < item.SubItems.Count && item.SubItems[i].Name == Columns[i].Text;
+					inPlace = i < item.SubItems.Count && item.SubItems[i].Name == Columns[i].Name;
 				if (inPlace || named.Count == 0)
 					continue;
 				while (item.SubItems.Count > 1)
 					item.SubItems.RemoveAt(1);
 				for (int i = 1; i < Columns.Count; i++)
 				{
-					ListViewItem.ListViewSubItem subItem = named.Find(sub => sub.Name == Columns[i].Text);
+					ListViewItem.ListViewSubItem subItem = named.Find(sub => sub.Name == Columns[i].Name);
 					named.Remove(subItem);
 					item.SubItems.Add(subItem ?? new ListViewItem.ListViewSubItem());
 				}
@@ -652,11 +652,11 @@ namespace ClientCategorizer
 			if (!mapCategoryToColumn.ContainsKey(idCategory))
 				return false;
 			int column = mapCategoryToColumn[idCategory];
-			// Removed columns shift the shown ones, so the header is found by the name it was built
-			// with.
+			// Removed columns shift the shown ones, so the header is found by its key, the name it
+			// was built with, which a rename leaves as it is.
 			foreach (ColumnHeader header in Columns)
 			{
-				if (header.Text == AllColumns[column - 1])
+				if (header.Name == AllColumns[column - 1])
 					header.Text = nameNew;
 			}
 			// Throws if the category has a column but no group.

@@ -198,6 +198,12 @@ namespace Client.Tests
             foreach (string file in new[] { "a5.txt", "b5.txt" })
                 foreach (string category in new[] { "Sport", "Music" })
                     Assert.NotEqual((0.0).ToString("P"), Cell(form, file, category));
+
+            // a category renamed twice shows its latest name over its own scores
+            int idMusic = top.server.ReadColCategoryClient().Single(c => c.name == "Music").ident;
+            Results(form).RenameHeader(idMusic, "Songs");
+            Results(form).RenameHeader(idMusic, "Tunes");
+            Assert.NotEqual((0.0).ToString("P"), Cell(form, "b5.txt", "Tunes"));
             top.Dispose();
         }
 
