@@ -73,6 +73,14 @@ namespace ServerCategorizer
         {
             ReleaseLDB();
         }
+
+        /// <summary>
+        /// The client holds this object for the whole connection.
+        /// </summary>
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
         #region  private void ReleaseLDB()
 
         /// <summary>

@@ -44,6 +44,14 @@ namespace ServerCategorizer
         {
             return obj.categoryBase;
         }
+
+        /// <summary>
+        /// The client holds this object for the whole connection.
+        /// </summary>
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
     }
     #endregion
 
@@ -114,6 +122,14 @@ namespace ServerCategorizer
         {
             return docModel.documentBase;
         }
+
+        /// <summary>
+        /// The client holds this object for the whole connection.
+        /// </summary>
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
     }
     #endregion
 
@@ -155,6 +171,14 @@ namespace ServerCategorizer
         public static implicit operator Project(CProjectImpl obj)
         {
             return obj.projectBase;
+        }
+
+        /// <summary>
+        /// The client holds this object for the whole connection.
+        /// </summary>
+        public override object InitializeLifetimeService()
+        {
+            return null;
         }
 
 

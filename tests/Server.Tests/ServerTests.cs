@@ -187,6 +187,17 @@ namespace Server.Tests
         }
 
         [Fact]
+        public void ObjectsTheClientKeeps_HoldNoLeaseThatRunsOut()
+        {
+            Sink sink;
+            ICategorizerInterface2 obj = Open(out sink);
+            IProject2 project = NewProject(obj, TYPE_PROJECT.USER);
+            ICategory category = WriteCategories(obj, sink, "sport", "football match goal team").Single();
+            foreach (object kept in new object[] { obj, project, obj.ReadColCategory().Single(), category, obj.ReadColModelDoc(category.ident).Single() })
+                Assert.Null(System.Runtime.Remoting.RemotingServices.GetLifetimeService((MarshalByRefObject)kept));
+        }
+
+        [Fact]
         public void UserProjectCategorizesEveryFileItCanRead_ReportsUnreadable()
         {
             Sink sink;
