@@ -542,7 +542,7 @@ namespace ClientCategorizer
 
 		/// <summary>
 		/// The result group is removed along with the category node. Re-categorizing is offered
-		/// only if the category had documents.
+		/// only if the category had documents in the tree: the server has already removed them.
 		/// </summary>
 		private void ServerEvent_Database_OnItemDeleted(EventArgs_Database_ItemDeleted args)
 		{
@@ -550,8 +550,7 @@ namespace ClientCategorizer
 			if (category != null)
 			{
 				ViewResults.GroupDelete(category.ident);
-				ViewCategory.CategoryDelete(category);
-				if (category.CountDocuments > 0)
+				if (ViewCategory.CategoryDelete(category))
 					EnableRecategorize();
 			}
 			else

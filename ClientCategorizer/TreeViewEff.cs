@@ -415,18 +415,22 @@ namespace ClientCategorizer
             Sort();
         }
 
-        internal void CategoryDelete(CCategory category)
+        /// <summary>
+        /// Returns whether the removed category's node held model documents.
+        /// </summary>
+        internal bool CategoryDelete(CCategory category)
         {
             TreeNodeEff node;
             if (!GetCategoryNodeByID(category.ident, out node))
             {
-                return;
+                return false;
             }
             Nodes.Remove(node);
             if (Nodes.Count <= 0)
             {
                 RaiseSelectionChanged(this, new TreeViewEventArgs(null));
             }
+            return node.Nodes.Count > 0;
         }
 
         /// <summary>

@@ -199,6 +199,23 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void CategoryWithDocumentRemoved_AfterCategorizing_OffersRecategorize()
+        {
+            FormTopLevel top = View.Connect(process);
+            FormUser form = ResultsTests.Project(top, "CatsResults");
+            View.WithDialogs(() => Click(form, "menuCategorize"), ("DialogForm", View.OpenFiles(View.Doc("goal.txt", "football goal match"))));
+            ResultsTests.WaitCategorized(form, 1);
+            ToolStripItem recategorize = View.Get<ToolStripItem>(form, "toolbarReCategorize");
+            Assert.False(recategorize.Enabled);
+
+            Select(form, Node(form, "Finance"));
+            View.WithDialogs(() => Click(form, "menuCategoryDelete"), ("MessageBoxForm", View.Press("Yes")));
+            View.WaitFor(() => Node(form, "Finance") == null);
+            View.WaitFor(() => recategorize.Enabled);
+            top.Dispose();
+        }
+
+        [Fact]
         public void ModelDocs_AddTwo_DeleteOne_MoveOne()
         {
             FormTopLevel top = View.Connect(process);

@@ -38,7 +38,7 @@ namespace Client.Tests
 
         /// <summary>A user project with the categories Sport and Finance and their model documents,
         /// written as the new-project wizard writes them.</summary>
-        private static FormUser Project(FormTopLevel top, string name)
+        internal static FormUser Project(FormTopLevel top, string name)
         {
             FormUser form = View.Open<FormUser>(top, TYPE_PROJECT.USER, name);
             TreeView tree = View.Get<TreeViewEff>(form, "ViewCategory");
@@ -55,7 +55,7 @@ namespace Client.Tests
             return form;
         }
 
-        private static void WaitCategorized(FormUser form, int count) => View.WaitFor(() =>
+        internal static void WaitCategorized(FormUser form, int count) => View.WaitFor(() =>
             form.GetModeUI() == UI_MODE.Working && Results(form).Items.Count == count
             && Results(form).Items.Cast<ListViewItem>().All(i => i.Group.Header != "In Queue"));
 
