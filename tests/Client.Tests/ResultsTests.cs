@@ -189,6 +189,8 @@ namespace Client.Tests
             CategoryInfo music = new CategoryInfo("Music", "", "");
             music.ModelDocAdd(new[] { new ModelDocInfo(View.Doc("m4.txt", "guitar song concert"), 0) });
             top.server.CategoryWrite(music);
+            TreeView tree = View.Get<TreeViewEff>(form, "ViewCategory");
+            View.WaitFor(() => tree.Nodes.Cast<TreeNode>().Any(n => n.Text == "Music" && n.Nodes.Count == 1));
             View.WaitFor(() => form.GetModeUI() == UI_MODE.Working || form.GetModeUI() == UI_MODE.Initial);
 
             // neither file shares a word with Finance, the middle category: its column goes
