@@ -41,18 +41,21 @@ namespace Client.Tests
         internal static FormUser Project(FormTopLevel top, string name)
         {
             FormUser form = View.Open<FormUser>(top, TYPE_PROJECT.USER, name);
-            TreeView tree = View.Get<TreeViewEff>(form, "ViewCategory");
-            foreach (var (category, docs) in new[] {
-                ("Sport", new[] { View.Doc("m1.txt", "football match goal team player"), View.Doc("m2.txt", "tennis racket court serve") }),
-                ("Finance", new[] { View.Doc("m3.txt", "bank money stock market price") }) })
-            {
-                CategoryInfo info = new CategoryInfo(category, "", "");
-                info.ModelDocAdd(docs.Select(path => new ModelDocInfo(path, 0)));
-                top.server.CategoryWrite(info);
-                View.WaitFor(() => tree.Nodes.Cast<TreeNode>().Any(n => n.Text == category && n.Nodes.Count == docs.Length));
-            }
+            WriteCategory(top, form, "Sport", View.Doc("m1.txt", "football match goal team player"), View.Doc("m2.txt", "tennis racket court serve"));
+            WriteCategory(top, form, "Finance", View.Doc("m3.txt", "bank money stock market price"));
             View.WaitFor(() => form.GetModeUI() == UI_MODE.Working || form.GetModeUI() == UI_MODE.Initial);
             return form;
+        }
+
+        /// <summary>Writes a category with its model documents, and waits until the category tree
+        /// shows it with all of them: the server writes it on its own thread.</summary>
+        private static void WriteCategory(FormTopLevel top, FormUser form, string category, params string[] docs)
+        {
+            CategoryInfo info = new CategoryInfo(category, "", "");
+            info.ModelDocAdd(docs.Select(path => new ModelDocInfo(path, 0)));
+            top.server.CategoryWrite(info);
+            TreeView tree = View.Get<TreeViewEff>(form, "ViewCategory");
+            View.WaitFor(() => tree.Nodes.Cast<TreeNode>().Any(n => n.Text == category && n.Nodes.Count == docs.Length));
         }
 
         internal static void WaitCategorized(FormUser form, int count) => View.WaitFor(() =>
@@ -186,11 +189,7 @@ namespace Client.Tests
         {
             FormTopLevel top = Connect();
             FormUser form = Project(top, "Results5");
-            CategoryInfo music = new CategoryInfo("Music", "", "");
-            music.ModelDocAdd(new[] { new ModelDocInfo(View.Doc("m4.txt", "guitar song concert"), 0) });
-            top.server.CategoryWrite(music);
-            TreeView tree = View.Get<TreeViewEff>(form, "ViewCategory");
-            View.WaitFor(() => tree.Nodes.Cast<TreeNode>().Any(n => n.Text == "Music" && n.Nodes.Count == 1));
+            WriteCategory(top, form, "Music", View.Doc("m4.txt", "guitar song concert"));
             View.WaitFor(() => form.GetModeUI() == UI_MODE.Working || form.GetModeUI() == UI_MODE.Initial);
 
             // neither file shares a word with Finance, the middle category: its column goes
